@@ -1,0 +1,9 @@
+using Velvator.Model;
+using System.Data.Entity;
+
+namespace Velvator.Data
+{
+    public class MainContext : BaseContext<MainContext>
+    {
+    }
+}

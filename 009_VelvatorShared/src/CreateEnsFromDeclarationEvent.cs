@@ -1,0 +1,9 @@
+namespace Velvator.Shared
+{
+    /// <summary>
+    /// Prism event; subscribers receive the source declaration serialized as JSON in the payload.
+    /// </summary>
+    public class CreateEnsFromDeclarationEvent : Prism.Events.PubSubEvent<EnsDeclarationEventArgs>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Velvator.Shared
+{
+    /// <summary>
+    /// Same payload as ICS2ExchangeEvent but a separate event, so progress subscribers are kept
+    /// apart.
+    /// </summary>
+    public class ICS2ExchangeProgressEvent : Prism.Events.PubSubEvent<ICS2ExchangeArgs>
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+namespace Velvator.Shared
+{
+    /// <summary>
+    /// The payload is a plain string naming the target module, so publisher and subscriber must
+    /// agree on the exact text.
+    /// </summary>
+    public class ModuleNavigationEvent : Prism.Events.PubSubEvent<string>
+    {
+
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+using System.Xml.Serialization;
+
+namespace Velvator.Model.Transformation
+{
+	/// <remarks/>
+	[GeneratedCode("XmlSchemaClassGenerator", "2.0.210.0")]
+	[Serializable()]
+	[DesignerCategory("code")]
+	[XmlType("AdditionalInformation_1", Namespace = "")]
+	public class AdditionalInformation_1
+	{
+		/// <remarks/>
+		[XmlElement("sequenceNumber", Namespace = "")]
+		[Range(typeof(uint), "1", "99999")]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public uint SequenceNumberValue { get; set; }
+		
+		/// <remarks/>
+		[XmlIgnore()]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public bool SequenceNumberValueSpecified { get; set; }
+		
+		[XmlIgnore]
+		public uint? SequenceNumber
+		{
+			get
+			{
+				return SequenceNumberValueSpecified ? SequenceNumberValue : (uint?)null;
+			}
+			set
+			{
+				SequenceNumberValue = value.GetValueOrDefault();
+				SequenceNumberValueSpecified = value.HasValue;
+			}
+		}
+		
+		/// <remarks/>
+		[XmlElement("code", Namespace = "")]
+		[MinLength(5)]
+		[MaxLength(5)]
+		public string Code { get; set; }
+		/// <remarks/>
+		[XmlElement("text", Namespace = "")]
+		[MinLength(1)]
+		[MaxLength(512)]
+		public string Text { get; set; }
+	}
+}

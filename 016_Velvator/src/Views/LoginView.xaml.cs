@@ -1,0 +1,28 @@
+using System.ComponentModel.Composition;
+using System.Windows;
+using System.Windows.Controls;
+using GalaSoft.MvvmLight;
+using Velvator.ViewModels;
+
+namespace Velvator.Views
+{
+    [Export("LoginView")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public partial class LoginView : UserControl
+    {
+        public LoginView()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// This is a setter-only import, so composition assigns the imported view model straight to
+        /// DataContext.
+        /// </summary>
+        [Import("LoginVM", typeof(ViewModelBase))]
+        public ViewModelBase ViewModel
+        {
+            set { this.DataContext = value; }
+        }
+    }
+}

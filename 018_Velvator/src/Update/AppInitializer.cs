@@ -1,0 +1,9 @@
+namespace Velvator.Update
+{
+    /// <summary>
+    /// Holds no members; nothing in this assembly depends on its contents.
+    /// </summary>
+    class AppInitializer
+    {
+    }
+}
