@@ -33,9 +33,9 @@ namespace Velvator.Shared
             OUInitialized = false;
             AdminInitialized = false;
             IsActivated = false;
-            // ClientTS starts as a one-byte array rather than null, so readers can index it before
-            // it is set.
-            ClientTS = new byte[] { 0 };
+            // ClientTS starts empty, as the client check reads a client row that does not exist yet,
+            // so the first check matches.
+            ClientTS = new byte[] { };
         }
 
         public bool DBInitialized { get; set; }

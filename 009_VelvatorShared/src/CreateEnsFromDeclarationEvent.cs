@@ -3,7 +3,7 @@ namespace Velvator.Shared
     /// <summary>
     /// Prism event; subscribers receive the source declaration serialized as JSON in the payload.
     /// </summary>
-    public class CreateEnsFromDeclarationEvent : Prism.Events.PubSubEvent<EnsDeclarationEventArgs>
+    public class CreateEnsFromDeclarationEvent : Microsoft.Practices.Prism.Events.PubSubEvent<EnsDeclarationEventArgs>
     {
     }
 }

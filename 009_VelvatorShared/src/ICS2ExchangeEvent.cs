@@ -16,7 +16,7 @@ namespace Velvator.Shared
         public object Parameters { get; set; }
     }
 
-    public class ICS2ExchangeEvent : Prism.Events.PubSubEvent<ICS2ExchangeArgs>
+    public class ICS2ExchangeEvent : Microsoft.Practices.Prism.Events.PubSubEvent<ICS2ExchangeArgs>
     {
 
     }

@@ -4,7 +4,7 @@ namespace Velvator.Shared
     /// Same payload as ICS2ExchangeEvent but a separate event, so progress subscribers are kept
     /// apart.
     /// </summary>
-    public class ICS2ExchangeProgressEvent : Prism.Events.PubSubEvent<ICS2ExchangeArgs>
+    public class ICS2ExchangeProgressEvent : Microsoft.Practices.Prism.Events.PubSubEvent<ICS2ExchangeArgs>
     {
 
     }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Velvator.Shared
 {
-    public class ICS2NavigationEvent: Prism.Events.PubSubEvent<ICS2NavigationEventArgs>
+    public class ICS2NavigationEvent: Microsoft.Practices.Prism.Events.PubSubEvent<ICS2NavigationEventArgs>
     { 
         
     }

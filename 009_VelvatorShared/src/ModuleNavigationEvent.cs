@@ -4,7 +4,7 @@ namespace Velvator.Shared
     /// The payload is a plain string naming the target module, so publisher and subscriber must
     /// agree on the exact text.
     /// </summary>
-    public class ModuleNavigationEvent : Prism.Events.PubSubEvent<string>
+    public class ModuleNavigationEvent : Microsoft.Practices.Prism.Events.PubSubEvent<string>
     {
 
     }

@@ -147,8 +147,6 @@ namespace Velvator.Shared
             if (height > 0)
                 window.Height = height;
 
-            window.Title = ((IViewIdData)context).ViewTitle;
-
             Window owner;
             bool isOwned = windowsCatalog.TryGetValue(ownerID, out owner);
             if (isOwned)
@@ -319,7 +317,7 @@ namespace Velvator.Shared
             UserControl uc = ((Window)sender).Content as UserControl;
 
 
-            if (uc.DataContext is IClosingHandlerViewModel)
+            if (uc != null && uc.DataContext is IClosingHandlerViewModel)
             {
                 // A view model can veto closing. The window then stays open.
                 e.Cancel = !((IClosingHandlerViewModel)uc.DataContext).CanClose();
