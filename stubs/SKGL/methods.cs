@@ -1,7 +1,7 @@
-// Stand-in for the licence library's helper methods, with only the location-code pair that
+// Stand-in for the licence library's helper methods, with only the location-code decoding that
 // 009 SKGL/ValidateLocation needs. The location ID is six digits (4-digit company hash followed
 // by the 2-digit client number); its code is that number written in base 36 (0-9, A-Z) as five
-// characters, left-padded with '0'. _decrypt is the exact inverse of _encrypt.
+// characters, left-padded with '0'. Only the decoding that the caller needs is here.
 using System;
 
 namespace SKGL
@@ -11,23 +11,6 @@ namespace SKGL
         private const string Digits = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";
         private const int CodeLength = 5;
         private const int MaxLocation = 999999;
-
-        /// <summary>Six-digit location ID to its five-character code. The phrase is not used.</summary>
-        public string _encrypt(string locationID, string secretPhase)
-        {
-            int value;
-            if (locationID == null || locationID.Length != 6 || !int.TryParse(locationID, out value) || value < 0)
-            {
-                throw new ArgumentException("Location ID must be six digits.", "locationID");
-            }
-            char[] code = new char[CodeLength];
-            for (int i = CodeLength - 1; i >= 0; i--)
-            {
-                code[i] = Digits[value % 36];
-                value /= 36;
-            }
-            return new string(code);
-        }
 
         /// <summary>Five-character code to its six-digit location ID; throws on any other input.
         /// The phrase is not used.</summary>
