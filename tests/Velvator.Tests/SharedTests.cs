@@ -20,8 +20,8 @@ namespace Velvator.Tests
         {
             // The activation code starts with the five-character location code; the dash that
             // the user may type inside it is dropped before decoding.
-            string code = new SKGL.methods()._encrypt("123407", "");
-            var location = new SKGL.ValidateLocation { Key = code.Substring(0, 2) + "-" + code.Substring(2) };
+            // "02N7Z" is 123407 written in base 36, the form of the location code.
+            var location = new SKGL.ValidateLocation { Key = "02-N7Z" };
 
             Assert.True(location.IsValid);
             Assert.Equal("123407", location.LocationID);
