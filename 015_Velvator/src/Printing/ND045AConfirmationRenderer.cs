@@ -24,10 +24,10 @@ namespace Velvator.Printing
         {
             dataSources.Clear();
 
-            // The key and the data source name are both "RS045C", which is not the class name. The
-            // data source name must match the data set in the rdlc. A single confirmation object
-            // is bound, so the report sees one record.
-            var confirmation = (ND045AConfirmation)DataSources["RS045C"];
+            // The caller stores the confirmation under "ND045A"; the data source name "RS045C"
+            // must match the data set in the rdlc. A single confirmation object is bound, so the
+            // report sees one record.
+            var confirmation = (ND045AConfirmation)DataSources["ND045A"];
 
             if (confirmation != null)
             {

@@ -2,7 +2,7 @@ using Velvator.Model;
 using Velvator.Shared;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.ComponentModel.Composition;
 
