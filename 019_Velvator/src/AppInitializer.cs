@@ -3,10 +3,10 @@ using Velvator.MasterData;
 using Velvator.Modularity;
 using Velvator.ReferenceData;
 using Velvator.Shared;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Win32;
-using Prism.Events;
-using Prism.Modularity;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Modularity;
 using System;
 using System.ComponentModel;
 using System.Data.SqlClient;
@@ -165,7 +165,7 @@ namespace Velvator
                     }
                 }
 
-                if (ApplicationContext.Current.Logistic2007ConnString == "")
+                if (string.IsNullOrEmpty(ApplicationContext.Current.Logistic2007ConnString))
                 {
                     var key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Digital solutions\Velvator CM", false);
                     if (key == null) key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Digital solutions\Velvator CM", false);

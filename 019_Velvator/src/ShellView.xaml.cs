@@ -4,8 +4,8 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Interop;
 using GalaSoft.MvvmLight;
-using Prism.Modularity;
-using Prism.Regions;
+using Microsoft.Practices.Prism.Modularity;
+using Microsoft.Practices.Prism.Regions;
 
 namespace Velvator
 {

@@ -4,8 +4,8 @@ using System.ComponentModel.Composition.Primitives;
 using System.Windows;
 using Velvator.Printing;
 using Velvator.Shared;
-using Microsoft.Practices.ServiceLocation;
-using Prism.Mef;
+using CommonServiceLocator;
+using Microsoft.Practices.Prism.MefExtensions;
 
 namespace Velvator
 {

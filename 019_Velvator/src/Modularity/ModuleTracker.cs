@@ -1,5 +1,5 @@
-using Microsoft.Practices.ServiceLocation;
-using Prism.Modularity;
+using CommonServiceLocator;
+using Microsoft.Practices.Prism.Modularity;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
@@ -14,9 +14,19 @@ namespace Velvator.Modularity
     {
         private readonly List<IModuleTrackingState> _trackingStates;
 
-        public ModuleTracker()
+        /// <summary>
+        /// Every module of the catalog gets its tracking state here, so what the modules report
+        /// from their constructors is recorded. The bootstrapper fills the catalog before it
+        /// composes anything that imports the tracker.
+        /// </summary>
+        [ImportingConstructor]
+        public ModuleTracker(IModuleCatalog moduleCatalog)
         {
             _trackingStates = new List<IModuleTrackingState>();
+            foreach (var moduleInfo in moduleCatalog.Modules)
+            {
+                AddTrackingState(new ModuleTrackingState(moduleInfo.ModuleName));
+            }
         }
 
         public void AddTrackingState(IModuleTrackingState trackingState)

@@ -1,8 +1,8 @@
 using System;
 using System.Timers;
 using Velvator.Data;
-using Microsoft.Practices.ServiceLocation;
-using Prism.Events;
+using CommonServiceLocator;
+using Microsoft.Practices.Prism.Events;
 using System.ComponentModel;
 
 namespace Velvator.Shared
@@ -98,7 +98,7 @@ namespace Velvator.Shared
 
                     if (!isSame)
                     {
-                        _eventAggregator.GetEvent<AppInitializedEvent>().Publish("Greška pri autorizaciji klijenta!");
+                        _eventAggregator.GetEvent<ClientCheckerEvent>().Publish("Greška pri autorizaciji klijenta!");
                     }
 
                     // The database timestamp is stored after every check, even a failed one, so a

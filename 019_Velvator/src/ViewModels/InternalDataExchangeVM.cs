@@ -8,12 +8,10 @@ using System.ComponentModel.Composition;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
-using Velvator.Entities;
+using Velvator.Model;
 using Velvator.Shared;
-using Prism.Commands;
-using Prism.Events;
-using Prism.Logging;
-using Prism.Regions;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Regions;
 using Microsoft.Win32;
 using System.Xml.Serialization;
 

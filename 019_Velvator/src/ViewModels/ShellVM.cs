@@ -3,12 +3,11 @@ using System.Linq;
 using System.ComponentModel.Composition;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using Prism.Events;
-using Prism.Logging;
-using Prism.Regions;
-using Prism.Commands;
-using Prism.Modularity;
-using Microsoft.Practices.ServiceLocation;
+using GalaSoft.MvvmLight.Threading;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.Prism.Modularity;
+using CommonServiceLocator;
 using Velvator.Shared;
 using System.Windows;
 using Microsoft.Win32;
@@ -692,10 +691,19 @@ namespace Velvator.ViewModels
         /// <summary>
         /// Runs when startup finishes. The header is filled before navigating home, so the setup or
         /// login page that home may redirect to already sees current data. Data exchange starts
-        /// only when the optional part was imported.
+        /// only when the optional part was imported. Any other message is the error that stopped
+        /// the start-up work, published from its worker thread: it is shown on the UI thread, and
+        /// the "COMPLETED" that follows still navigates.
         /// </summary>
         private void AppInitializationCompleted(string message)
         {
+            if (message != "COMPLETED")
+            {
+                DispatcherHelper.UIDispatcher.BeginInvoke(new Action(() =>
+                    MessageBox.Show(message, "Greška pri pokretanju", MessageBoxButton.OK, MessageBoxImage.Error)));
+                return;
+            }
+
             RefreshDataDisplay();
 
             NavigateToHomePage();
