@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition.Hosting;
+using System.Linq;
+using System.Threading;
+using System.Windows;
+using CommonServiceLocator;
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Threading;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.MefExtensions;
+using Microsoft.Practices.Prism.Regions;
+using Velvator.Modularity;
+using Velvator.Shared;
+using Velvator.ViewModels;
+using Xunit;
+
+namespace Velvator.Tests
+{
+    public class ShellTests
+    {
+        /// <summary>
+        /// The program's start-up sequence (the Prism stand-in's MefBootstrapper) over the shell's
+        /// own parts and MainModule, without the window: CreateShell gives no shell. The parts are
+        /// named one by one because the assemblies also hold WPF views, which don't load here.
+        /// </summary>
+        private class HeadlessBootstrapper : MefBootstrapper
+        {
+            public readonly object DBSetupView = new object();
+
+            protected override void ConfigureAggregateCatalog()
+            {
+                AggregateCatalog.Catalogs.Add(new TypeCatalog(typeof(MainModule), typeof(ModuleTracker), typeof(ShellVM)));
+            }
+
+            protected override void ConfigureContainer()
+            {
+                base.ConfigureContainer();
+                Container.ComposeExportedValue<IUIViewService>(null);
+                Container.ComposeExportedValue<object>("DBSetupView", DBSetupView);
+            }
+
+            protected override DependencyObject CreateShell()
+            {
+                return null;
+            }
+        }
+
+        [Fact]
+        public void ModuleTrackerRecordsWhatMainModuleReportsWhenItIsLoadedAtStart()
+        {
+            new HeadlessBootstrapper().Run();
+
+            var state = ServiceLocator.Current.GetInstance<IModuleTracker>().GetModuleTrackingState("MainModule");
+            Assert.Equal(ModuleInitializationStatus.WaitingForInitialization, state.ModuleInitializationStatus);
+        }
+
+        [Fact]
+        public void StartupErrorIsReportedWithoutNavigationAndCompletionLeadsTheHomeGateToDatabaseSetup()
+        {
+            var bootstrapper = new HeadlessBootstrapper();
+            bootstrapper.Run();
+            DispatcherHelper.Initialize();
+            ApplicationContext.Current.DBInitialized = false;
+            var shown = new List<object>();
+            var regionManager = ServiceLocator.Current.GetInstance<IRegionManager>();
+            regionManager.Regions[RegionNames.MainContentRegion] = new Region(view => shown.Add(view));
+            var shell = (ShellVM)ServiceLocator.Current.GetInstance<ViewModelBase>("ShellVM");
+
+            var messages = new List<string>();
+            Action<string> record = message => messages.Add(message);
+            ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<AppInitializedEvent>().Subscribe(record);
+            var completed = new ManualResetEvent(false);
+            var initializer = new AppInitializer();
+            initializer.InitializationCompleted = message => completed.Set();
+
+            // No old-database settings can be found here, so the first step fails.
+            initializer.StartInitialization();
+            Assert.True(completed.WaitOne(TimeSpan.FromSeconds(30)));
+
+            Assert.StartsWith("Greška pri čitanju ConnString-a!", messages.First());
+            Assert.Equal("COMPLETED", messages.Last());
+            // Only the completion navigates: with no database the home gate shows its setup.
+            Assert.Same(bootstrapper.DBSetupView, Assert.Single(shown));
+            Assert.True(shell.IsSettingsActive);
+            GC.KeepAlive(record);
+        }
+    }
+}
