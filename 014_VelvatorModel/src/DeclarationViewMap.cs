@@ -122,33 +122,34 @@ namespace Velvator.Model
             this.Property(t => t.TranspChargPay)
                 .HasMaxLength(1);
 
+            // The holder's properties keep the older Principal column names of the table.
             // The Principal block requires name, street, post code, city, country and TIN.
             // PrincipalTHID is the only optional member of that block.
-            this.Property(t => t.PrincipalName)
+            this.Property(t => t.HolderName)
                 .IsRequired()
                 .HasMaxLength(35);
 
-            this.Property(t => t.PrincipalStreet)
+            this.Property(t => t.HolderStreet)
                 .IsRequired()
                 .HasMaxLength(35);
 
-            this.Property(t => t.PrincipalPostCode)
+            this.Property(t => t.HolderPostCode)
                 .IsRequired()
                 .HasMaxLength(9);
 
-            this.Property(t => t.PrincipalCity)
+            this.Property(t => t.HolderCity)
                 .IsRequired()
                 .HasMaxLength(35);
 
-            this.Property(t => t.PrincipalCountry)
+            this.Property(t => t.HolderCountry)
                 .IsRequired()
                 .HasMaxLength(2);
 
-            this.Property(t => t.PrincipalTIN)
+            this.Property(t => t.HolderID)
                 .IsRequired()
                 .HasMaxLength(17);
 
-            this.Property(t => t.PrincipalTHID)
+            this.Property(t => t.HolderTHID)
                 .HasMaxLength(17);
 
             // Every Rep field is optional, so a declaration can be saved with no representative
@@ -386,13 +387,13 @@ namespace Velvator.Model
             this.Property(t => t.EstCustDebt).HasColumnName("EstCustDebt");
             this.Property(t => t.SpecCircum).HasColumnName("SpecCircum");
             this.Property(t => t.TranspChargPay).HasColumnName("TranspChargPay");
-            this.Property(t => t.PrincipalName).HasColumnName("PrincipalName");
-            this.Property(t => t.PrincipalStreet).HasColumnName("PrincipalStreet");
-            this.Property(t => t.PrincipalPostCode).HasColumnName("PrincipalPostCode");
-            this.Property(t => t.PrincipalCity).HasColumnName("PrincipalCity");
-            this.Property(t => t.PrincipalCountry).HasColumnName("PrincipalCountry");
-            this.Property(t => t.PrincipalTIN).HasColumnName("PrincipalTIN");
-            this.Property(t => t.PrincipalTHID).HasColumnName("PrincipalTHID");
+            this.Property(t => t.HolderName).HasColumnName("PrincipalName");
+            this.Property(t => t.HolderStreet).HasColumnName("PrincipalStreet");
+            this.Property(t => t.HolderPostCode).HasColumnName("PrincipalPostCode");
+            this.Property(t => t.HolderCity).HasColumnName("PrincipalCity");
+            this.Property(t => t.HolderCountry).HasColumnName("PrincipalCountry");
+            this.Property(t => t.HolderID).HasColumnName("PrincipalTIN");
+            this.Property(t => t.HolderTHID).HasColumnName("PrincipalTHID");
             this.Property(t => t.RepNamePerson).HasColumnName("RepNamePerson");
             this.Property(t => t.RepCapacity).HasColumnName("RepCapacity");
             this.Property(t => t.RepName).HasColumnName("RepName");

@@ -183,6 +183,19 @@ namespace Velvator.Model
 
 		[NotMapped]
 		public int CustomsProcedureKind => Postupak < 40 ? 1 : 2;
+
+		/// <summary>
+		/// The goods lines are no tracked entities, so only this record's flag counts.
+		/// </summary>
+		public override bool HasChanges()
+		{
+			return IsChanged;
+		}
+
+		public override void SetUnchanged()
+		{
+			IsChanged = false;
+		}
 	}
 
 	/// <summary>

@@ -88,7 +88,7 @@ namespace Velvator.Model
 
             // Relationships
             this.HasRequired(t => t.DeklaracijaNaimenovanje)
-                .WithMany(t => t.NaimPrilozeneIsprave)
+                .WithMany()
                 .HasForeignKey(d => new { d.BrojDeklaracije, d.NaimRBr })
                 .WillCascadeOnDelete(true);
 

@@ -1,0 +1,29 @@
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Data.Entity.ModelConfiguration;
+
+namespace Velvator.Model
+{
+    public class GuaranteeTypeMap : EntityTypeConfiguration<GuaranteeType>
+    {
+        public GuaranteeTypeMap()
+        {
+            // Primary Key
+            this.HasKey(t => t.Code);
+
+            // Properties
+            this.Property(t => t.Code)
+                .IsRequired();
+
+            this.Property(t => t.Descr)
+                .IsRequired();
+
+            // Table & Column Mappings
+            this.ToTable("GuaranteeType");
+            this.Property(t => t.ValidFrom).HasColumnName("ValidFrom");
+            this.Property(t => t.ValidTo).HasColumnName("ValidTo");
+            this.Property(t => t.Code).HasColumnName("Code");
+            this.Property(t => t.Descr).HasColumnName("Descr");
+            this.Property(t => t.Regime).HasColumnName("Regime");
+        }
+    }
+}

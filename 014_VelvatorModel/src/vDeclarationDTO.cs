@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+
+namespace Velvator.Model
+{
+    /// <summary>
+    /// Row of the view vDeclaration in the older column set (vDeclarationDTOMap).
+    /// </summary>
+    [Serializable]
+    public class vDeclarationDTO
+    {
+        public int DID { get; set; }
+        public string OUID { get; set; }
+        public string PositionMark { get; set; }
+        public string LRN { get; set; }
+        public int LRNNo { get; set; }
+        public string MRN { get; set; }
+        public string Descr { get; set; }
+        public DateTime DeclDate { get; set; }
+        public string StatusID { get; set; }
+        public bool FallBack { get; set; }
+        public DateTime? AcceptDT { get; set; }
+        public DateTime? IssueDT { get; set; }
+        public DateTime? WriteOffDate { get; set; }
+        public DateTime? AmendmentDT { get; set; }
+        public string DeclType { get; set; }
+        public bool SimplProcDept { get; set; }
+        public string SimplProcID { get; set; }
+        public byte Security { get; set; }
+        public int TotalItems { get; set; }
+        public int TotalPack { get; set; }
+        public decimal? TotalGrossMass { get; set; }
+        public string CountryDispatch { get; set; }
+        public string CountryDest { get; set; }
+        public string PrincipalName { get; set; }
+        public string ConsigneeName { get; set; }
+        public string ConsignorName { get; set; }
+        public string IdentMeanDept { get; set; }
+        public DateTime? CancelTS { get; set; }
+        public DateTime? RgstTS { get; set; }
+        public DateTime? DiscrpDT { get; set; }
+        public byte? MessageStatusID { get; set; }
+        public string StatusDescr { get; set; }
+        public int LPSStatus { get; set; }
+        public bool IsRegistered { get; set; }
+    }
+}
