@@ -18,7 +18,7 @@ namespace Velvator.MasterData
         public void LoadAddressBookLogistic2007()
         {
             if (_repository != null) _repository.Dispose();
-            _repository = new KomintentRepository(Shared.AppContext.Current.Logistic2007ConnString);
+            _repository = new KomintentRepository(Shared.ApplicationContext.Current.Logistic2007ConnString);
             Komintents = _repository.Komintents.ToList();
         }
 

@@ -19,7 +19,7 @@ namespace Velvator.MasterData
         public void LoadPartners()
         {
             if (_repository != null) _repository.Dispose();
-            _repository = new KomintentRepository(Velvator.Shared.AppContext.Current.Logistic2007ConnString);
+            _repository = new KomintentRepository(Velvator.Shared.ApplicationContext.Current.Logistic2007ConnString);
             _komintents = _repository.Komintents.ToList();
         }
 

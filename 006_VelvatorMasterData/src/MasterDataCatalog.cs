@@ -52,6 +52,16 @@ namespace Velvator.MasterData
         /// Holds either a KomintentModel or a PartnerModel, whichever MasterDataLoader method ran
         /// last.
         /// </summary>
+        private List<AllowedOU> _AllowedOUs;
+        /// <summary>
+        /// Positions allowed to the current organisational unit; empty means no restriction.
+        /// </summary>
+        public List<AllowedOU> AllowedOUs
+        {
+            get { return _AllowedOUs; }
+            set { _AllowedOUs = value; }
+        }
+
         private IPartnerModel _PartnerModel;
         public IPartnerModel PartnerModel
         {

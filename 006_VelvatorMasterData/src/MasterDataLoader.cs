@@ -1,6 +1,7 @@
 namespace Velvator.MasterData
 {
     using System;
+    using System.Collections.Generic;
     using System.Linq;
     using Velvator.Data;
     using Velvator.Model;
@@ -42,7 +43,7 @@ namespace Velvator.MasterData
         {
             try
             {
-                using (KursnaListaRepository repository = new KursnaListaRepository(Shared.AppContext.Current.Logistic2007ConnString))
+                using (KursnaListaRepository repository = new KursnaListaRepository(Shared.ApplicationContext.Current.Logistic2007ConnString))
                 {
                     // The current rate list is the one with no end date. The result is null if no
                     // such list exists.
@@ -57,7 +58,7 @@ namespace Velvator.MasterData
         {
             try
             {
-                using (CarinskaTarifaRepository repository = new CarinskaTarifaRepository(Shared.AppContext.Current.Logistic2007ConnString))
+                using (CarinskaTarifaRepository repository = new CarinskaTarifaRepository(Shared.ApplicationContext.Current.Logistic2007ConnString))
                 {
                     MasterDataCatalog.Current.CarinskaTarifa = repository.CarinskaTarifa.ToList();
                 }
@@ -76,6 +77,25 @@ namespace Velvator.MasterData
                     // statuses alongside old roles.
                     MasterDataCatalog.Current.DeclarationStatuses = repository.DeclarationStatuses.ToList();
                     MasterDataCatalog.Current.Roles = repository.Roles.ToList();
+                }
+            }
+            catch (Exception)
+            { }
+        }
+
+        /// <summary>
+        /// Loads the positions (referats) allowed to the current organisational unit. When they
+        /// cannot be read the list stays empty, which means no restriction.
+        /// </summary>
+        public void LoadAllowedOUs()
+        {
+            MasterDataCatalog.Current.AllowedOUs = new List<AllowedOU>();
+            try
+            {
+                string ouid = Shared.ApplicationContext.Current.OrgUnitData.OUID;
+                using (AllowedOURepository repository = new AllowedOURepository())
+                {
+                    MasterDataCatalog.Current.AllowedOUs = repository.AllowedOUs.Where(u => u.OUID == ouid).ToList();
                 }
             }
             catch (Exception)
