@@ -21,8 +21,6 @@ namespace Velvator.Model
 
             // Table & Column Mappings
             this.ToTable("COCORole");
-            this.Property(t => t.ValidFrom).HasColumnName("ValidFrom");
-            this.Property(t => t.ValidTo).HasColumnName("ValidTo");
             this.Property(t => t.COCode).HasColumnName("COCode");
             this.Property(t => t.CORole).HasColumnName("CORole");
             this.Property(t => t.IsActive).HasColumnName("IsActive");

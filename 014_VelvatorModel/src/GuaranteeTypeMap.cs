@@ -19,8 +19,6 @@ namespace Velvator.Model
 
             // Table & Column Mappings
             this.ToTable("GuaranteeType");
-            this.Property(t => t.ValidFrom).HasColumnName("ValidFrom");
-            this.Property(t => t.ValidTo).HasColumnName("ValidTo");
             this.Property(t => t.Code).HasColumnName("Code");
             this.Property(t => t.Descr).HasColumnName("Descr");
             this.Property(t => t.Regime).HasColumnName("Regime");
