@@ -373,8 +373,8 @@ namespace Velvator.Model
             }
         }
 
-        private byte _security;
-        public byte Security
+        private int _security;
+        public int Security
         {
             get { return _security; }
             set

@@ -9,7 +9,7 @@ namespace Velvator.Model
     [Serializable]
     public class DeclarationTypeSecurity
     {
-        public byte Code { get; set; }
+        public int Code { get; set; }
         public string Descr { get; set; }
     }
 }

@@ -27,7 +27,7 @@ namespace Velvator.Model
         public string DeclarationType { get; set; }
         public bool SimplProcDept { get; set; }
         public string SimplProcID { get; set; }
-        public byte Security { get; set; }
+        public int Security { get; set; }
         public decimal? TotalGrossMass { get; set; }
         public int? EstCustDebt { get; set; }
         public string CountryDispatch { get; set; }

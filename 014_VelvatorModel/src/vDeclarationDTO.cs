@@ -26,7 +26,7 @@ namespace Velvator.Model
         public string DeclType { get; set; }
         public bool SimplProcDept { get; set; }
         public string SimplProcID { get; set; }
-        public byte Security { get; set; }
+        public int Security { get; set; }
         public int TotalItems { get; set; }
         public int TotalPack { get; set; }
         public decimal? TotalGrossMass { get; set; }
