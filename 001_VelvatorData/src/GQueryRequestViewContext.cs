@@ -1,6 +1,6 @@
 using Velvator.Model;
 using System.Data.Entity;
-using Velvator.Entities;
+using Velvator.Model;
 
 namespace Velvator.Data
 {

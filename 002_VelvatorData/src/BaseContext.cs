@@ -1,5 +1,9 @@
+#region using...
+
 using System.Configuration;
 using System.Data.Entity;
+
+#endregion
 
 namespace Velvator.Data
 {
@@ -13,11 +17,11 @@ namespace Velvator.Data
         protected BaseContext()
         {
             // The parameterless base constructor resolves a connection by convention, so this
-            // overwrites its string; a missing "VelvatorDatabase" entry throws
-            // NullReferenceException.
+            // overwrites its string; a missing "VelvatorDatabase" entry makes the indexer return
+            // null and this line throw NullReferenceException.
             Database.Connection.ConnectionString = ConfigurationManager.ConnectionStrings["VelvatorDatabase"].ConnectionString;
-            Configuration.LazyLoadingEnabled = false;
-            Configuration.ProxyCreationEnabled = false;
+            this.Configuration.LazyLoadingEnabled = false;
+            this.Configuration.ProxyCreationEnabled = false;
         }
     }
 }

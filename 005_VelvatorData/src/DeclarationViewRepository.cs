@@ -1,5 +1,6 @@
 using Velvator.Model;
 using LinqKit;
+using LinqKit.Core;
 using System;
 using System.Collections;
 using System.Linq;

@@ -3,7 +3,7 @@ namespace Velvator.MasterData
     using System;
 
     using System.Collections.ObjectModel;
-    using Velvator.Data;
+    using Velvator.Data.MasterData;
     using Velvator.Model;
     
     /// <summary>

@@ -8,8 +8,12 @@ using Velvator.Model;
 
 #endregion
 
-namespace Velvator.Data
+namespace Velvator.Data.MasterData
 {
+    /// <summary>
+    /// Master-data guarantees (NCTSGuarantee). Kept in its own namespace because the GMS
+    /// repository of the same name stands in Velvator.Data.
+    /// </summary>
     public class GuaranteeRepository : IDisposable
     {
         #region Fields (1) 
