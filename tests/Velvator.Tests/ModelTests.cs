@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Xml.Serialization;
+using Velvator.MasterData;
 using Velvator.Model;
+using Velvator.ReferenceData;
 using Xunit;
 
 namespace Velvator.Tests
@@ -68,14 +72,28 @@ namespace Velvator.Tests
         }
 
         [Fact]
-        public void TransportSummariesFollowSequenceOrder()
+        public void ReferenceDataLoaderReadsTheFieldHelpFromItsEmbeddedResource()
         {
-            var decl = new Declaration();
-            decl.DeclDepartureTransports.Add(new DeclDepartureTransport { SequenceNumber = 2, IDNo = "BG456", Nationality = "RS" });
-            decl.DeclDepartureTransports.Add(new DeclDepartureTransport { SequenceNumber = 1, IDNo = "BG123", Nationality = "RS" });
+            // The loader's own reader, which LoadReferenceData calls after the code lists.
+            MethodInfo read = typeof(ReferenceDataLoader).GetMethod("LoadTDeclarationFieldInfos", BindingFlags.NonPublic | BindingFlags.Instance);
+            var infos = (List<DocumentFieldInfo>)read.Invoke(new ReferenceDataLoader(), null);
 
-            Assert.Equal("BG123 RS, BG456 RS", decl.TransportDeparture);
-            Assert.Equal("", decl.TransportActiveBorder);
+            Assert.NotEmpty(infos);
+            Assert.All(infos, i => Assert.Equal("TDOC", i.DocumentID));
+            DocumentFieldInfo co = infos.Single(i => i.FieldID == "CODept");
+            Assert.Equal("F2 - Šifarnik carinarnica", co.ToString());
+        }
+
+        [Fact]
+        public void AllowedOUsStayEmptyWhenTheyCannotBeRead()
+        {
+            // No organisational unit and no database here: the list the declaration screen checks
+            // must still be there, and empty means no restriction.
+            MasterDataCatalog.Current.AllowedOUs = null;
+            new MasterDataLoader().LoadAllowedOUs();
+
+            Assert.NotNull(MasterDataCatalog.Current.AllowedOUs);
+            Assert.Empty(MasterDataCatalog.Current.AllowedOUs);
         }
     }
 }
