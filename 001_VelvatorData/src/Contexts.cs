@@ -114,12 +114,12 @@ namespace Velvator.Data
         }
 
         /// <summary>
-        /// Find checks tracked entities before the database; a missing id leaves guarantee null and
+        /// Find checks tracked entities before the database; a missing GRN leaves guarantee null and
         /// the assignment throws.
         /// </summary>
-        public void SetStatus(int id, int statusID)
+        public void SetStatus(string grn, int statusID)
         {
-            GMSGuarantee guarantee = _context.GMSGuarantees.Find(id);
+            GMSGuarantee guarantee = _context.GMSGuarantees.Find(grn);
             guarantee.StatusID = statusID;
             // Local server time is stored, not UTC.
             guarantee.StatusDT = DateTime.Now;

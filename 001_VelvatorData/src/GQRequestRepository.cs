@@ -69,6 +69,31 @@ namespace Velvator.Data
             return _context.GMSGQueryRequests.Where(d => d.ScenarioID == guid).FirstOrDefault();
         }
 
+        // Brise zahtev sa njegovim upitima i porukama; samo zahtev koji nije poslat (000) ili je
+        // odbijen (906), kao kod ponovnog slanja
+        public void DeleteGMSGQueryRequest(string requestid)
+        {
+            GMSGQueryRequest request = GetGQRequestFull(requestid);
+            if (request == null || (request.StatusID != "000" && request.StatusID != "906"))
+            {
+                throw new WarningException("Neispravan status zahteva. Brisanje nije moguće.");
+            }
+
+            using (MessageContext mcontext = new MessageContext())
+            {
+                foreach (var message in mcontext.NCTSMessages.Include("NCTSMessageData").Include("MessageParticipants")
+                                                             .Where(m => m.GQRequestID == requestid))
+                {
+                    mcontext.NCTSMessages.Remove(message);
+                }
+                mcontext.SaveChanges();
+            }
+
+            _context.GMSGQueries.RemoveRange(request.GMSGQueries.ToList());
+            _context.GMSGQueryRequests.Remove(request);
+            _context.SaveChanges();
+        }
+
         // Brise jedan gms upit
         public void DeleteGuaranteeQuery(GMSGQuery query)
         {
@@ -81,12 +106,12 @@ namespace Velvator.Data
         public void Save(bool forceSave=false)
         {
             // Only queries tracked by this context are checked, including ones not yet saved.
-            var grns=_context.GMSGQueries.Local.Select(q=>q.GRN).ToList<string>();
+            var grns=_context.GMSGQueries.Local.Select(q=>q.GRN).Distinct().ToList<string>();
             using (GuaranteeContext c = new GuaranteeContext())
             {
-                // The save passes if at least one GRN exists; other GRNs are not checked one by
-                // one. With no tracked queries the list is empty and it throws.
-                if (!c.GMSGuarantees.Any(g => grns.Contains(g.GRN)))
+                // The save passes only if every GRN exists. With no tracked queries the list is
+                // empty and it throws.
+                if (grns.Count == 0 || c.GMSGuarantees.Count(g => grns.Contains(g.GRN)) != grns.Count)
                 {
                     throw new WarningException("U bazi podataka ne postoji garancija sa datim GRN brojem.");
                 }

@@ -61,11 +61,10 @@ namespace Velvator.Data
 
         public void DeleteClientNo(string clientNo)
         {
-            // Removal is only tracked here; nothing is deleted until the context is saved
-            // elsewhere.
             cltchk clientChk = _context.Clients.FirstOrDefault(c => c.RB == clientNo);
             if (clientChk != null)
                 _context.Clients.Remove(clientChk);
+            _context.SaveChanges();
         }
 
         public void Dispose()

@@ -170,6 +170,21 @@ namespace Velvator.Data
             }
         }
 
+        /// <summary>
+        /// Prepisuje vrednosti parametara (AppSettings) iz baze prethodne verzije (dbName, na istom
+        /// serveru) preko parametara aktivne baze; true kada je bar jedan parametar prenet.
+        /// </summary>
+        public bool ImportAppSettings(string dbName)
+        {
+            var cmd = "DECLARE @sql nvarchar(max) = N'UPDATE t SET t.ParamValue = s.ParamValue FROM AppSettings t " +
+                      "INNER JOIN ' + QUOTENAME(@dbname) + N'.dbo.AppSettings s ON s.ParameterID = t.ParameterID; " +
+                      "SELECT @@ROWCOUNT'; " +
+                      "EXEC sp_executesql @sql";
+
+            int rows = _context.Database.SqlQuery<int>(cmd, new SqlParameter("dbname", dbName)).Single();
+            return rows > 0;
+        }
+
         private string GetLogFileName()
         {
             var strlogname =

@@ -73,9 +73,9 @@ namespace Velvator.Data
         public void InsertOrUpdate(DeclarationArrival declaration)
         {
 
-            // A zero DID means the declaration has not been stored yet. Modified flags every
+            // A zero DAID means the arrival notice has not been stored yet. Modified flags every
             // scalar property for update. Nothing is written until Save.
-            if (declaration.DID == default(int))
+            if (declaration.DAID == default(int))
             {
 
                 _context.Entry(declaration).State = System.Data.Entity.EntityState.Added;

@@ -221,7 +221,7 @@ namespace Velvator.Data
             if (declaration.StatusID != "917" && declaration.StatusID != "000" && declaration.StatusID != "013")
             {
                 throw new WarningException("Neispravan status deklaracije. " +
-                    "Snimanje nije moguće.");
+                    "Brisanje nije moguće.");
             }
 
             // With status 013, the latest message must be RS013C with MessageStatus 2; the lookup
@@ -238,7 +238,7 @@ namespace Velvator.Data
                     if (nctsMessage.MessageType != "RS013C" || nctsMessage.MessageStatus != 2)
                     {
                         throw new Exception("Neispravan status deklaracije. " +
-                                                "Snimanje nije moguće.");
+                                                "Brisanje nije moguće.");
                     }
                 }
             }
@@ -637,13 +637,9 @@ namespace Velvator.Data
             _context.SaveChanges();
         }
 
-        /// <summary>
-        /// Stamps CancelDT as well as the release request date.
-        /// </summary>
         public void SetReleaseRequest(int id, bool answer)
         {
             Declaration decl = _context.Declarations.Find(id);
-            decl.CancelDT = DateTime.Now;
             decl.ReleaseRequested = answer;
             decl.ReleaseRequestDate = DateTime.Now;
 

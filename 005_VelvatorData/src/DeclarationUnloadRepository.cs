@@ -84,9 +84,8 @@ namespace Velvator.Data
 
         public string GetDeclarationStatus(int daid)
         {
-            // Find looks up by primary key, so the daid value is matched against the key, not
-            // against the DAID column. A missing row yields an empty string instead of null.
-            DeclarationUnload du = _context.DeclarationUnloads.Find(daid);
+            // A missing row yields an empty string instead of null.
+            DeclarationUnload du = _context.DeclarationUnloads.FirstOrDefault(d => d.DAID == daid);
             if (du != null)
                 return du.StatusID;
             else

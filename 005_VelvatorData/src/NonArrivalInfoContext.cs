@@ -72,7 +72,7 @@ namespace Velvator.Data
             modelBuilder.Configurations.Add(new MessageParticipantMap());
             modelBuilder.Configurations.Add(new NCTSMessageDataMap());
             modelBuilder.Configurations.Add(new DAAuthorisationMap());
-
+            modelBuilder.Configurations.Add(new DeclDiscrepancyMap());
         }
     }
 }

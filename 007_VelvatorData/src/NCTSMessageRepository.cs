@@ -148,9 +148,9 @@ namespace Velvator.Data
 
       public void DeleteMessage(NCTSMessage message)
       {
-          // Only a message still in Writing status may be removed; any other status throws before
+          // Only a message still pending (not sent) may be removed; any other status throws before
           // anything is removed or saved.
-          if ( message.MessageStatus != (byte)NCTSMessageStatus.Writing )
+          if ( message.MessageStatus != (byte)NCTSMessageStatus.MSG_PENDING )
           {
               throw new Exception("Neispravan status poruke. Brisanje nije moguće.");
           }
