@@ -130,7 +130,7 @@ namespace Velvator.ViewModels
         /// </summary>
         private void LoadSettings()
         {
-            if (Shared.AppContext.Current.IsActivated)
+            if (Shared.ApplicationContext.Current.IsActivated)
             {
                 RestartApp();
             }
@@ -147,7 +147,7 @@ namespace Velvator.ViewModels
             DispatcherHelper.UIDispatcher.BeginInvoke(new System.Threading.ThreadStart(delegate
             {
                 SerialKeyConfiguration serialKeyConfig = new SerialKeyConfiguration();
-                string companyPropString = Shared.AppContext.Current.CompanyData.CompanyTIN + Shared.AppContext.Current.OrgUnitData.OUID;
+                string companyPropString = Shared.ApplicationContext.Current.CompanyData.CompanyTIN + Shared.ApplicationContext.Current.OrgUnitData.OUID;
                 int machineCode = serialKeyConfig.MachineCode;
                 int companyHash = serialKeyConfig.Get8BitHash(companyPropString, 10000);
                 // Format is companyHash-machineCode, for example hash 1234 and machine code 56789
@@ -210,7 +210,7 @@ namespace Velvator.ViewModels
                     string locationID = GetLocationID(_activationKey1);
 
                     SerialKeyConfiguration serialKeyConfig = new SerialKeyConfiguration();
-                    string companyPropString = Shared.AppContext.Current.CompanyData.CompanyTIN + Shared.AppContext.Current.OrgUnitData.OUID;
+                    string companyPropString = Shared.ApplicationContext.Current.CompanyData.CompanyTIN + Shared.ApplicationContext.Current.OrgUnitData.OUID;
                     int companyHash = serialKeyConfig.Get8BitHash(companyPropString, 10000);
 
                     // The location ID must be 6 characters, and its first 4 must equal the company

@@ -13,7 +13,7 @@ using Velvator.Model;
 using Velvator.Shared;
 using Velvator.ReferenceData;
 
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Velvator.ViewModels
 {

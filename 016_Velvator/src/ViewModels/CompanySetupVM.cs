@@ -14,7 +14,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows;
-using Velvator.ReferenceData.Data;
 using Velvator.Shared;
 
 namespace Velvator.ViewModels
@@ -186,6 +185,8 @@ namespace Velvator.ViewModels
             {
                 _canShowNext = value;
                 RaisePropertyChanged("CanShowNext");
+                // The command re-reads its guard only when told to.
+                NextCommand.RaiseCanExecuteChanged();
             }
         }
         #endregion
@@ -271,30 +272,30 @@ namespace Velvator.ViewModels
 
                         // The shared company data is created on the first save so that later reads
                         // elsewhere in the app find an object.
-                        if (Velvator.Shared.AppContext.Current.CompanyData == null)
+                        if (Velvator.Shared.ApplicationContext.Current.CompanyData == null)
                         {
-                            Velvator.Shared.AppContext.Current.CompanyData = new Velvator.Shared.CompanyData();
+                            Velvator.Shared.ApplicationContext.Current.CompanyData = new Velvator.Shared.CompanyData();
                         }
 
                         // The app-wide copy is read back from the repository after saving, so it
                         // holds the stored values rather than the form fields.
                         var company_name = repo.All.Where(s => s.ParameterID.Contains("CMP"));
-                        Velvator.Shared.AppContext.Current.CompanyData.CompanyName = company_name.FirstOrDefault(c => c.ParameterID == "CMP001").ParamValue;
+                        Velvator.Shared.ApplicationContext.Current.CompanyData.CompanyName = company_name.FirstOrDefault(c => c.ParameterID == "CMP001").ParamValue;
 
                         var company_address = repo.All.Where(s => s.ParameterID.Contains("CMP"));
-                        Velvator.Shared.AppContext.Current.CompanyData.CompanyAddress = company_address.FirstOrDefault(c => c.ParameterID == "CMP002").ParamValue;
+                        Velvator.Shared.ApplicationContext.Current.CompanyData.CompanyAddress = company_address.FirstOrDefault(c => c.ParameterID == "CMP002").ParamValue;
 
                         var company_TIN = repo.All.Where(s => s.ParameterID.Contains("CMP"));
-                        Velvator.Shared.AppContext.Current.CompanyData.CompanyTIN = company_TIN.FirstOrDefault(c => c.ParameterID == "CMP003").ParamValue;
+                        Velvator.Shared.ApplicationContext.Current.CompanyData.CompanyTIN = company_TIN.FirstOrDefault(c => c.ParameterID == "CMP003").ParamValue;
 
                         var company_postCode = repo.All.Where(s => s.ParameterID.Contains("CMP"));
-                        Velvator.Shared.AppContext.Current.CompanyData.CompanyPostCode = company_postCode.FirstOrDefault(c => c.ParameterID == "CMP004").ParamValue;
+                        Velvator.Shared.ApplicationContext.Current.CompanyData.CompanyPostCode = company_postCode.FirstOrDefault(c => c.ParameterID == "CMP004").ParamValue;
 
                         var company_city = repo.All.Where(s => s.ParameterID.Contains("CMP"));
-                        Velvator.Shared.AppContext.Current.CompanyData.CompanyCity = company_city.FirstOrDefault(c => c.ParameterID == "CMP005").ParamValue;
+                        Velvator.Shared.ApplicationContext.Current.CompanyData.CompanyCity = company_city.FirstOrDefault(c => c.ParameterID == "CMP005").ParamValue;
 
                         var company_country = repo.All.Where(s => s.ParameterID.Contains("CMP"));
-                        Velvator.Shared.AppContext.Current.CompanyData.CompanyCountry = company_country.FirstOrDefault(c => c.ParameterID == "CMP006").ParamValue;
+                        Velvator.Shared.ApplicationContext.Current.CompanyData.CompanyCountry = company_country.FirstOrDefault(c => c.ParameterID == "CMP006").ParamValue;
                     }
                     // Set only after a valid save, which unlocks NextCommand.
                     this.CanShowNext = true;

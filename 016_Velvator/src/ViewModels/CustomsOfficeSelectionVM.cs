@@ -7,7 +7,7 @@ using GalaSoft.MvvmLight.Threading;
 using Velvator.Model;
 using Velvator.ReferenceData;
 using Velvator.Shared;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Windows.Input;
 using Velvator.MasterData;
 using System.Windows.Data;

@@ -5,7 +5,7 @@ using GalaSoft.MvvmLight.Threading;
 using Velvator.MasterData;
 using Velvator.Model;
 using Velvator.Shared;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.ComponentModel.Composition;
 using System.Windows;

@@ -8,7 +8,7 @@ using System.Windows.Data;
 using System.Windows;
 
 using GalaSoft.MvvmLight.Command;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
 using GalaSoft.MvvmLight;
@@ -115,7 +115,7 @@ namespace Velvator.ViewModels
         /// </summary>
         public bool CanSave
         {
-            get { return AppContext.Current.User.IsInRole("0000"); }
+            get { return ApplicationContext.Current.User.IsInRole("0000"); }
         }
 
         public bool CanEditEmpID
@@ -335,8 +335,8 @@ namespace Velvator.ViewModels
         }
         private void ShowEmployeeList()
         {
-            // Declining to save removes the employee from the repository. A failed save returns
-            // early and keeps the user on this screen.
+            // Declining to save removes an employee that was only added, never saved. A failed
+            // save returns early and keeps the user on this screen.
             if (Employee.HasChanges())
             {
                 if (MessageBox.Show("Da li želite da snimite napravljene izmene?", "Potvrdi",
@@ -344,7 +344,7 @@ namespace Velvator.ViewModels
                 {
                     if (!Save()) { return; }
                 }
-                else
+                else if (_repository.IsAdded(Employee))
                 {
                     _repository.DeleteEmployee(Employee);
                     Employee = null;
@@ -535,7 +535,7 @@ namespace Velvator.ViewModels
 
         public bool IsNavigationTarget(NavigationContext navigationContext)
         {
-            return navigationContext.Uri == new System.Uri("TDeclarationsListView",
+            return navigationContext.Uri == new System.Uri("EmployeeDetailsView",
                 UriKind.Relative);
         }
 

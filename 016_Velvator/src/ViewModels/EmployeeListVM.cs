@@ -37,8 +37,8 @@ namespace Velvator.ViewModels
         {
             this.InitializeCommands();
 
-            this._regionManager = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<IRegionManager>();
-            this._eventAggregator = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<IEventAggregator>();
+            this._regionManager = CommonServiceLocator.ServiceLocator.Current.GetInstance<IRegionManager>();
+            this._eventAggregator = CommonServiceLocator.ServiceLocator.Current.GetInstance<IEventAggregator>();
         }
 
         #endregion
@@ -136,7 +136,7 @@ namespace Velvator.ViewModels
                         // If the list is empty or the saved position lies beyond the new count,
                         // the last item is selected. For example, position 5 with 3 employees
                         // selects the last one, while position 5 with 10 employees stays at 5.
-                        if (Employees.Count == 0 || currentIndex > Employees.Count)
+                        if (Employees.Count == 0 || currentIndex >= Employees.Count)
                         {
                             Employees.MoveCurrentToLast();
                         }

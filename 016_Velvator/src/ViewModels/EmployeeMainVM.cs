@@ -113,8 +113,8 @@ namespace Velvator.ViewModels
             get
             {
                 // True only for a signed-in user who is in role "0000". With no user it is false.
-                return AppContext.Current.User!=null
-                               ? AppContext.Current.User.IsInRole("0000")
+                return ApplicationContext.Current.User!=null
+                               ? ApplicationContext.Current.User.IsInRole("0000")
                                : false;
             }
         }

@@ -169,6 +169,8 @@ namespace Velvator.ViewModels
 			{
 				_canShowNext = value;
 				RaisePropertyChanged("CanShowNext");
+				// The command re-reads its guard only when told to.
+				NextCommand.RaiseCanExecuteChanged();
 			}
 		}
 		#endregion
@@ -230,6 +232,9 @@ namespace Velvator.ViewModels
 
 				ConfigurationManager.RefreshSection("connectionStrings");
 
+				// The check below reads the context's string, so it gets the new one first.
+				ApplicationContext.Current.Logistic2007ConnString = builder.ConnectionString;
+
 				CheckDatabase();
 			}
 			catch (Exception ex)
@@ -244,9 +249,9 @@ namespace Velvator.ViewModels
 		/// </summary>
 		private void CheckDatabase()
 		{
-			// The check uses AppContext.Current.Logistic2007ConnString, not the values typed into
-			// this view.
-			using (var rep = new Velvator.Data.LogisticDBRepository(AppContext.Current.Logistic2007ConnString))
+			// The check uses ApplicationContext.Current.Logistic2007ConnString, which Save sets from
+			// the values typed into this view.
+			using (var rep = new Velvator.Data.LogisticDBRepository(ApplicationContext.Current.Logistic2007ConnString))
 			{
 				if (rep.CheckDB() != "OK")
 				{

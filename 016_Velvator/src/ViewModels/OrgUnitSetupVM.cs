@@ -111,6 +111,8 @@ namespace Velvator.ViewModels
             {
                 _canShowNext = value;
                 RaisePropertyChanged("CanShowNext");
+                // The command re-reads its guard only when told to.
+                NextCommand.RaiseCanExecuteChanged();
             }
         }
 
@@ -161,21 +163,21 @@ namespace Velvator.ViewModels
                         svOUName.ParamValue = OUName;
                         svOUCity.ParamValue = OUCity;
                         // The session context is filled only after Save returns, so a failed save
-                        // leaves AppContext.Current.OrgUnitData as it was and CanShowNext false.
+                        // leaves ApplicationContext.Current.OrgUnitData as it was and CanShowNext false.
                         svRepo.Save();
 
                         // OrgUnitData may still be unset before the first save, so it is created
                         // here rather than assumed.
-                        if (AppContext.Current.OrgUnitData == null)
+                        if (ApplicationContext.Current.OrgUnitData == null)
                         {
-                            AppContext.Current.OrgUnitData = new OUData();
+                            ApplicationContext.Current.OrgUnitData = new OUData();
                         }
 
                         // The session values are read back through the repository after saving,
                         // not copied from the bound properties.
-                        AppContext.Current.OrgUnitData.OUID = svRepo.All.Where(s => s.ParameterID.Contains("OU0")).Where(c => c.ParameterID == "OU0001").FirstOrDefault().ParamValue;
-                        AppContext.Current.OrgUnitData.Name = svRepo.All.Where(s => s.ParameterID.Contains("OU0")).Where(c => c.ParameterID == "OU0002").FirstOrDefault().ParamValue;
-                        AppContext.Current.OrgUnitData.OUPlace = svRepo.All.Where(s => s.ParameterID.Contains("OU0")).Where(c => c.ParameterID == "OU0003").FirstOrDefault().ParamValue;
+                        ApplicationContext.Current.OrgUnitData.OUID = svRepo.All.Where(s => s.ParameterID.Contains("OU0")).Where(c => c.ParameterID == "OU0001").FirstOrDefault().ParamValue;
+                        ApplicationContext.Current.OrgUnitData.Name = svRepo.All.Where(s => s.ParameterID.Contains("OU0")).Where(c => c.ParameterID == "OU0002").FirstOrDefault().ParamValue;
+                        ApplicationContext.Current.OrgUnitData.OUPlace = svRepo.All.Where(s => s.ParameterID.Contains("OU0")).Where(c => c.ParameterID == "OU0003").FirstOrDefault().ParamValue;
                     }
                     // Set only after both the store and the session context have been written.
                     // NextCommand reads this flag as its CanExecute condition.

@@ -10,7 +10,7 @@ using GalaSoft.MvvmLight.Threading;
 using Velvator.MasterData;
 using Velvator.Model;
 using Velvator.Shared;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Windows.Input;
 
 #endregion

@@ -7,7 +7,7 @@ using System.Threading;
 using Velvator.Shared;
 using Velvator.Model;
 using Velvator.ReferenceData;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Threading;

@@ -20,10 +20,7 @@ using System.IO;
 using System.Data.SqlClient;
 using SKGL;
 using GalaSoft.MvvmLight.Threading;
-using Velvator.MasterData.Views;
 using Velvator.MasterData;
-using Velvator.ReferenceData.Model;
-using Velvator.ReferenceData.Data;
 
 using System.ComponentModel.Composition;
 
@@ -123,7 +120,7 @@ namespace Velvator.ViewModels
         {
             // This is evaluated only when a command's CanExecute is queried. A user change after
             // that does not disable the buttons until the commands are requeried.
-            get { return AppContext.Current.User != null && AppContext.Current.User.IsInRole("0000"); }
+            get { return ApplicationContext.Current.User != null && ApplicationContext.Current.User.IsInRole("0000"); }
         }
 
         #endregion
@@ -325,12 +322,12 @@ namespace Velvator.ViewModels
             // dispatcher runs it.
             DispatcherHelper.UIDispatcher.BeginInvoke(new ThreadStart(() =>
             {
-                AppRegime = AppContext.Current.AppParameters.AppWorkRegime;
-                PartnersSource = AppContext.Current.AppParameters.PartnersSource;
-                ExchangeRatesSource = AppContext.Current.AppParameters.ExchangeRatesSource;
-                CustomsTariffSource = AppContext.Current.AppParameters.CustomsTariffSource;
-                DateLimitNT = AppContext.Current.AppParameters.DateLimitNT;
-                DateLimitT1 = AppContext.Current.AppParameters.DateLimitT1;
+                AppRegime = ApplicationContext.Current.AppParameters.AppWorkRegime;
+                PartnersSource = ApplicationContext.Current.AppParameters.PartnersSource;
+                ExchangeRatesSource = ApplicationContext.Current.AppParameters.ExchangeRatesSource;
+                CustomsTariffSource = ApplicationContext.Current.AppParameters.CustomsTariffSource;
+                DateLimitNT = ApplicationContext.Current.AppParameters.DateLimitNT;
+                DateLimitT1 = ApplicationContext.Current.AppParameters.DateLimitT1;
             }));
         }
 
@@ -361,18 +358,18 @@ namespace Velvator.ViewModels
 
                     // AppContext is refreshed from the stored rows after Save rather than from the
                     // screen fields, so it mirrors what the repository holds.
-                    AppContext.Current.AppParameters.AppWorkRegime = appRepo.All.Where(s => s.ParameterID.Contains("APP")).FirstOrDefault(c => c.ParameterID == "APP001").ParamValue;
-                    AppContext.Current.AppParameters.PartnersSource = appRepo.All.Where(s => s.ParameterID.Contains("APP")).FirstOrDefault(c => c.ParameterID == "APP009").ParamValue;
-                    AppContext.Current.AppParameters.ExchangeRatesSource = appRepo.All.Where(s => s.ParameterID.Contains("APP")).FirstOrDefault(c => c.ParameterID == "APP010").ParamValue;
-                    AppContext.Current.AppParameters.CustomsTariffSource = appRepo.All.Where(s => s.ParameterID.Contains("APP")).FirstOrDefault(c => c.ParameterID == "APP011").ParamValue;
+                    ApplicationContext.Current.AppParameters.AppWorkRegime = appRepo.All.Where(s => s.ParameterID.Contains("APP")).FirstOrDefault(c => c.ParameterID == "APP001").ParamValue;
+                    ApplicationContext.Current.AppParameters.PartnersSource = appRepo.All.Where(s => s.ParameterID.Contains("APP")).FirstOrDefault(c => c.ParameterID == "APP009").ParamValue;
+                    ApplicationContext.Current.AppParameters.ExchangeRatesSource = appRepo.All.Where(s => s.ParameterID.Contains("APP")).FirstOrDefault(c => c.ParameterID == "APP010").ParamValue;
+                    ApplicationContext.Current.AppParameters.CustomsTariffSource = appRepo.All.Where(s => s.ParameterID.Contains("APP")).FirstOrDefault(c => c.ParameterID == "APP011").ParamValue;
 
                     // TryParse leaves the value at 0 when the stored text is not a whole number.
                     // Text "30" gives 30; "abc" gives 0.
                     int nt = 0, t1 = 0;
                     int.TryParse(appRepo.All.Where(s => s.ParameterID.Contains("DLMT")).FirstOrDefault(c => c.ParameterID == "DLMTNT").ParamValue, out nt);
                     int.TryParse(appRepo.All.Where(s => s.ParameterID.Contains("DLMT")).FirstOrDefault(c => c.ParameterID == "DLMTT1").ParamValue, out t1);
-                    AppContext.Current.AppParameters.DateLimitT1 = t1;
-                    AppContext.Current.AppParameters.DateLimitNT = nt;
+                    ApplicationContext.Current.AppParameters.DateLimitT1 = t1;
+                    ApplicationContext.Current.AppParameters.DateLimitNT = nt;
                     
                 }
             }
@@ -474,16 +471,16 @@ namespace Velvator.ViewModels
         {
             DispatcherHelper.UIDispatcher.BeginInvoke(new ThreadStart(() =>
             {
-                CompanyName = AppContext.Current.CompanyData.CompanyName;
-                CompanyAddress = AppContext.Current.CompanyData.CompanyAddress;
-                CompanyTIN = AppContext.Current.CompanyData.CompanyTIN;
-                CompanyPostCode = AppContext.Current.CompanyData.CompanyPostCode;
-                CompanyCity = AppContext.Current.CompanyData.CompanyCity;
-                CompanyCountry = AppContext.Current.CompanyData.CompanyCountry;
+                CompanyName = ApplicationContext.Current.CompanyData.CompanyName;
+                CompanyAddress = ApplicationContext.Current.CompanyData.CompanyAddress;
+                CompanyTIN = ApplicationContext.Current.CompanyData.CompanyTIN;
+                CompanyPostCode = ApplicationContext.Current.CompanyData.CompanyPostCode;
+                CompanyCity = ApplicationContext.Current.CompanyData.CompanyCity;
+                CompanyCountry = ApplicationContext.Current.CompanyData.CompanyCountry;
 
-                OUID = AppContext.Current.OrgUnitData.OUID;
-                OUName = AppContext.Current.OrgUnitData.Name;
-                OUCity = AppContext.Current.OrgUnitData.OUPlace;
+                OUID = ApplicationContext.Current.OrgUnitData.OUID;
+                OUName = ApplicationContext.Current.OrgUnitData.Name;
+                OUCity = ApplicationContext.Current.OrgUnitData.OUPlace;
             }));
         }
 
@@ -512,16 +509,16 @@ namespace Velvator.ViewModels
                     
                     appRepo.Save();
 
-                    AppContext.Current.CompanyData.CompanyName = appRepo.All.Where(s => s.ParameterID.Contains("CMP")).FirstOrDefault(c => c.ParameterID == "CMP001").ParamValue;
-                    AppContext.Current.CompanyData.CompanyAddress = appRepo.All.Where(s => s.ParameterID.Contains("CMP")).FirstOrDefault(c => c.ParameterID == "CMP002").ParamValue;
-                    AppContext.Current.CompanyData.CompanyTIN = appRepo.All.Where(s => s.ParameterID.Contains("CMP")).FirstOrDefault(c => c.ParameterID == "CMP003").ParamValue;
-                    AppContext.Current.CompanyData.CompanyPostCode = appRepo.All.Where(s => s.ParameterID.Contains("CMP")).FirstOrDefault(c => c.ParameterID == "CMP004").ParamValue;
-                    AppContext.Current.CompanyData.CompanyCity = appRepo.All.Where(s => s.ParameterID.Contains("CMP")).FirstOrDefault(c => c.ParameterID == "CMP005").ParamValue;
-                    AppContext.Current.CompanyData.CompanyCountry = appRepo.All.Where(s => s.ParameterID.Contains("CMP")).FirstOrDefault(c => c.ParameterID == "CMP006").ParamValue;
+                    ApplicationContext.Current.CompanyData.CompanyName = appRepo.All.Where(s => s.ParameterID.Contains("CMP")).FirstOrDefault(c => c.ParameterID == "CMP001").ParamValue;
+                    ApplicationContext.Current.CompanyData.CompanyAddress = appRepo.All.Where(s => s.ParameterID.Contains("CMP")).FirstOrDefault(c => c.ParameterID == "CMP002").ParamValue;
+                    ApplicationContext.Current.CompanyData.CompanyTIN = appRepo.All.Where(s => s.ParameterID.Contains("CMP")).FirstOrDefault(c => c.ParameterID == "CMP003").ParamValue;
+                    ApplicationContext.Current.CompanyData.CompanyPostCode = appRepo.All.Where(s => s.ParameterID.Contains("CMP")).FirstOrDefault(c => c.ParameterID == "CMP004").ParamValue;
+                    ApplicationContext.Current.CompanyData.CompanyCity = appRepo.All.Where(s => s.ParameterID.Contains("CMP")).FirstOrDefault(c => c.ParameterID == "CMP005").ParamValue;
+                    ApplicationContext.Current.CompanyData.CompanyCountry = appRepo.All.Where(s => s.ParameterID.Contains("CMP")).FirstOrDefault(c => c.ParameterID == "CMP006").ParamValue;
 
-                    AppContext.Current.OrgUnitData.OUID = appRepo.All.Where(s => s.ParameterID.Contains("OU0")).FirstOrDefault(c => c.ParameterID == "OU0001").ParamValue;
-                    AppContext.Current.OrgUnitData.Name = appRepo.All.Where(s => s.ParameterID.Contains("OU0")).FirstOrDefault(c => c.ParameterID == "OU0002").ParamValue;
-                    AppContext.Current.OrgUnitData.OUPlace = appRepo.All.Where(s => s.ParameterID.Contains("OU0")).FirstOrDefault(c => c.ParameterID == "OU0003").ParamValue;
+                    ApplicationContext.Current.OrgUnitData.OUID = appRepo.All.Where(s => s.ParameterID.Contains("OU0")).FirstOrDefault(c => c.ParameterID == "OU0001").ParamValue;
+                    ApplicationContext.Current.OrgUnitData.Name = appRepo.All.Where(s => s.ParameterID.Contains("OU0")).FirstOrDefault(c => c.ParameterID == "OU0002").ParamValue;
+                    ApplicationContext.Current.OrgUnitData.OUPlace = appRepo.All.Where(s => s.ParameterID.Contains("OU0")).FirstOrDefault(c => c.ParameterID == "OU0003").ParamValue;
                 }
             }
             catch (Exception ex)
@@ -577,10 +574,10 @@ namespace Velvator.ViewModels
         {
             DispatcherHelper.UIDispatcher.BeginInvoke(new ThreadStart(() =>
             {
-                GWUrl = AppContext.Current.GWParameters.GWURL;
-                GWCommAuthID = AppContext.Current.GWParameters.OUCommunicationAuthorizationID;
-                GWPassword = AppContext.Current.GWParameters.OUPollingPassword;
-                XsltPath = AppContext.Current.GWParameters.XSLTFolder;
+                GWUrl = ApplicationContext.Current.GWParameters.GWURL;
+                GWCommAuthID = ApplicationContext.Current.GWParameters.OUCommunicationAuthorizationID;
+                GWPassword = ApplicationContext.Current.GWParameters.OUPollingPassword;
+                XsltPath = ApplicationContext.Current.GWParameters.XSLTFolder;
             }));
         }
 
@@ -604,12 +601,12 @@ namespace Velvator.ViewModels
                     
                     appRepo.Save();
 
-                    AppContext.Current.GWParameters.GWURL = appRepo.All.Where(s => s.ParameterID.Contains("GW")).FirstOrDefault(c => c.ParameterID == "GWADDR").ParamValue;
+                    ApplicationContext.Current.GWParameters.GWURL = appRepo.All.Where(s => s.ParameterID.Contains("GW")).FirstOrDefault(c => c.ParameterID == "GWADDR").ParamValue;
                     // These writes target different GWParameters members than the ones
                     // LoadGWSettings reads from.
-                    AppContext.Current.GWParameters.CommunicationAuthorizationID = appRepo.All.Where(s => s.ParameterID.Contains("GW")).FirstOrDefault(c => c.ParameterID == "GWCAUT").ParamValue;
-                    AppContext.Current.GWParameters.PollingPassword = appRepo.All.Where(s => s.ParameterID.Contains("GW")).FirstOrDefault(c => c.ParameterID == "GWPSWD").ParamValue;
-                    AppContext.Current.GWParameters.XSLTFolder = appRepo.All.Where(s => s.ParameterID.Contains("GW")).FirstOrDefault(c => c.ParameterID == "GWXSLT").ParamValue;
+                    ApplicationContext.Current.GWParameters.CommunicationAuthorizationID = appRepo.All.Where(s => s.ParameterID.Contains("GW")).FirstOrDefault(c => c.ParameterID == "GWCAUT").ParamValue;
+                    ApplicationContext.Current.GWParameters.PollingPassword = appRepo.All.Where(s => s.ParameterID.Contains("GW")).FirstOrDefault(c => c.ParameterID == "GWPSWD").ParamValue;
+                    ApplicationContext.Current.GWParameters.XSLTFolder = appRepo.All.Where(s => s.ParameterID.Contains("GW")).FirstOrDefault(c => c.ParameterID == "GWXSLT").ParamValue;
                 }                
             }
             catch (Exception ex)
@@ -651,7 +648,7 @@ namespace Velvator.ViewModels
 
                 // The hashed input is the tax number followed directly by the unit ID with no
                 // separator. For example, TIN "123" with OUID "45" gives "12345".
-                string val = AppContext.Current.CompanyData.CompanyTIN + AppContext.Current.OrgUnitData.OUID;
+                string val = ApplicationContext.Current.CompanyData.CompanyTIN + ApplicationContext.Current.OrgUnitData.OUID;
                 int machineCode = machineHash.MachineCode;
                 int hash8bit = machineHash.Get8BitHash(val, 10000);
 
@@ -663,10 +660,10 @@ namespace Velvator.ViewModels
             // the executable's folder.
             if (!File.Exists("actv.key")) return;
 
-            // The Substring calls below need at least 24 characters in the file. A shorter key
+            // The Substring calls below need at least 25 characters in the file. A shorter key
             // throws, and nothing here catches it, so construction of this view model fails.
             var actKey = File.ReadAllText("actv.key");
-            ActivationKey = actKey.Substring(0, 5) + "-" + actKey.Substring(4, 5) + "-" + actKey.Substring(9, 5) + "-" + actKey.Substring(14, 5) + "-" + actKey.Substring(19, 5); 
+            ActivationKey = actKey.Substring(0, 5) + "-" + actKey.Substring(5, 5) + "-" + actKey.Substring(10, 5) + "-" + actKey.Substring(15, 5) + "-" + actKey.Substring(20, 5); 
 
         }
 
@@ -888,7 +885,7 @@ namespace Velvator.ViewModels
         /// </summary>
         private void CheckLogisticDatabase()
         {
-            using (LogisticDBRepository appRepo = new LogisticDBRepository(AppContext.Current.Logistic2007ConnString))
+            using (LogisticDBRepository appRepo = new LogisticDBRepository(ApplicationContext.Current.Logistic2007ConnString))
             {
                 if (appRepo.CheckDB() != "OK")
                 {
@@ -919,7 +916,7 @@ namespace Velvator.ViewModels
 
                 // LogisticDBRepository is given this string explicitly, so AppContext must be
                 // updated or the check below would test the old connection.
-                AppContext.Current.Logistic2007ConnString = ConnString.ConnectionString;
+                ApplicationContext.Current.Logistic2007ConnString = ConnString.ConnectionString;
 
                 CheckLogisticDatabase();
             }

@@ -152,6 +152,8 @@ namespace Velvator.ViewModels
             {
                 _canShowNext = value;
                 RaisePropertyChanged("CanShowNext");
+                // The command re-reads its guard only when told to.
+                NextCommand.RaiseCanExecuteChanged();
             }
         }
 
@@ -162,6 +164,8 @@ namespace Velvator.ViewModels
             {
                 _canSave = value;
                 RaisePropertyChanged("CanSave");
+                // The command re-reads its guard only when told to.
+                SaveCommand.RaiseCanExecuteChanged();
             }
         }
 

@@ -1,6 +1,6 @@
 using GalaSoft.MvvmLight;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Win32;
 using System.ComponentModel.Composition;
 using System.Windows;
