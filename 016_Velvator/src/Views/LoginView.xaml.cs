@@ -24,5 +24,17 @@ namespace Velvator.Views
         {
             set { this.DataContext = value; }
         }
+
+        /// <summary>
+        /// A PasswordBox offers no bindable password, so each change is handed to the view model.
+        /// </summary>
+        private void PasswordBox_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            LoginVM viewModel = this.DataContext as LoginVM;
+            if (viewModel != null)
+            {
+                viewModel.Password = ((PasswordBox)sender).Password;
+            }
+        }
     }
 }

@@ -1,0 +1,18 @@
+using System.ComponentModel.Composition;
+using System.Windows.Controls;
+
+namespace Velvator.Views
+{
+    /// <summary>
+    /// Dialog view; its view model comes from the caller through IUIViewService.ShowDialogView.
+    /// </summary>
+    [Export("PartnersListView", typeof(UserControl))]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public partial class PartnersListView : UserControl
+    {
+        public PartnersListView()
+        {
+            InitializeComponent();
+        }
+    }
+}
