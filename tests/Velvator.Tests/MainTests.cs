@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition.Hosting;
+using GalaSoft.MvvmLight;
+using Microsoft.Practices.Prism.Events;
+using Velvator.Authentication;
+using Velvator.Shared;
+using Velvator.ViewModels;
+using Xunit;
+
+namespace Velvator.Tests
+{
+    public class MainTests
+    {
+        /// <summary>
+        /// Accepts one user name and password, fails on "kvar" as a database error would.
+        /// </summary>
+        private class OneUserService : IAuthenticationService
+        {
+            public Action<IUser> LoginCompleted { get; set; }
+
+            public bool Login(ILoginParameters parameters)
+            {
+                return Login(parameters.UserName, parameters.Password);
+            }
+
+            public bool Login(string userName, string password)
+            {
+                if (userName == "kvar")
+                {
+                    throw new InvalidOperationException("spoljni", new InvalidOperationException("Baza nije dostupna"));
+                }
+                if (userName != "marko" || password != "tajna")
+                {
+                    return false;
+                }
+                LoginCompleted(new AuthenticatedUser { UserName = "marko", FirstName = "Marko", LastName = "Marković", Roles = new[] { "0000" } });
+                return true;
+            }
+
+            public bool Logout(string username)
+            {
+                return true;
+            }
+        }
+
+        [Fact]
+        public void ViewsFindTheirViewModelsAndLoginGetsTheProgramsSignInService()
+        {
+            var container = new CompositionContainer(new AssemblyCatalog(typeof(LoginVM).Assembly));
+            container.ComposeExportedValue<IEventAggregator>(new EventAggregator());
+
+            Assert.IsType<LoginVM>(container.GetExportedValue<ViewModelBase>("LoginVM"));
+            Assert.IsType<AuthenticationService>(ApplicationContext.Current.Authentication);
+            Assert.IsType<HomeVM>(container.GetExportedValue<ViewModelBase>("HomeVM"));
+        }
+
+        [Fact]
+        public void LoginTellsTheShellItsOutcomeAndSignsTheUserIn()
+        {
+            var aggregator = new EventAggregator();
+            var outcomes = new List<string>();
+            aggregator.GetEvent<LoginCompletedEvent>().Subscribe(outcomes.Add);
+            var login = new LoginVM(aggregator, new OneUserService());
+
+            login.UserName = "marko";
+            login.Password = "pogresna";
+            login.LoginCommand.Execute(null);
+            Assert.Equal(new[] { "Invalid" }, outcomes);
+            Assert.Equal("Neispravno korisničko ime ili lozinka!", login.Message);
+
+            login.UserName = "kvar";
+            login.LoginCommand.Execute(null);
+            Assert.Equal("Error", outcomes[1]);
+            Assert.Equal("Baza nije dostupna", login.Message);
+
+            login.UserName = "marko";
+            login.Password = "tajna";
+            login.LoginCommand.Execute(null);
+            Assert.Equal("Ok", outcomes[2]);
+            Assert.Equal("", login.Message);
+            Assert.True(ApplicationContext.Current.User.IsAuthenticated);
+            Assert.Equal("Marko Marković", ApplicationContext.Current.User.FullName);
+        }
+    }
+}
