@@ -8,6 +8,25 @@ namespace Velvator.Shared
         New = 1,
         Copy,
         Load,
-        Deserialize
+        Deserialize,
+        /// <summary>
+        /// An unsaved declaration read from an ND015A file.
+        /// </summary>
+        DraftND015,
+        /// <summary>
+        /// A new declaration that takes its data from an existing one whose type changes.
+        /// </summary>
+        DeclarationTypeChange,
+
+        // The names under which the declaration factory and its callers ask for the modes above.
+        NewCreation = New,
+        Normal = New,
+        CopyExisting = Copy,
+        LoadFromDatabase = Load,
+        Edit = Load,
+        Refresh = Load,
+        LoadFromZIP = Deserialize,
+        Import = Deserialize,
+        LoadFromND015 = DraftND015
     }
 }
