@@ -699,7 +699,7 @@ namespace Velvator.ViewModels
         {
             if (message != "COMPLETED")
             {
-                DispatcherHelper.UIDispatcher.BeginInvoke(new Action(() =>
+                DispatcherHelper.UIDispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(() =>
                     MessageBox.Show(message, "Greška pri pokretanju", MessageBoxButton.OK, MessageBoxImage.Error)));
                 return;
             }
