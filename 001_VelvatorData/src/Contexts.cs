@@ -8,7 +8,7 @@ using Velvator.Model;
 namespace Velvator.Data
 {
     /// <summary>
-    /// Maps only GMSAccessCode, so navigation to requests or guarantees is not part of this model.
+    /// Access codes navigate to their request and guarantee, so those maps are registered too.
     /// </summary>
     public class AccessCodeContext : BaseContext<AccessCodeContext>
     {
@@ -16,6 +16,10 @@ namespace Velvator.Data
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
             //note: all Map classes in Model assembly
+            modelBuilder.Configurations.Add(new GMSGQueryRequestMap());
+            modelBuilder.Configurations.Add(new GMSGQueryMap());
+            modelBuilder.Configurations.Add(new GMSGuaranteeMap());
+            modelBuilder.Configurations.Add(new GMSACRequestMap());
             modelBuilder.Configurations.Add(new GMSAccessCodeMap());
         }
     }
