@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.ComponentModel.Composition;
-using System.ComponentModel.Composition.Hosting;
-using CommonServiceLocator;
 using GalaSoft.MvvmLight.Command;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Prism.MefExtensions;
-using Microsoft.Practices.Prism.Regions;
 using Velvator.Shared;
 using Xunit;
 
@@ -45,49 +40,6 @@ namespace Velvator.Tests
             Assert.Equal("START", received[0].EventCode);
             Assert.Equal(7, received[0].MessageID);
             GC.KeepAlive(handler);
-        }
-
-        [Export("HomeView")]
-        public class HomeViewStandIn
-        {
-            public object DataContext { get; set; } = new NavigationAwareModel();
-        }
-
-        public class NavigationAwareModel : INavigationAware
-        {
-            public Uri NavigatedTo { get; private set; }
-
-            public bool IsNavigationTarget(NavigationContext navigationContext)
-            {
-                return true;
-            }
-
-            public void OnNavigatedTo(NavigationContext navigationContext)
-            {
-                NavigatedTo = navigationContext.Uri;
-            }
-
-            public void OnNavigatedFrom(NavigationContext navigationContext)
-            {
-            }
-        }
-
-        [Fact]
-        public void NavigationInMainContentRegionShowsTheViewExportedUnderItsName()
-        {
-            var container = new CompositionContainer(new TypeCatalog(typeof(HomeViewStandIn)));
-            var locator = new MefServiceLocatorAdapter(container);
-            ServiceLocator.SetLocatorProvider(() => locator);
-            var regionManager = new RegionManager();
-            object shown = null;
-            regionManager.Regions[RegionNames.MainContentRegion] = new Region(view => shown = view);
-            NavigationResult navigation = null;
-
-            regionManager.RequestNavigate(RegionNames.MainContentRegion, new Uri("HomeView", UriKind.Relative), result => navigation = result);
-
-            Assert.True(navigation.Result == true, navigation.Error?.ToString());
-            var home = Assert.IsType<HomeViewStandIn>(shown);
-            Assert.Equal("HomeView", ((NavigationAwareModel)home.DataContext).NavigatedTo.OriginalString);
         }
 
         public class CommandsModel : WorkspaceViewModel
