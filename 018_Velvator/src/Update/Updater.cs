@@ -6,6 +6,7 @@ using System.IO;
 using System.ComponentModel;
 
 using Velvator.Data;
+using Velvator.Shared;
 
 namespace Velvator.Update
 {
@@ -237,9 +238,8 @@ namespace Velvator.Update
                 // error.
                 if (File.Exists("files//" + filename))
                 {
-                    // _appPath is joined to the name without a separator, so it must already end
-                    // in one. The third argument overwrites the installed file.
-                    File.Copy("files//" + filename, _appPath + filename, true);
+                    // The third argument overwrites the installed file.
+                    File.Copy("files//" + filename, Path.Combine(_appPath, filename), true);
                     SendStatusMessage("Uspešno ažuriran programski fajl: " + filename);
                     UpdateProgressIndicator(filenames.Count, cntr);
                 }
@@ -297,7 +297,7 @@ namespace Velvator.Update
             foreach (string filename in filenames)
             {
                 // Ukoliko neki fajl koji je na listi za ažuriranje ne postoji na serveru, prekida se ažuriranje
-                if (!File.Exists(_appPath + filename))
+                if (!File.Exists(Path.Combine(_appPath, filename)))
                 {
                     throw new WarningException("Ne postoje fajlovi koje je potrebno ažurirati!" + "\r\n" + "Ova izmena je namenjena isključivo za ažuriranje postojećih fajlova.");
                 }
