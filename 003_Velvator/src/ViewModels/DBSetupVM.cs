@@ -3,6 +3,7 @@ using Velvator.Data;
 using Velvator.Shared;
 using Microsoft.Win32;
 using System;
+using System.ComponentModel.Composition;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
@@ -18,6 +19,8 @@ namespace Velvator.ViewModels
     /// connections.config and runs database actions. Attach, backup, restore and import stay
     /// disabled until a connection check succeeds.
     /// </summary>
+    [Export("DBSetupVM", typeof(GalaSoft.MvvmLight.ViewModelBase))]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
     public class DBSetupVM : WorkspaceViewModel
     {
         private Dispatcher _dispatcher;
@@ -198,6 +201,7 @@ namespace Velvator.ViewModels
             ImportAppSettingsCommand = new RelayCommand(ImportAppSettings, () => CanImportAppSettings, false);
             CancelActivationCommand = new RelayCommand(CancelActivation, false);
             ViewLoadedCommand = new RelayCommand(ViewLoaded, false);
+            CloseCommand = new RelayCommand(Close, false);
         }
         #endregion
         
@@ -210,7 +214,6 @@ namespace Velvator.ViewModels
         {
             GetAppLocation();
             LoadConnString();
-            SetupMasterConnString();
         }
         private void LoadConnString()
         {
@@ -221,6 +224,7 @@ namespace Velvator.ViewModels
                 try
                 {
                     ConnString = GetConnString();
+                    SetupMasterConnString();
                     var builder = new SqlConnectionStringBuilder(ConnString);
 
                     DBServerName = builder.DataSource;
@@ -606,8 +610,17 @@ namespace Velvator.ViewModels
             else return "";
         }
 
+        /// <summary>
+        /// Closes the window that shows this view model; hosted in another window's region, it
+        /// closes nothing.
+        /// </summary>
         private void Close()
         {
+            var window = Application.Current.Windows.OfType<Window>().FirstOrDefault(w => w.DataContext == this);
+            if (window != null)
+            {
+                window.Close();
+            }
         }
 
         /// <summary>
