@@ -9,9 +9,8 @@ namespace Velvator.Tests
 {
     /// <summary>
     /// The updater reads updatelist.xml and its package folders from the working directory, so
-    /// these tests run one at a time in a package folder of their own.
+    /// each test runs in a package folder of its own.
     /// </summary>
-    [Collection("WorkingDirectory")]
     public class UpdateTests : IDisposable
     {
         private readonly string _oldDirectory = Environment.CurrentDirectory;
