@@ -72,7 +72,7 @@ namespace Velvator.XMLSigner
                 throw new InvalidOperationException("Nije izabran sertifikat za potpisivanje dokumenata!");
             }
             string id = Guid.NewGuid().ToString("N");
-            var signedXml = new XadesSignedXml(document) { SigningKey = Certificate.PrivateKey };
+            var signedXml = new XadesSignedXml(document) { SigningKey = Certificate.GetRSAPrivateKey() };
             signedXml.Signature.Id = "Signature-" + id;
             signedXml.SignedInfo.CanonicalizationMethod = SignedXml.XmlDsigExcC14NTransformUrl;
 
