@@ -16,6 +16,10 @@ using Velvator.Shared;
 using Velvator.ViewModels;
 using Xunit;
 
+// The program's ServiceLocator and ApplicationContext.Current are process-wide, and several test
+// classes set them: the classes run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Velvator.Tests
 {
     public class ShellTests
