@@ -3,7 +3,6 @@ using System.Linq;
 using System.Data.Entity;
 using System.Data.Entity.ModelConfiguration.Configuration;
 using Velvator.Model;
-using Velvator.Model;
 
 namespace Velvator.Data
 {

@@ -1,6 +1,5 @@
 using Velvator.Model;
 using System.Data.Entity;
-using Velvator.Model;
 
 namespace Velvator.Data
 {
