@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using GalaSoft.MvvmLight;
 using Microsoft.Practices.Prism.Events;
@@ -47,7 +48,9 @@ namespace Velvator.Tests
         [Fact]
         public void ViewsFindTheirViewModelsAndLoginGetsTheProgramsSignInService()
         {
-            var container = new CompositionContainer(new AssemblyCatalog(typeof(LoginVM).Assembly));
+            // The catalog takes the main module's parts by type: the views and most view models
+            // need WPF, which Mono lacks.
+            var container = new CompositionContainer(new TypeCatalog(typeof(LoginVM), typeof(HomeVM), typeof(AuthenticationService)));
             container.ComposeExportedValue<IEventAggregator>(new EventAggregator());
 
             Assert.IsType<LoginVM>(container.GetExportedValue<ViewModelBase>("LoginVM"));
