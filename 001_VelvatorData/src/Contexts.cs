@@ -3,12 +3,12 @@ using System.Linq;
 using System.Data.Entity;
 using System.Data.Entity.ModelConfiguration.Configuration;
 using Velvator.Model;
-using Velvator.Entities;
+using Velvator.Model;
 
 namespace Velvator.Data
 {
     /// <summary>
-    /// Maps only GMSAccessCode, so navigation to requests or guarantees is not part of this model.
+    /// Access codes navigate to their request and guarantee, so those maps are registered too.
     /// </summary>
     public class AccessCodeContext : BaseContext<AccessCodeContext>
     {
@@ -16,6 +16,10 @@ namespace Velvator.Data
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
             //note: all Map classes in Model assembly
+            modelBuilder.Configurations.Add(new GMSGQueryRequestMap());
+            modelBuilder.Configurations.Add(new GMSGQueryMap());
+            modelBuilder.Configurations.Add(new GMSGuaranteeMap());
+            modelBuilder.Configurations.Add(new GMSACRequestMap());
             modelBuilder.Configurations.Add(new GMSAccessCodeMap());
         }
     }
@@ -114,12 +118,12 @@ namespace Velvator.Data
         }
 
         /// <summary>
-        /// Find checks tracked entities before the database; a missing id leaves guarantee null and
+        /// Find checks tracked entities before the database; a missing GRN leaves guarantee null and
         /// the assignment throws.
         /// </summary>
-        public void SetStatus(int id, int statusID)
+        public void SetStatus(string grn, int statusID)
         {
-            GMSGuarantee guarantee = _context.GMSGuarantees.Find(id);
+            GMSGuarantee guarantee = _context.GMSGuarantees.Find(grn);
             guarantee.StatusID = statusID;
             // Local server time is stored, not UTC.
             guarantee.StatusDT = DateTime.Now;
