@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using GalaSoft.MvvmLight;
@@ -49,13 +50,15 @@ namespace Velvator.Tests
         public void ViewsFindTheirViewModelsAndLoginGetsTheProgramsSignInService()
         {
             // The catalog takes the main module's parts by type: the views and most view models
-            // need WPF, which Mono lacks.
+            // need WPF, which Mono lacks (DBSetupVM among them: its export is read from its attribute).
             var container = new CompositionContainer(new TypeCatalog(typeof(LoginVM), typeof(HomeVM), typeof(AuthenticationService)));
             container.ComposeExportedValue<IEventAggregator>(new EventAggregator());
 
             Assert.IsType<LoginVM>(container.GetExportedValue<ViewModelBase>("LoginVM"));
             Assert.IsType<AuthenticationService>(ApplicationContext.Current.Authentication);
             Assert.IsType<HomeVM>(container.GetExportedValue<ViewModelBase>("HomeVM"));
+            Assert.Contains(typeof(DBSetupVM).GetCustomAttributes(typeof(ExportAttribute), false).Cast<ExportAttribute>(),
+                e => e.ContractName == "DBSetupVM" && e.ContractType == typeof(ViewModelBase));
         }
 
         [Fact]
