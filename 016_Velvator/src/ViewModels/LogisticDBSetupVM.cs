@@ -265,8 +265,30 @@ namespace Velvator.ViewModels
 			}
 		}
 
+		/// <summary>
+		/// Attaches the MDF and LDF files under DBName on the server typed in, through its master
+		/// database.
+		/// </summary>
 		private void AttachDB()
 		{
+			try
+			{
+				var builder = new SqlConnectionStringBuilder();
+				builder.DataSource = DBServerName;
+				builder.InitialCatalog = "master";
+				builder.UserID = DBUserName;
+				builder.Password = DBPassword;
+
+				using (var repo = new Velvator.Data.DBSetupRepository(builder.ConnectionString))
+				{
+					repo.AttachDB(DBName, MDF, LDF);
+				}
+				MessageBox.Show("Baza podataka je uspešno povezana sa serverom!", "Info", MessageBoxButton.OK, MessageBoxImage.Information);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.GetInnerExceptionMessage(), "Greška", MessageBoxButton.OK, MessageBoxImage.Error);
+			}
 		}
 
 		private void Next()
