@@ -331,9 +331,10 @@ namespace Velvator.ViewModels
         }
 
         /// <summary>
-        /// Setup steps are checked in a fixed order: database, company, org unit, admin account
-        /// (only in work regime "01"), activation, and then login. The first step not completed
-        /// wins, so each setup screen appears only after the ones before it are done.
+        /// Setup steps are checked in a fixed order: database, Logistic 2007 database, company,
+        /// org unit, admin account (only in work regime "01"), activation, and then login. The
+        /// first step not completed wins, so each setup screen appears only after the ones before
+        /// it are done.
         /// </summary>
         private void NavigateToHomePage()
         {
@@ -345,10 +346,10 @@ namespace Velvator.ViewModels
                     return;
                 }
 
-                // This check has no effect: an uninitialized logistics database does not redirect
-                // anywhere.
                 if (!ApplicationContext.Current.VelvatorDBInitialized)
                 {
+                    NavigateToVelvatorDBSetupPage();
+                    return;
                 }
 
                 if (!ApplicationContext.Current.CompanyInitialized)
