@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows;
 using CommonServiceLocator;
@@ -58,6 +60,25 @@ namespace Velvator.Tests
 
             var state = ServiceLocator.Current.GetInstance<IModuleTracker>().GetModuleTrackingState("MainModule");
             Assert.Equal(ModuleInitializationStatus.WaitingForInitialization, state.ModuleInitializationStatus);
+        }
+
+        [Fact]
+        public void ActivationCheckRefusesAMadeUpKeyAndLeavesTheProgramUnactivated()
+        {
+            new HeadlessBootstrapper().Run();
+            ApplicationContext.Current.IsActivated = false;
+            File.WriteAllText("actv.key", "00A1B-QWERT-ZXCVB-ASDFG-POIUY");
+            try
+            {
+                typeof(AppInitializer).GetMethod("CheckActivation", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(new AppInitializer(), null);
+            }
+            finally
+            {
+                File.Delete("actv.key");
+            }
+
+            Assert.False(ApplicationContext.Current.IsActivated);
         }
 
         [Fact]
