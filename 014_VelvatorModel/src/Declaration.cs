@@ -164,6 +164,17 @@ namespace Velvator.Model
             }
         }
 
+        private DateTime? _issueDT;
+        public DateTime? IssueDT
+        {
+            get { return _issueDT; }
+            set
+            {
+                _issueDT = value;
+                OnPropertyChanged("IssueDT");
+            }
+        }
+
         private DateTime _declDate;
         public DateTime DeclDate
         {

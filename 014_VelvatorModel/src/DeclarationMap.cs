@@ -408,6 +408,7 @@ namespace Velvator.Model
             this.Property(t => t.FallBack).HasColumnName("FallBack");
             this.Property(t => t.MRN).HasColumnName("MRN");
             this.Property(t => t.ReleaseDT).HasColumnName("ReleaseDT");
+            this.Property(t => t.IssueDT).HasColumnName("IssueDT");
             this.Property(t => t.DeclDate).HasColumnName("DeclDate");
             this.Property(t => t.AcceptDT).HasColumnName("AcceptDT");
             this.Property(t => t.AmendmentDT).HasColumnName("AmendmentDT");

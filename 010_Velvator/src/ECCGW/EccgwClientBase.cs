@@ -8,13 +8,11 @@ namespace Velvator.ECCGW
 	using System.Xml;
 	using System.Xml.Serialization;
 	using System.Xml.Xsl;
-	using Velvator.ECCGW.manager;
-	using Velvator.ECCGW.Client;
 	using Velvator.ECCGW.ECCGateway;
 	using Velvator.Model;
 	using Velvator.Shared;
 	using Microsoft.Practices.Prism.Events;
-	using Microsoft.Practices.ServiceLocation;
+	using CommonServiceLocator;
 
 	#endregion
 
@@ -38,7 +36,7 @@ namespace Velvator.ECCGW
 					_gwService = InitializeGW();
 				}
 				else if(!_gwService.ClientCredentials.ClientCertificate.Certificate.Equals(XAdESSigner.Current.Certificate)||
-                    _gwService.Endpoint.Address.Uri.ToString() != AppContext.Current.GWParameters.GWURL)
+                    _gwService.Endpoint.Address.Uri.ToString() != ApplicationContext.Current.GWParameters.GWURL)
 				{
 					_gwService = InitializeGW();
 				}
@@ -52,7 +50,7 @@ namespace Velvator.ECCGW
 			// application config; the configured URL overrides its address.
 			var GWService = new ECCGateway.GatewayServiceClient(
 				"BasicHttpsBinding_IGatewayService",
-				AppContext.Current.GWParameters.GWURL
+				ApplicationContext.Current.GWParameters.GWURL
 				);
 
 
@@ -75,7 +73,7 @@ namespace Velvator.ECCGW
 			var messageText = sr.ReadToEnd();
 			sr.Close();
 
-			var messageXsl = TransformXml(messageText, AppContext.Current.GWParameters.XSLTFolder + "/NCTSDelivery.xslt");
+			var messageXsl = TransformXml(messageText, ApplicationContext.Current.GWParameters.XSLTFolder + "/NCTSDelivery.xslt");
 
 			var messageDoc = new XmlDocument();
 			// Without a resolver, loading does not fetch external DTDs or entities.
@@ -104,7 +102,7 @@ namespace Velvator.ECCGW
 			return strResult;
 		}
 
-		protected void SendStatusInfo(string eventCode, string eventName, string eventMessage, int? messageID = null, string messageCode = null, object parameters = null)
+		protected void SendStatusInfo(string eventCode, string eventName, string eventMessage, int? messageID = null, string messageCode = null, object statusObject = null)
 		{
 			var args = new DataExchangeArgs();
 			args.EventCode = eventCode;
@@ -115,8 +113,8 @@ namespace Velvator.ECCGW
 				args.MessageID = messageID ?? 0 ;
 			if (messageCode != null)
 				args.MessageCode = messageCode;
-			if (parameters != null)
-				args.Parameters = parameters;
+			if (statusObject != null)
+				args.Parameters = statusObject;
 			// The derived class must set _eventAggregator before this call.
 			_eventAggregator.GetEvent<DataExchangeEvent>().Publish(args);
 		}

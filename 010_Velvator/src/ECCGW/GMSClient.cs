@@ -8,7 +8,7 @@ using System.Xml.Serialization;
 using Velvator.Data;
 using Velvator.Model;
 using Velvator.Shared;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Practices.Prism.Events;
 
 namespace Velvator.ECCGW
@@ -189,7 +189,7 @@ namespace Velvator.ECCGW
             string xmlInner = sr.ReadToEnd();
             sr.Close();
 
-            string xml = TransformXml(xmlInner, AppContext.Current.GWParameters.XSLTFolder + "/ND026A.xslt");
+            string xml = TransformXml(xmlInner, ApplicationContext.Current.GWParameters.XSLTFolder + "/ND026A.xslt");
 
             // This replaces the content of the first element named "Data" in the envelope. The
             // generated envelope must already contain that element, or indexing [0] fails.
@@ -294,7 +294,7 @@ namespace Velvator.ECCGW
             string xmlInner = sr.ReadToEnd();
             sr.Close();
 
-            string xml = TransformXml(xmlInner, AppContext.Current.GWParameters.XSLTFolder + "/ND034A.xslt");
+            string xml = TransformXml(xmlInner, ApplicationContext.Current.GWParameters.XSLTFolder + "/ND034A.xslt");
 
             // This fills the first "Data" element of the envelope, which must already exist.
             signedMessage.GetElementsByTagName("Data")[0].InnerXml = xml;
@@ -313,8 +313,8 @@ namespace Velvator.ECCGW
                 // The poll is limited to the "GMS" domain and authenticated with the configured
                 // communication authorization and polling password. A failed poll is reported, not
                 // rethrown.
-                string response = GWService.Poll(AppContext.Current.GWParameters.CommunicationAuthorizationID,
-                    "GMS", AppContext.Current.GWParameters.PollingPassword);
+                string response = GWService.Poll(ApplicationContext.Current.GWParameters.CommunicationAuthorizationID,
+                    "GMS", ApplicationContext.Current.GWParameters.PollingPassword);
 
                 ProcessMessageList(response);
 
@@ -406,15 +406,15 @@ namespace Velvator.ECCGW
                 message.Domain = "GMS";
                 message.MessageType = "ADM001";
                 message.MessageStatus = 0;
-                message.EmpID = AppContext.Current.User.EmpID;
+                message.EmpID = ApplicationContext.Current.User.EmpID;
                 // Guid.Parse throws if the server identifier is not a GUID. GetMessage catches
                 // that and reports it as an error.
                 message.MessageIdentifier = Guid.Parse(messageIdentifier);
                 message.MessageSource = "01";
                 message.MessageParticipants.Add(new MessageParticipant()
                 {
-                    CommAuthID = AppContext.Current.GWParameters.CommunicationAuthorizationID,
-                    OrganizationID = AppContext.Current.CompanyData.CompanyTIN,
+                    CommAuthID = ApplicationContext.Current.GWParameters.CommunicationAuthorizationID,
+                    OrganizationID = ApplicationContext.Current.CompanyData.CompanyTIN,
                     ScenarioID = Guid.NewGuid(),
                     AppID = "",
                     AppVersion = ""
@@ -449,7 +449,7 @@ namespace Velvator.ECCGW
             string xmlInner = sr.ReadToEnd();
             sr.Close();
 
-            string xml = TransformXml(xmlInner, AppContext.Current.GWParameters.XSLTFolder + "/NCTSDelivery.xslt");
+            string xml = TransformXml(xmlInner, ApplicationContext.Current.GWParameters.XSLTFolder + "/NCTSDelivery.xslt");
 
             // Add messageIdentifierElement
             XmlDocument doc = new XmlDocument();
@@ -597,7 +597,7 @@ namespace Velvator.ECCGW
             // matches ours. If no participant matches, FirstOrDefault returns null and the next
             // member access throws.
             string scenarioID = messageDoc.Descendants("Header").FirstOrDefault().Descendants("Participant").FirstOrDefault(e => e.Element("CommunicationAuthorizationID").Value ==
-                AppContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
+                ApplicationContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
             bool success = false;
 
             // The status message is matched to an access-code request first. Only when none has
@@ -642,7 +642,7 @@ namespace Velvator.ECCGW
             if (!_repository.CheckMessageForMessageUniqueID(uniqueID))
             {
                 string currentCommAuthScenario = messageDoc.Descendants("Header").FirstOrDefault().Descendants("Participant").FirstOrDefault(e => e.Element("CommunicationAuthorizationID").Value ==
-                        AppContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
+                        ApplicationContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
 
                 NCTSMessage message = _repository.CreateNCTSMessage();
                 message.OperationType = "RECEIVE";
@@ -651,7 +651,7 @@ namespace Velvator.ECCGW
                 message.Domain = header.Element("Domain").Value.ToString();
                 message.MessageType = header.Element("Message").Element("MessageType").Value.ToString();
                 message.MessageStatus = 1; // Received
-                message.EmpID = AppContext.Current.User.EmpID;
+                message.EmpID = ApplicationContext.Current.User.EmpID;
                 message.MessageSource = "02";
                 // The scenario can link the message to an access-code request, a guarantee query,
                 // both or neither. An empty string means no match was found.
@@ -672,9 +672,9 @@ namespace Velvator.ECCGW
 
                     // Our own participant gets the company TIN. Other participants get the
                     // OrganizationID from the message, or "" when it is absent.
-                    if (participant.CommAuthID == AppContext.Current.GWParameters.CommunicationAuthorizationID)
+                    if (participant.CommAuthID == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID)
                     {
-                        participant.OrganizationID = AppContext.Current.CompanyData.CompanyTIN;
+                        participant.OrganizationID = ApplicationContext.Current.CompanyData.CompanyTIN;
                     }
                     else
                     {
@@ -747,7 +747,7 @@ namespace Velvator.ECCGW
                 message.Domain = "GMS";
                 message.MessageType = "ADM001";
                 message.MessageStatus = 0;
-                message.EmpID = AppContext.Current.User.EmpID;
+                message.EmpID = ApplicationContext.Current.User.EmpID;
                 message.MessageSource = "01";
 
                 // The CONFIRM record is keyed by the received message's UniqueID, not by a new
@@ -755,7 +755,7 @@ namespace Velvator.ECCGW
                 message.MessageIdentifier = Guid.Parse(messageIdentifier);
 
                 string currentCommAuthScenario = messageDoc.Descendants("Header").FirstOrDefault().Descendants("Participant").FirstOrDefault(e => e.Element("CommunicationAuthorizationID").Value ==
-                        AppContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
+                        ApplicationContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
 
                 string accodeRequestID = GetRequestIDForScenarioID(currentCommAuthScenario);
 
@@ -771,9 +771,9 @@ namespace Velvator.ECCGW
                     participant.AppID = part.Element("AppID") != null ? part.Element("AppID").Value.ToString() : "";
                     participant.AppVersion = part.Element("AppVersion") != null ? part.Element("AppVersion").Value.ToString() : "";
 
-                    if (participant.CommAuthID == AppContext.Current.GWParameters.CommunicationAuthorizationID)
+                    if (participant.CommAuthID == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID)
                     {
-                        participant.OrganizationID = AppContext.Current.CompanyData.CompanyTIN;
+                        participant.OrganizationID = ApplicationContext.Current.CompanyData.CompanyTIN;
                     }
                     else
                     {
@@ -816,7 +816,7 @@ namespace Velvator.ECCGW
             string xmlInner = sr.ReadToEnd();
             sr.Close();
 
-            string xml = TransformXml(xmlInner, AppContext.Current.GWParameters.XSLTFolder + "/NCTSDelivery.xslt");
+            string xml = TransformXml(xmlInner, ApplicationContext.Current.GWParameters.XSLTFolder + "/NCTSDelivery.xslt");
 
             // Add messageIdentifierElement
             XmlDocument doc = new XmlDocument();

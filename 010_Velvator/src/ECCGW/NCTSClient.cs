@@ -25,7 +25,7 @@ namespace Velvator.ECCGW
 
         public NCTSClient()
         {
-            _eventAggregator = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<Microsoft.Practices.Prism.Events.IEventAggregator>();
+            _eventAggregator = CommonServiceLocator.ServiceLocator.Current.GetInstance<Microsoft.Practices.Prism.Events.IEventAggregator>();
         }
 
         #region Exchange data
@@ -109,7 +109,7 @@ namespace Velvator.ECCGW
             SendStatusInfo("SendingDeclarations", "Slanje deklaracija.", "Slanje dekalracija", null, null, null);
 
             //Poslate deklaracije
-            var msgSentD = _repository.All.Where(m => m.MessageStatus == 0 && m.MessageSource == "01" && m.MessageType == "ND015A" && m.OperationType == "SEND" && m.MessageParticipants.Any(p => p.CommAuthID == AppContext.Current.GWParameters.CommunicationAuthorizationID) == true).ToList();
+            var msgSentD = _repository.All.Where(m => m.MessageStatus == 0 && m.MessageSource == "01" && m.MessageType == "ND015A" && m.OperationType == "SEND" && m.MessageParticipants.Any(p => p.CommAuthID == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID) == true).ToList();
             // ToList fetches the whole batch before the loop. Status changes made through other
             // repositories during sending therefore do not change which messages are iterated.
             if (msgSentD.Count > 0)
@@ -124,7 +124,7 @@ namespace Velvator.ECCGW
                 SendDeclarationMessage(msg.MessageID);
             }
             //Izmenjene deklaracije
-            var msgSentU = _repository.All.Where(m => m.MessageStatus == 0 && m.MessageSource == "01" && m.MessageType == "ND013A" && m.OperationType == "SEND" && m.MessageParticipants.Any(p => p.CommAuthID == AppContext.Current.GWParameters.CommunicationAuthorizationID) == true).ToList();
+            var msgSentU = _repository.All.Where(m => m.MessageStatus == 0 && m.MessageSource == "01" && m.MessageType == "ND013A" && m.OperationType == "SEND" && m.MessageParticipants.Any(p => p.CommAuthID == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID) == true).ToList();
             // Amendments are queried only after all new declarations have been processed.
             if (msgSentU.Count > 0)
             {
@@ -136,7 +136,7 @@ namespace Velvator.ECCGW
                 SendUpdateMessage(msg.MessageID);
             }
             //Otkazane deklaracije
-            var msgSentC = _repository.All.Where(m => m.MessageStatus == 0 && m.MessageSource == "01" && m.MessageType == "ND014A" && m.OperationType == "SEND" && m.MessageParticipants.Any(p => p.CommAuthID == AppContext.Current.GWParameters.CommunicationAuthorizationID) == true).ToList();
+            var msgSentC = _repository.All.Where(m => m.MessageStatus == 0 && m.MessageSource == "01" && m.MessageType == "ND014A" && m.OperationType == "SEND" && m.MessageParticipants.Any(p => p.CommAuthID == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID) == true).ToList();
             // Cancellations are handled after amendments in the same run.
             if (msgSentC.Count > 0)
             {
@@ -149,7 +149,7 @@ namespace Velvator.ECCGW
             }
 
             //Prosledjivanje informacija o nedolasku
-            var msgSentNAI = _repository.All.Where(m => m.MessageStatus == 0 && m.MessageSource == "01" && m.MessageType == "ND141A" && m.OperationType == "SEND" && m.MessageParticipants.Any(p => p.CommAuthID == AppContext.Current.GWParameters.CommunicationAuthorizationID) == true).ToList();
+            var msgSentNAI = _repository.All.Where(m => m.MessageStatus == 0 && m.MessageSource == "01" && m.MessageType == "ND141A" && m.OperationType == "SEND" && m.MessageParticipants.Any(p => p.CommAuthID == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID) == true).ToList();
             if (msgSentNAI.Count > 0)
             {
                 List<NCTSMessageDataExchangeStatus> exstatlist = msgSentNAI.Select(m => new NCTSMessageDataExchangeStatus { MessageID = m.MessageID, MessageStatus = 0, MessageType = m.MessageType, Domain = m.Domain, UniqueID = m.UniqueID.ToString(), OperationType = m.OperationType, Description = "Odgovor na urgenciju" }).ToList();
@@ -237,7 +237,7 @@ namespace Velvator.ECCGW
         private void SendArrivalNotices()
         {
             // Arrival notices are sent before unloading confirmations.
-            var msgArrN = _repository.All.Where(m => m.MessageStatus == 0 && m.MessageSource == "01" && m.MessageType == "ND007A" && m.OperationType == "SEND" && m.MessageParticipants.Any(p => p.CommAuthID == AppContext.Current.GWParameters.CommunicationAuthorizationID) == true).ToList();
+            var msgArrN = _repository.All.Where(m => m.MessageStatus == 0 && m.MessageSource == "01" && m.MessageType == "ND007A" && m.OperationType == "SEND" && m.MessageParticipants.Any(p => p.CommAuthID == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID) == true).ToList();
             if (msgArrN.Count > 0)
             {
                 List<NCTSMessageDataExchangeStatus> exstatlist = msgArrN.Select(m => new NCTSMessageDataExchangeStatus { MessageID = m.MessageID, MessageStatus = 0, MessageType = m.MessageType, Domain = m.Domain, UniqueID = m.UniqueID.ToString(), OperationType = m.OperationType, Description = "Obaveštenje o prispeću pošiljke" }).ToList();
@@ -252,7 +252,7 @@ namespace Velvator.ECCGW
 
             // The unloading confirmation is found by the arrival id (DAID) when it is built, so it
             // depends on the arrival record.
-            var msgUnl = _repository.All.Where(m => m.MessageStatus == 0 && m.MessageSource == "01" && m.MessageType == "ND044A" && m.OperationType == "SEND" && m.MessageParticipants.Any(p => p.CommAuthID == AppContext.Current.GWParameters.CommunicationAuthorizationID) == true).ToList();
+            var msgUnl = _repository.All.Where(m => m.MessageStatus == 0 && m.MessageSource == "01" && m.MessageType == "ND044A" && m.OperationType == "SEND" && m.MessageParticipants.Any(p => p.CommAuthID == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID) == true).ToList();
             if (msgUnl.Count > 0)
             {
                 List<NCTSMessageDataExchangeStatus> exstatlist = msgUnl.Select(m => new NCTSMessageDataExchangeStatus { MessageID = m.MessageID, MessageStatus = 0, MessageType = m.MessageType, Domain = m.Domain, UniqueID = m.UniqueID.ToString(), OperationType = m.OperationType, Description = "Potvrda istovara" }).ToList();
@@ -309,7 +309,7 @@ namespace Velvator.ECCGW
             {
                 //Send POLL
                 SendStatusInfo("IncomingMessageList", "Preuzimanje liste poruka.", "Preuzimanje liste poruka sa servera.", null, null, null);
-                string listresponse = GWService.Poll(AppContext.Current.GWParameters.CommunicationAuthorizationID, "NCTS", AppContext.Current.GWParameters.PollingPassword);
+                string listresponse = GWService.Poll(ApplicationContext.Current.GWParameters.CommunicationAuthorizationID, "NCTS", ApplicationContext.Current.GWParameters.PollingPassword);
                 ProcessMessageList(listresponse);
             }
             catch (Exception ex)
@@ -400,13 +400,13 @@ namespace Velvator.ECCGW
                 msg.Domain = "NCTS";
                 msg.MessageType = "ADM001";
                 msg.MessageStatus = 0;
-                msg.EmpID = AppContext.Current.User.EmpID;
+                msg.EmpID = ApplicationContext.Current.User.EmpID;
                 // Guid.Parse throws a FormatException when the identifier is not a GUID.
                 // GetMessage catches and reports it before anything is saved.
                 msg.MessageIdentifier = Guid.Parse(messageIdentifier);
                 msg.MessageSource = "01";
                 //Ucesnici sa strane prijema
-                msg.MessageParticipants.Add(new MessageParticipant { CommAuthID = AppContext.Current.GWParameters.CommunicationAuthorizationID, OrganizationID = AppContext.Current.CompanyData.CompanyTIN, ScenarioID = Guid.NewGuid(), AppID = "", AppVersion = "" });
+                msg.MessageParticipants.Add(new MessageParticipant { CommAuthID = ApplicationContext.Current.GWParameters.CommunicationAuthorizationID, OrganizationID = ApplicationContext.Current.CompanyData.CompanyTIN, ScenarioID = Guid.NewGuid(), AppID = "", AppVersion = "" });
 
                 // The record is saved before the XML is built, so the status event below carries
                 // the stored MessageID.
@@ -425,7 +425,7 @@ namespace Velvator.ECCGW
 
             // The envelope is produced by NCTSDelivery.xslt from the serialized message. The
             // identifier is added separately below.
-            string transformedMessage = TransformXml(messageXml, AppContext.Current.GWParameters.XSLTFolder + "/NCTSDelivery.xslt");
+            string transformedMessage = TransformXml(messageXml, ApplicationContext.Current.GWParameters.XSLTFolder + "/NCTSDelivery.xslt");
 
             XmlDocument finalMessage = new XmlDocument();
             finalMessage.LoadXml(transformedMessage);
@@ -568,7 +568,7 @@ namespace Velvator.ECCGW
             {
                 // This throws when no participant carries our CommunicationAuthorizationID, so the
                 // message is neither saved nor confirmed.
-                string scenarioID = messageDoc.Descendants("Header").FirstOrDefault().Descendants("Participant").FirstOrDefault(e => e.Element("CommunicationAuthorizationID").Value == AppContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
+                string scenarioID = messageDoc.Descendants("Header").FirstOrDefault().Descendants("Participant").FirstOrDefault(e => e.Element("CommunicationAuthorizationID").Value == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
                 // A result of 0 means that no declaration or arrival matches the scenario. The
                 // link is then left unset instead of being set to 0.
                 int did = GetDIDForScenarioID(scenarioID);
@@ -582,7 +582,7 @@ namespace Velvator.ECCGW
                 // Incoming messages are stored with status 1 and source "02", so the sending
                 // queries, which require status 0 and source "01", never select them.
                 msg.MessageStatus = 1;
-                msg.EmpID = AppContext.Current.User.EmpID;
+                msg.EmpID = ApplicationContext.Current.User.EmpID;
                 msg.MessageSource = "02";
                 if (did != 0) msg.DID = did;
                 if (daid != 0) msg.DAID = daid;
@@ -597,9 +597,9 @@ namespace Velvator.ECCGW
                     // Our own participant is stored with the company TIN in place of any
                     // OrganizationID from the message. Other participants keep theirs, or an empty
                     // string when it is missing.
-                    if (prt.CommAuthID == AppContext.Current.GWParameters.CommunicationAuthorizationID)
+                    if (prt.CommAuthID == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID)
                     {
-                        prt.OrganizationID = AppContext.Current.CompanyData.CompanyTIN;
+                        prt.OrganizationID = ApplicationContext.Current.CompanyData.CompanyTIN;
                     }
                     else
                     {
@@ -649,12 +649,12 @@ namespace Velvator.ECCGW
             msg.Domain = "NCTS";
             msg.MessageType = "ADM001";
             msg.MessageStatus = 0;
-            msg.EmpID = AppContext.Current.User.EmpID;
+            msg.EmpID = ApplicationContext.Current.User.EmpID;
             msg.MessageSource = "01";
             msg.MessageIdentifier = Guid.Parse(uniqueID);
 
             //Ucesnici sa strane prijema
-            string scenarioID = messageDoc.Descendants("Header").FirstOrDefault().Descendants("Participant").FirstOrDefault(e => e.Element("CommunicationAuthorizationID").Value == AppContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
+            string scenarioID = messageDoc.Descendants("Header").FirstOrDefault().Descendants("Participant").FirstOrDefault(e => e.Element("CommunicationAuthorizationID").Value == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
 
             // All participant entries that are kept share one new ScenarioID, which replaces the
             // one from the incoming header.
@@ -666,7 +666,7 @@ namespace Velvator.ECCGW
                 prt.ScenarioID = Guid.Parse(p.Element("ScenarioID").Value.ToString());
                 // Only our own participant is carried into the CONFIRM. All others are skipped
                 // before any of their fields are read.
-                if (prt.CommAuthID == AppContext.Current.GWParameters.CommunicationAuthorizationID)
+                if (prt.CommAuthID == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID)
                 {
                     prt.ScenarioID = commonscn;
                 }
@@ -677,9 +677,9 @@ namespace Velvator.ECCGW
                 }
                 prt.AppID = (p.Element("AppID") != null ? p.Element("AppID").Value.ToString() : "");
                 prt.AppVersion = (p.Element("AppVersion") != null ? p.Element("AppVersion").Value.ToString() : "");
-                if (prt.CommAuthID == AppContext.Current.GWParameters.CommunicationAuthorizationID)
+                if (prt.CommAuthID == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID)
                 {
-                    prt.OrganizationID = AppContext.Current.CompanyData.CompanyTIN;
+                    prt.OrganizationID = ApplicationContext.Current.CompanyData.CompanyTIN;
                 }
                 else
                 {
@@ -705,7 +705,7 @@ namespace Velvator.ECCGW
             string messageXml = reader.ReadToEnd();
             reader.Close();
 
-            string transformedMessage = TransformXml(messageXml, AppContext.Current.GWParameters.XSLTFolder + "/NCTSDelivery.xslt");
+            string transformedMessage = TransformXml(messageXml, ApplicationContext.Current.GWParameters.XSLTFolder + "/NCTSDelivery.xslt");
 
             XmlDocument msgDoc = new XmlDocument();
             msgDoc.LoadXml(transformedMessage);
@@ -848,19 +848,6 @@ namespace Velvator.ECCGW
             using (DeclarationRepository decRepository = new DeclarationRepository())
             {
                 Declaration dec = decRepository.GetDeclarationForLRN(lrn);
-                // Podaci o carinarnici za povratnu kopiju (CORC)
-                string cName = messageDoc.Descendants("CustomsOfficeReturnCopy").FirstOrDefault().Element("Name").Value;
-                string cAddress = messageDoc.Descendants("CustomsOfficeReturnCopy").FirstOrDefault().Element("StreetNumber").Value;
-                string postCode = messageDoc.Descendants("CustomsOfficeReturnCopy").FirstOrDefault().Element("PostalCode").Value;
-                string cCity = messageDoc.Descendants("CustomsOfficeReturnCopy").FirstOrDefault().Element("City").Value;
-                string cCountry = messageDoc.Descendants("CustomsOfficeReturnCopy").FirstOrDefault().Element("Country").Value;
-                string cRefNo = messageDoc.Descendants("CustomsOfficeReturnCopy").FirstOrDefault().Element("ReferenceNumber").Value;
-                dec.CORCName = cName;
-                dec.CORCAddress = cAddress;
-                dec.CORCPostalCode = postCode;
-                dec.CORCCity = cCity;
-                dec.CORCCountry = cCountry;
-                dec.CORCRefNo = cRefNo;
                 string issueDate = messageDoc.Descendants("Data").FirstOrDefault().Descendants("Header").FirstOrDefault().Element("IssuingDate").Value;
                 DateTime isudt = DateTime.Now;
                 // If IssuingDate does not parse, IssueDT is kept and DateTime.MinValue is
@@ -999,7 +986,7 @@ namespace Velvator.ECCGW
         /// </summary>
         private void ProcesND043A(XDocument messageDoc)
         {
-            string scenarioID = messageDoc.Descendants("Header").FirstOrDefault().Descendants("Participant").FirstOrDefault(e => e.Element("CommunicationAuthorizationID").Value == AppContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
+            string scenarioID = messageDoc.Descendants("Header").FirstOrDefault().Descendants("Participant").FirstOrDefault(e => e.Element("CommunicationAuthorizationID").Value == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
             using (DeclarationArrivalRepository daRepo = new DeclarationArrivalRepository())
             {
                 DeclarationArrival da = daRepo.GetDeclarationArrivalForScenarioID(scenarioID);
@@ -1014,7 +1001,7 @@ namespace Velvator.ECCGW
         private void ProcesND100A(XDocument messageDoc)
         {
             string mrn = messageDoc.Descendants("Data").FirstOrDefault().Descendants("Header").FirstOrDefault().Element("MRN").Value;
-            string scenarioID = messageDoc.Descendants("Header").FirstOrDefault().Descendants("Participant").FirstOrDefault(e => e.Element("CommunicationAuthorizationID").Value == AppContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
+            string scenarioID = messageDoc.Descendants("Header").FirstOrDefault().Descendants("Participant").FirstOrDefault(e => e.Element("CommunicationAuthorizationID").Value == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
             using (DeclarationArrivalRepository daRepo = new DeclarationArrivalRepository())
             {
                 DeclarationArrival da = daRepo.GetDeclarationArrivalForScenarioID(scenarioID);
@@ -1033,7 +1020,7 @@ namespace Velvator.ECCGW
         private void ProcesND025A(XDocument messageDoc)
         {
             string mrn = messageDoc.Descendants("Data").FirstOrDefault().Descendants("Header").FirstOrDefault().Element("MRN").Value;
-            string scenarioID = messageDoc.Descendants("Header").FirstOrDefault().Descendants("Participant").FirstOrDefault(e => e.Element("CommunicationAuthorizationID").Value == AppContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
+            string scenarioID = messageDoc.Descendants("Header").FirstOrDefault().Descendants("Participant").FirstOrDefault(e => e.Element("CommunicationAuthorizationID").Value == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
             using (DeclarationArrivalRepository daRepo = new DeclarationArrivalRepository())
             {
                 DeclarationArrival da = daRepo.GetDeclarationArrivalForScenarioID(scenarioID);
@@ -1103,9 +1090,6 @@ namespace Velvator.ECCGW
                 DeclDiscrepancy discrepancies = new DeclDiscrepancy();
                 discrepancies.DID = dec.DID;
                 discrepancies.CDate = DateTime.Now;
-                discrepancies.Verdict = messageDoc.Descendants("Data").FirstOrDefault().Descendants("Decision").FirstOrDefault().Element("Verdict").Value;
-                discrepancies.Justification = messageDoc.Descendants("Data").FirstOrDefault().Descendants("Decision").FirstOrDefault().Element("Justification").Value;
-                discrepancies.Instructions = messageDoc.Descendants("Data").FirstOrDefault().Descendants("Decision").FirstOrDefault().Element("Instructions").Value;
                 discrepancies.DeclStatusID = "019";
                 DateTime discNotDT;
                 if (DateTime.TryParse(messageDoc.Descendants("Data").FirstOrDefault().Descendants("Header").FirstOrDefault().Element("DiscrepanciesNotificationDate").Value, out discNotDT))
@@ -1148,7 +1132,7 @@ namespace Velvator.ECCGW
         /// </summary>
         private void ProcesND906A(XDocument messageDoc)
         {
-            string scenarioID = messageDoc.Descendants("Header").FirstOrDefault().Descendants("Participant").FirstOrDefault(e => e.Element("CommunicationAuthorizationID").Value == AppContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
+            string scenarioID = messageDoc.Descendants("Header").FirstOrDefault().Descendants("Participant").FirstOrDefault(e => e.Element("CommunicationAuthorizationID").Value == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID).Element("ScenarioID").Value;
             bool declfound = false;
             using (DeclarationRepository repo = new DeclarationRepository())
             {
@@ -1236,7 +1220,7 @@ namespace Velvator.ECCGW
             string messageXml = reader.ReadToEnd();
             reader.Close();
 
-            string transformedMessage = TransformXml(messageXml, AppContext.Current.GWParameters.XSLTFolder + "/ND015A.xslt");
+            string transformedMessage = TransformXml(messageXml, ApplicationContext.Current.GWParameters.XSLTFolder + "/ND015A.xslt");
             // Setting InnerXml parses the transform output as a fragment, so the output must be
             // well-formed XML.
             signedMessage.GetElementsByTagName("Data").Item(0).InnerXml = transformedMessage;
@@ -1286,7 +1270,7 @@ namespace Velvator.ECCGW
             string messageXml = reader.ReadToEnd();
             reader.Close();
 
-            string transformedMessage = TransformXml(messageXml, AppContext.Current.GWParameters.XSLTFolder + "/ND013A.xslt");
+            string transformedMessage = TransformXml(messageXml, ApplicationContext.Current.GWParameters.XSLTFolder + "/ND013A.xslt");
             signedMessage.GetElementsByTagName("Data").Item(0).InnerXml = transformedMessage;
         }
 
@@ -1334,7 +1318,7 @@ namespace Velvator.ECCGW
             string messageXml = reader.ReadToEnd();
             reader.Close();
 
-            string transformedMessage = TransformXml(messageXml, AppContext.Current.GWParameters.XSLTFolder + "/ND014A.xslt");
+            string transformedMessage = TransformXml(messageXml, ApplicationContext.Current.GWParameters.XSLTFolder + "/ND014A.xslt");
             signedMessage.GetElementsByTagName("Data").Item(0).InnerXml = transformedMessage;
         }
 
@@ -1385,7 +1369,7 @@ namespace Velvator.ECCGW
             string messageXml = reader.ReadToEnd();
             reader.Close();
 
-            string transformedMessage = TransformXml(messageXml, AppContext.Current.GWParameters.XSLTFolder + "/ND141A.xslt");
+            string transformedMessage = TransformXml(messageXml, ApplicationContext.Current.GWParameters.XSLTFolder + "/ND141A.xslt");
             signedMessage.GetElementsByTagName("Data").Item(0).InnerXml = transformedMessage;
         }
 
@@ -1434,7 +1418,7 @@ namespace Velvator.ECCGW
             string messageXml = reader.ReadToEnd();
             reader.Close();
 
-            string transformedMessage = TransformXml(messageXml, AppContext.Current.GWParameters.XSLTFolder + "/ND007A.xslt");
+            string transformedMessage = TransformXml(messageXml, ApplicationContext.Current.GWParameters.XSLTFolder + "/ND007A.xslt");
             signedMessage.GetElementsByTagName("Data").Item(0).InnerXml = transformedMessage;
         }
 
@@ -1483,7 +1467,7 @@ namespace Velvator.ECCGW
             string messageXml = reader.ReadToEnd();
             reader.Close();
 
-            string transformedMessage = TransformXml(messageXml, AppContext.Current.GWParameters.XSLTFolder + "/ND044A.xslt");
+            string transformedMessage = TransformXml(messageXml, ApplicationContext.Current.GWParameters.XSLTFolder + "/ND044A.xslt");
             signedMessage.GetElementsByTagName("Data").Item(0).InnerXml = transformedMessage;
         }
         #endregion

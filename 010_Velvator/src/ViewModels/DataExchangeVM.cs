@@ -6,7 +6,7 @@ using Velvator.Shared;
 using System.ServiceModel;
 using System.Collections.ObjectModel;
 using GalaSoft.MvvmLight.Command;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Threading;
 using GalaSoft.MvvmLight.Threading;
 using Velvator.ECCGW;
@@ -136,7 +136,7 @@ namespace Velvator.ViewModels
             get { return _logMessage; }
             // Each assignment also copies the full log into the shared application context, so
             // other views see the same text.
-            set { _logMessage = value; AppContext.Current.NCTSLog = _logMessage; RaisePropertyChanged("LogMessage"); }
+            set { _logMessage = value; ApplicationContext.Current.NCTSLog = _logMessage; RaisePropertyChanged("LogMessage"); }
         }
 
         /// <summary>
@@ -328,7 +328,7 @@ namespace Velvator.ViewModels
                 if (ExchangeCompleted != null) ExchangeCompleted();
                 _uiService.CloseDialogView(ViewID);
                 // A blank line separates this run from the next in the shared log.
-                AppContext.Current.NCTSLog += "\r\n\r\n";
+                ApplicationContext.Current.NCTSLog += "\r\n\r\n";
                 _eventAggregator.GetEvent<NCTSExchangeProgressEvent>().Publish(new DataExchangeArgs() { MessageCode = "END" });
             }
         }

@@ -1,7 +1,7 @@
 using System;
 using Velvator.Shared;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using GalaSoft.MvvmLight.Command;
 using System.Windows;
 using GalaSoft.MvvmLight.Threading;
@@ -22,8 +22,8 @@ namespace Velvator.ViewModels
             InitializeCommands();
             // Resolved from the service locator, so a container must be configured before this
             // view model is constructed.
-            _eventAggregator = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<IEventAggregator>();
-            _uiService = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<IUIViewService>();
+            _eventAggregator = CommonServiceLocator.ServiceLocator.Current.GetInstance<IEventAggregator>();
+            _uiService = CommonServiceLocator.ServiceLocator.Current.GetInstance<IUIViewService>();
             SubscribeEventAggregator();
             ViewTitle = "Dnevnik razmene poruka NCTS";
 
@@ -83,9 +83,9 @@ namespace Velvator.ViewModels
 
         private void ShowExchangeLog()
         {
-            // Copies the shared log text once; later changes to AppContext.Current.NCTSLog are not
+            // Copies the shared log text once; later changes to ApplicationContext.Current.NCTSLog are not
             // shown until ViewLoaded runs again.
-            LogMessage = AppContext.Current.NCTSLog;
+            LogMessage = ApplicationContext.Current.NCTSLog;
                 
         }
         private void ViewLoaded()

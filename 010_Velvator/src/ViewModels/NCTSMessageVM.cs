@@ -4,7 +4,7 @@ using GalaSoft.MvvmLight;
 using Velvator.Shared;
 using System.ServiceModel;
 using GalaSoft.MvvmLight.Command;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Threading;
 using GalaSoft.MvvmLight.Threading;
 using Velvator.ECCGW;
