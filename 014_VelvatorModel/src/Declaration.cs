@@ -1658,6 +1658,57 @@ namespace Velvator.Model
         }
 
         /// <summary>
+        /// Print data, not stored: the barcodes of the MRN and LRN and the names of the offices
+        /// and countries, set before the declaration is printed (as on DeclConsignmentItem).
+        /// </summary>
+        [NotMapped]
+        [XmlIgnore]
+        public byte[] MRNBarcode { get; set; }
+
+        [NotMapped]
+        [XmlIgnore]
+        public byte[] LRNBarcode { get; set; }
+
+        [NotMapped]
+        [XmlIgnore]
+        public string CODepartureName { get; set; }
+
+        [NotMapped]
+        [XmlIgnore]
+        public string CODestinationName { get; set; }
+
+        [NotMapped]
+        [XmlIgnore]
+        public string CountryDepartureName { get; set; }
+
+        [NotMapped]
+        [XmlIgnore]
+        public string CountryDestinationName { get; set; }
+
+        /// <summary>
+        /// The goods items of all house consignments in their order (derived, not stored): the
+        /// declaration's goods items as the older screens and reports read them.
+        /// </summary>
+        [NotMapped]
+        [XmlIgnore]
+        public List<DeclConsignmentItem> ConsignmentItems
+        {
+            get { return DeclHouseConsignments.OrderBy(h => h.SequenceNumber).SelectMany(h => h.DeclConsignmentItems.OrderBy(i => i.GoodsItemNo)).ToList(); }
+        }
+
+        /// <summary>
+        /// Adds a goods item to the last house consignment, making the first one when there is none.
+        /// </summary>
+        public void AddConsignmentItem(DeclConsignmentItem item)
+        {
+            if (DeclHouseConsignments.Count == 0)
+            {
+                DeclHouseConsignments.Add(new DeclHouseConsignment { SequenceNumber = 1 });
+            }
+            DeclHouseConsignments.Last().DeclConsignmentItems.Add(item);
+        }
+
+        /// <summary>
         /// Overrides for the XmlSerializer that writes and reads a declaration (exported file and
         /// the message data sent to the gateway): the change-tracking flag of the declaration and
         /// of its child rows is state of this program, not data of the declaration, and is left out.

@@ -43,5 +43,11 @@ namespace Velvator.Model
         public string StatusDescr { get; set; }
         public int LPSStatus { get; set; }
         public string IdentMeanDept { get; set; }
+
+        /// <summary>
+        /// Row number of the printed declarations list, not stored.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public int OrderNo { get; set; }
     }
 }

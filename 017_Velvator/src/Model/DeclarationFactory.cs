@@ -95,77 +95,51 @@ namespace Velvator.Model
             decl.UpdDT = DateTime.Now;
             decl.StatusID = "000";
             decl.StatusDT = DateTime.Now;
-            decl.EmpID = AppContext.Current.User.EmpID;
+            decl.EmpID = ApplicationContext.Current.User.EmpID;
             decl.LRN = "";
             decl.MRN = "";
             decl.IsRegistered = false;
             decl.FallBack = false;
             decl.DeclDate = DateTime.Now;
-            decl.DeclPlace = AppContext.Current.OrgUnitData.OUPlace;
-            decl.DeclType = "";
+            decl.DeclPlace = ApplicationContext.Current.OrgUnitData.OUPlace;
+            decl.DeclarationType = "";
             decl.SimplProcDept = false;
             decl.Security = 0;
-            decl.BindIntern = false;
             decl.NCTSDocLangCode = "RS";
-            decl.TotalItems = 0;
-            decl.TotalPack = 0;
             decl.EstCustDebt = 0;
-            decl.CODept = "";
-            decl.CODest = "";
+            decl.CODeparture = "";
+            decl.CODestination = "";
             decl.GuaranteeType = "";
             decl.Container = false;
 
             //kreiraj prvu roba stavku
-            DeclGoodsItem item = new DeclGoodsItem
+            DeclConsignmentItem item = new DeclConsignmentItem
             {
-                ItemNo = decl.DeclGoodsItems.Count + 1,
-                DeclType = decl.DeclType,
-                CountryDispatch = "",
-                CountryDest = "",
-                RegNoWaste = "",
-                WasteMat = "",
-                WasteProcForm = "",
-                ExciseGoodsQtty = 0,
-                ItemPrice = 0,
-                GoodsDesc = "",
-                CmmdCode = "",
+                GoodsItemNo = decl.ConsignmentItems.Count + 1,
+                DeclarationType = decl.DeclarationType,
+                CountryOfDispatch = "",
+                CountryOfDestination = "",
+                ExcGoodsQuantity = 0,
+                ItemPriceEUR = 0,
+                DescriptionOfGoods = "",
+                HSCode = "",
                 GrossMass = 0,
                 NetMass = 0,
-                UNDG = "",
-                CommRefNo = "",
-                TCP = "",
-                ConsignorName = "",
-                ConsignorStreet = "",
-                ConsignorPostCode = "",
-                ConsignorCity = "",
-                ConsignorCountry = "",
-                ConsignorTIN = "",
+                RefNoUCR = "",
+                MethodOfPayment = "",
                 ConsigneeName = "",
                 ConsigneeStreet = "",
                 ConsigneePostCode = "",
                 ConsigneeCity = "",
                 ConsigneeCountry = "",
-                ConsigneeTIN = "",
-                ConsignorSecName = "",
-                ConsignorSecStreet = "",
-                ConsignorSecPostCode = "",
-                ConsignorSecCity = "",
-                ConsignorSecCountry = "",
-                ConsignorSecTIN = "",
-                ConsigneeSecName = "",
-                ConsigneeSecStreet = "",
-                ConsigneeSecPostCode = "",
-                ConsigneeSecCity = "",
-                ConsigneeSecCountry = "",
-                ConsigneeSecTIN = ""
+                ConsigneeID = "",
             };
-            decl.TotalItems = 1;
-            decl.DeclGoodsItems.Add(item);
+            decl.AddConsignmentItem(item);
 
             // DeclType was set to "" above, so this branch does not run here.
-            if (decl.DeclType.Contains("TIR"))
+            if (decl.DeclarationType.Contains("TIR"))
             {
-                decl.DeclGoodsItems.ForEach(gi => gi.ItemPrice = null);
+                decl.ConsignmentItems.ForEach(gi => gi.ItemPriceEUR = null);
                 decl.GuaranteeType = "B";
             }
 
@@ -182,23 +156,20 @@ namespace Velvator.Model
             decl.UpdDT = DateTime.Now;
             decl.StatusID = "000";
             decl.StatusDT = DateTime.Now;
-            decl.EmpID = AppContext.Current.User.EmpID;
+            decl.EmpID = ApplicationContext.Current.User.EmpID;
             decl.LRN = "";
             decl.MRN = "";
             decl.IsRegistered = false;
             decl.FallBack = false;
             decl.DeclDate = DateTime.Now;
-            decl.DeclPlace = AppContext.Current.OrgUnitData.OUPlace;
-            decl.DeclType = "";
+            decl.DeclPlace = ApplicationContext.Current.OrgUnitData.OUPlace;
+            decl.DeclarationType = "";
             decl.SimplProcDept = false;
             decl.Security = 0;
-            decl.BindIntern = false;
             decl.NCTSDocLangCode = "RS";
-            decl.TotalItems = 0;
-            decl.TotalPack = 0;
             decl.EstCustDebt = 0;
-            decl.CODept = "";
-            decl.CODest = "";
+            decl.CODeparture = "";
+            decl.CODestination = "";
             decl.GuaranteeType = "";
             decl.Container = false;
 
@@ -236,17 +207,11 @@ namespace Velvator.Model
 			//resetuj glavni deo deklaracije
 			declaration.DID = 0;
 			declaration.StatusID = "000";
-			declaration.EmpID = AppContext.Current.User.EmpID;
+			declaration.EmpID = ApplicationContext.Current.User.EmpID;
 			declaration.DeclDate = DateTime.Now;
 			declaration.MRN = "";
 			declaration.IsRegistered = false;
 
-            declaration.CORCRefNo = "";
-            declaration.CORCName = "";
-            declaration.CORCAddress = "";
-            declaration.CORCCity = "";
-            declaration.CORCCountry = "";
-            declaration.CORCPostalCode = "";
 
 			declaration.RgstTS = null;
 			declaration.AcceptDT = null;
@@ -260,49 +225,44 @@ namespace Velvator.Model
 			declaration.AmendmentReason = null;
 
 			//resetuj stavke
-            foreach (DeclGoodsItem item in declaration.DeclGoodsItems)
+			foreach (DeclHouseConsignment hc in declaration.DeclHouseConsignments)
+			{
+				hc.DID = 0;
+				hc.DHCID = 0;
+			}
+            foreach (DeclConsignmentItem item in declaration.ConsignmentItems)
 			{
 				item.DID = 0;
-				item.DGIID = 0;
+				item.DHCID = 0;
+				item.CIID = 0;
 
-				foreach (DeclItemContainer cont in item.DeclItemContainers)
+				foreach (DeclCISupportingDocument doc in item.DeclCISupportingDocuments)
 				{
-					cont.DGIID = 0;
-					cont.DGICID = 0;
-				}
-
-				foreach (DeclItemDocument doc in item.DeclItemDocuments)
-				{
-					doc.DGIID = 0;
-					doc.DocID = 0;
+					doc.CIID = 0;
+					doc.SDID = 0;
                     // The descriptions are looked up again from the current reference lists. A
                     // code missing from the list gives "" instead of null.
                     doc.DocTypeDescr = ReferenceDataCatalog.Current.DocTypes.FirstOrDefault(c => c.Code == doc.DocType) == null ? "" :
                                        ReferenceDataCatalog.Current.DocTypes.FirstOrDefault(c => c.Code == doc.DocType).Descr;
 
 				}
-				foreach (DeclItemPackage package in item.DeclItemPackages)
+				foreach (DeclCIPackaging package in item.DeclCIPackagings)
 				{
-					package.DGIID = 0;
-					package.PackID = 0;
-                    package.KindDescr = ReferenceDataCatalog.Current.PackageCodes.FirstOrDefault(c => c.Code == package.Kind) == null ? "" :
-                                        ReferenceDataCatalog.Current.PackageCodes.FirstOrDefault(c => c.Code == package.Kind).Descr;
+					package.CIID = 0;
+					package.PID = 0;
+                    package.TypeOfPackagesDescr = ReferenceDataCatalog.Current.PackageCodes.FirstOrDefault(c => c.Code == package.TypeOfPackages) == null ? "" :
+                                        ReferenceDataCatalog.Current.PackageCodes.FirstOrDefault(c => c.Code == package.TypeOfPackages).Descr;
 				}
 
-				foreach (DeclItemSGI sgi in item.DeclItemSGIs)
+				foreach (DeclCIAdditionalInfo sm in item.DeclCIAdditionalInfoes)
 				{
-					sgi.DGIID = 0;
-					sgi.SGIID = 0;
-				}
-				foreach (DeclItemSpecMnt sm in item.DeclItemSpecMnts)
-				{
-					sm.DGIID = 0;
-					sm.SMID = 0;
+					sm.CIID = 0;
+					sm.AIID = 0;
 				}
 
-                foreach (DeclPrevRef prevref in item.DeclPrevRefs)
+                foreach (DeclCIPrevDocument prevref in item.DeclCIPrevDocuments)
 				{
-					prevref.DGIID = 0;
+					prevref.CIID = 0;
 					prevref.PDID = 0;
                     prevref.DocTypeDescr = ReferenceDataCatalog.Current.PrevDocTypes.FirstOrDefault(c => c.Code == prevref.DocType) == null ? "" :
                                            ReferenceDataCatalog.Current.PrevDocTypes.FirstOrDefault(c => c.Code == prevref.DocType).Descr;
@@ -310,12 +270,10 @@ namespace Velvator.Model
 			}
 
 			//resetuj unutrašnji transport
-            foreach (DeclInternary internary in declaration.DeclInternaries)
+            foreach (DeclCountryRouting internary in declaration.DeclCountryRoutings)
 			{
 				internary.DID = 0;
-				internary.DIID = 0;
-                internary.CountryDescr = ReferenceDataCatalog.Current.Countries.FirstOrDefault(c=>c.Code == internary.Country) == null ?  "" :
-                                         ReferenceDataCatalog.Current.Countries.FirstOrDefault(c=>c.Code == internary.Country).Descr;
+				internary.CRID = 0;
 			}
 
 			//resetuj garanciju
@@ -332,11 +290,16 @@ namespace Velvator.Model
 				co.COTID = 0;
 			}
 
-			//resetuj pečate
-			foreach (DeclSeal seal in declaration.DeclSeals)
+			//resetuj kontejnere i pečate
+			foreach (DeclTransportEqup equipment in declaration.DeclTransportEqups)
 			{
-				seal.DID = 0;
-				seal.DSID = 0;
+				equipment.DID = 0;
+				equipment.EID = 0;
+				foreach (DeclSeal seal in equipment.DeclSeals)
+				{
+					seal.EID = 0;
+					seal.DSID = 0;
+				}
 			}
 		}
 		#endregion
@@ -352,10 +315,9 @@ namespace Velvator.Model
             }
 
 			//if a load from database was performed, then some referential data could be lacking added, so update descriptions from the reference lists
-			declaration.DeclInternaries.ForEach(p => p.CountryDescr = ReferenceDataCatalog.Current.Countries.FirstOrDefault(c => c.Code == p.Country) == null ? "" : ReferenceDataCatalog.Current.Countries.FirstOrDefault(c => c.Code == p.Country).Descr);
-            declaration.DeclGoodsItems.ForEach(i => i.DeclItemPackages.ForEach(p => p.KindDescr = ReferenceDataCatalog.Current.PackageCodes.FirstOrDefault(c => c.Code == p.Kind) == null ? "" : ReferenceDataCatalog.Current.PackageCodes.FirstOrDefault(c => c.Code == p.Kind).Descr));
-            declaration.DeclGoodsItems.ForEach(i => i.DeclPrevRefs.ForEach(p => p.DocTypeDescr = ReferenceDataCatalog.Current.PrevDocTypes.FirstOrDefault(c => c.Code == p.DocType) == null ? "" : ReferenceDataCatalog.Current.PrevDocTypes.FirstOrDefault(c => c.Code == p.DocType).Descr));
-            declaration.DeclGoodsItems.ForEach(i => i.DeclItemDocuments.ForEach(p => p.DocTypeDescr = ReferenceDataCatalog.Current.DocTypes.FirstOrDefault(c => c.Code == p.DocType) == null ? "" : ReferenceDataCatalog.Current.DocTypes.FirstOrDefault(c => c.Code == p.DocType).Descr));
+            declaration.ConsignmentItems.ForEach(i => i.DeclCIPackagings.ForEach(p => p.TypeOfPackagesDescr = ReferenceDataCatalog.Current.PackageCodes.FirstOrDefault(c => c.Code == p.TypeOfPackages) == null ? "" : ReferenceDataCatalog.Current.PackageCodes.FirstOrDefault(c => c.Code == p.TypeOfPackages).Descr));
+            declaration.ConsignmentItems.ForEach(i => i.DeclCIPrevDocuments.ForEach(p => p.DocTypeDescr = ReferenceDataCatalog.Current.PrevDocTypes.FirstOrDefault(c => c.Code == p.DocType) == null ? "" : ReferenceDataCatalog.Current.PrevDocTypes.FirstOrDefault(c => c.Code == p.DocType).Descr));
+            declaration.ConsignmentItems.ForEach(i => i.DeclCISupportingDocuments.ForEach(p => p.DocTypeDescr = ReferenceDataCatalog.Current.DocTypes.FirstOrDefault(c => c.Code == p.DocType) == null ? "" : ReferenceDataCatalog.Current.DocTypes.FirstOrDefault(c => c.Code == p.DocType).Descr));
 
 			return declaration;
 		}
@@ -375,23 +337,20 @@ namespace Velvator.Model
             decl.UpdDT = DateTime.Now;
             decl.StatusID = "000";
             decl.StatusDT = DateTime.Now;
-            decl.EmpID = AppContext.Current.User.EmpID;
+            decl.EmpID = ApplicationContext.Current.User.EmpID;
             decl.LRN = "";
             decl.MRN = "";
             decl.IsRegistered = false;
             decl.FallBack = false;
             decl.DeclDate = DateTime.Now;
-            decl.DeclPlace = AppContext.Current.OrgUnitData.OUPlace;
-            decl.DeclType = "";
+            decl.DeclPlace = ApplicationContext.Current.OrgUnitData.OUPlace;
+            decl.DeclarationType = "";
             decl.SimplProcDept = false;
             decl.Security = 0;
-            decl.BindIntern = false;
             decl.NCTSDocLangCode = "RS";
-            decl.TotalItems = 0;
-            decl.TotalPack = 0;
             decl.EstCustDebt = 0;
-            decl.CODept = "";
-            decl.CODest = "";
+            decl.CODeparture = "";
+            decl.CODestination = "";
             decl.GuaranteeType = "";
             decl.Container = false;
 
@@ -412,18 +371,15 @@ namespace Velvator.Model
             // This runs after the items are built, and reads the first export declaration. If jcis
             // is empty, it throws a NullReferenceException. The office code is "RS0" followed by
             // RUBAP2.
-            decl.CODept = "RS0" + jcis.FirstOrDefault().RUBAP2;
+            decl.CODeparture = "RS0" + jcis.FirstOrDefault().RUBAP2;
             // The destination office is left empty when RUB53P1 is blank. A null RUB53P1 throws.
-            decl.CODest = jcis.FirstOrDefault().RUB53P1.Trim() != "" ? "RS0" + jcis.FirstOrDefault().RUB53P1 : "";
-            decl.TotalItems = decl.DeclGoodsItems.Count;
+            decl.CODestination = jcis.FirstOrDefault().RUB53P1.Trim() != "" ? "RS0" + jcis.FirstOrDefault().RUB53P1 : "";
             // The two parts are joined with "/", and a trailing "/" is removed when RUB18P2 is
             // empty. For example, "BG123" and "" give "BG123", while "BG123" and "AB45" give
             // "BG123/AB45".
-            decl.IdentMeanDept = (jcis.FirstOrDefault().RUB18P1 + "/" + jcis.FirstOrDefault().RUB18P2).TrimEnd('/');
-            decl.NatMeanDept = jcis.FirstOrDefault().RUB18P3;
             // The header gross mass is the sum of the item masses. In single-item mode, that is
             // the one merged item.
-            decl.TotalGrossMass = decl.DeclGoodsItems.Sum(i => i.GrossMass);
+            decl.TotalGrossMass = decl.ConsignmentItems.Sum(i => i.GrossMass);
             return decl;
         }
 
@@ -436,48 +392,26 @@ namespace Velvator.Model
         {
             
             //kreiraj samo jednu stavku iz svih stavki
-            DeclGoodsItem item = new DeclGoodsItem
+            DeclConsignmentItem item = new DeclConsignmentItem
             {
-                ItemNo = declaration.DeclGoodsItems.Count + 1,
-                DeclType = declaration.DeclType,
-                CountryDispatch = "",
-                CountryDest = "",
-                RegNoWaste = "",
-                WasteMat = "",
-                WasteProcForm = "",
-                ExciseGoodsQtty = 0,
-                ItemPrice = 0,
-                GoodsDesc = "",
-                CmmdCode = "",
+                GoodsItemNo = declaration.ConsignmentItems.Count + 1,
+                DeclarationType = declaration.DeclarationType,
+                CountryOfDispatch = "",
+                CountryOfDestination = "",
+                ExcGoodsQuantity = 0,
+                ItemPriceEUR = 0,
+                DescriptionOfGoods = "",
+                HSCode = "",
                 GrossMass = 0,
                 NetMass = 0,
-                UNDG = "",
-                CommRefNo = "",
-                TCP = "",
-                ConsignorName = "",
-                ConsignorStreet = "",
-                ConsignorPostCode = "",
-                ConsignorCity = "",
-                ConsignorCountry = "",
-                ConsignorTIN = "",
+                RefNoUCR = "",
+                MethodOfPayment = "",
                 ConsigneeName = "",
                 ConsigneeStreet = "",
                 ConsigneePostCode = "",
                 ConsigneeCity = "",
                 ConsigneeCountry = "",
-                ConsigneeTIN = "",
-                ConsignorSecName = "",
-                ConsignorSecStreet = "",
-                ConsignorSecPostCode = "",
-                ConsignorSecCity = "",
-                ConsignorSecCountry = "",
-                ConsignorSecTIN = "",
-                ConsigneeSecName = "",
-                ConsigneeSecStreet = "",
-                ConsigneeSecPostCode = "",
-                ConsigneeSecCity = "",
-                ConsigneeSecCountry = "",
-                ConsigneeSecTIN = ""
+                ConsigneeID = "",
             };
 
 
@@ -493,7 +427,7 @@ namespace Velvator.Model
                 // Convert.ToInt64 rounds each declaration's product before it is added to the
                 // single item's price. For example, 1234.5 * 1 gives 1234, because the rounding
                 // goes to even.
-                item.ItemPrice = item.ItemPrice + Convert.ToInt64((jci.RUB22P2 ?? 0) * (jci.RUB23P1 ?? 0));
+                item.ItemPriceEUR = item.ItemPriceEUR + Convert.ToInt64((jci.RUB22P2 ?? 0) * (jci.RUB23P1 ?? 0));
                 // The customs debt per line is V*duty/100 + V*duty/100*tax/100, where V is RUB42P1
                 // times the declaration's RUB23P1. For example, V=1000, duty 10 and tax 20 give
                 // 100 + 20 = 120. Each export declaration's sum is truncated to int by
@@ -503,17 +437,17 @@ namespace Velvator.Model
             }
 
             // A package row is added only when the summed count is positive. Without packages, the
-            // item carries no DeclItemPackage.
+            // item carries no DeclCIPackaging.
             if (totalPack > 0)
             {
-                item.DeclItemPackages.Add(new DeclItemPackage() { Marks = "", Kind = "", PackNo = totalPack, PceNo = 0 });
+                item.DeclCIPackagings.Add(new DeclCIPackaging() { ShippingMarks = "", TypeOfPackages = "", NumberOfPackages = totalPack });
             }
 
             // Only the first line of the first export declaration gives the description for the
             // merged item. The text is cut to 280 characters. This throws if that declaration has
             // no lines or the description is null.
             string goodsDesc = jcis.FirstOrDefault().DeklaracijaNaimenovanjes.FirstOrDefault().RUB31P4;
-            item.GoodsDesc = goodsDesc.Length > 280 ? goodsDesc.Substring(0, 280) : goodsDesc;
+            item.DescriptionOfGoods = goodsDesc.Length > 280 ? goodsDesc.Substring(0, 280) : goodsDesc;
 
             //Učesnici u transportu
             PartnerWrapper consignor = null;
@@ -542,7 +476,7 @@ namespace Velvator.Model
                 declaration.ConsignorPostCode = consignor.PostCode;
                 declaration.ConsignorCity = consignor.City;
                 declaration.ConsignorCountry = consignor.Country;
-                declaration.ConsignorTIN = consignor.TIN;
+                declaration.ConsignorID = consignor.TIN;
             }
             else
             {
@@ -550,7 +484,7 @@ namespace Velvator.Model
                 declaration.ConsignorStreet = singleJci.RUB2P3;
                 declaration.ConsignorCity = "";
                 declaration.ConsignorPostCode = "";
-                declaration.ConsignorTIN = singleJci.RUB2P1;
+                declaration.ConsignorID = singleJci.RUB2P1;
 
                 // When there is no register match, the country is "RS" for procedure kind 1. For
                 // any other kind, the TIN itself is written into the country field.
@@ -564,7 +498,7 @@ namespace Velvator.Model
                 declaration.ConsigneePostCode = consignee.PostCode;
                 declaration.ConsigneeCity = consignee.City;
                 declaration.ConsigneeCountry = consignee.Country;
-                declaration.ConsigneeTIN = consignee.TIN;
+                declaration.ConsigneeID = consignee.TIN;
             }
             else
             {
@@ -572,15 +506,15 @@ namespace Velvator.Model
                 declaration.ConsigneeStreet = singleJci.RUB8P3;
                 declaration.ConsigneePostCode = "";
                 declaration.ConsigneeCity = "";
-                declaration.ConsigneeTIN = singleJci.RUB8P1;
+                declaration.ConsigneeID = singleJci.RUB8P1;
                 declaration.ConsigneeCountry = singleJci.CustomsProcedureKind == 1 ? "RS" : singleJci.RUB8P1;
             }
 
             // A missing dispatch country falls back to "RS". The destination is taken as it
             // stands, and may be null.
             declaration.CountryDispatch = string.IsNullOrEmpty(jcis.FirstOrDefault().RUB15P2) ? "RS" : jcis.FirstOrDefault().RUB15P2;
-            declaration.CountryDest = jcis.FirstOrDefault().RUB17P1;
-            declaration.DeclGoodsItems.Add(item);    
+            declaration.CountryDestination = jcis.FirstOrDefault().RUB17P1;
+            declaration.AddConsignmentItem(item);    
         }
 
         /// <summary>
@@ -593,48 +527,26 @@ namespace Velvator.Model
 
             foreach (Deklaracija jci in jcis)
             {
-                DeclGoodsItem item = new DeclGoodsItem
+                DeclConsignmentItem item = new DeclConsignmentItem
                 {
-                    ItemNo = declaration.DeclGoodsItems.Count + 1,
-                    DeclType = declaration.DeclType,
-                    CountryDispatch = "",
-                    CountryDest = "",
-                    RegNoWaste = "",
-                    WasteMat = "",
-                    WasteProcForm = "",
-                    ExciseGoodsQtty = 0,
-                    ItemPrice = 0,
-                    GoodsDesc = "",
-                    CmmdCode = "",
+                    GoodsItemNo = declaration.ConsignmentItems.Count + 1,
+                    DeclarationType = declaration.DeclarationType,
+                    CountryOfDispatch = "",
+                    CountryOfDestination = "",
+                    ExcGoodsQuantity = 0,
+                    ItemPriceEUR = 0,
+                    DescriptionOfGoods = "",
+                    HSCode = "",
                     GrossMass = 0,
                     NetMass = 0,
-                    UNDG = "",
-                    CommRefNo = "",
-                    TCP = "",
-                    ConsignorName = "",
-                    ConsignorStreet = "",
-                    ConsignorPostCode = "",
-                    ConsignorCity = "",
-                    ConsignorCountry = "",
-                    ConsignorTIN = "",
+                    RefNoUCR = "",
+                    MethodOfPayment = "",
                     ConsigneeName = "",
                     ConsigneeStreet = "",
                     ConsigneePostCode = "",
                     ConsigneeCity = "",
                     ConsigneeCountry = "",
-                    ConsigneeTIN = "",
-                    ConsignorSecName = "",
-                    ConsignorSecStreet = "",
-                    ConsignorSecPostCode = "",
-                    ConsignorSecCity = "",
-                    ConsignorSecCountry = "",
-                    ConsignorSecTIN = "",
-                    ConsigneeSecName = "",
-                    ConsigneeSecStreet = "",
-                    ConsigneeSecPostCode = "",
-                    ConsigneeSecCity = "",
-                    ConsigneeSecCountry = "",
-                    ConsigneeSecTIN = ""
+                    ConsigneeID = "",
 
                 };
 
@@ -657,25 +569,13 @@ namespace Velvator.Model
 
                 if (consignor != null)
                 {
-                    item.ConsignorName = consignor.Name;
-                    item.ConsignorStreet = consignor.Address;
-                    item.ConsignorPostCode = consignor.PostCode;
-                    item.ConsignorCity = consignor.City;
-                    item.ConsignorCountry = consignor.Country;
-                    item.ConsignorTIN = consignor.TIN;
                 }
                 else
                 {
-                    item.ConsignorName = jci.RUB2P2;
-                    item.ConsignorStreet = jci.RUB2P3;
-                    item.ConsignorCity = "";
-                    item.ConsignorPostCode = "";
-                    item.ConsignorTIN = jci.RUB2P1;
 
 
                     // Without a register match, the country is "RS" for procedure kind 1. For any
                     // other kind, the TIN string is used as the country.
-                    item.ConsignorCountry = jci.CustomsProcedureKind == 1 ? "RS" : jci.RUB2P1;
                 }
 
                 if (consignee != null)
@@ -685,7 +585,7 @@ namespace Velvator.Model
                     item.ConsigneePostCode = consignee.PostCode;
                     item.ConsigneeCity = consignee.City;
                     item.ConsigneeCountry = consignee.Country;
-                    item.ConsigneeTIN = consignee.TIN;
+                    item.ConsigneeID = consignee.TIN;
                 }
                 else
                 {
@@ -693,18 +593,18 @@ namespace Velvator.Model
                     item.ConsigneeStreet = jci.RUB8P3;
                     item.ConsigneePostCode = "";
                     item.ConsigneeCity = "";
-                    item.ConsigneeTIN = jci.RUB8P1;
+                    item.ConsigneeID = jci.RUB8P1;
                     item.ConsigneeCountry = jci.CustomsProcedureKind == 1 ? "RS" : jci.RUB8P1;
                 }
 
-                item.CountryDispatch = string.IsNullOrEmpty(jci.RUB15P2) ? "RS" : jci.RUB15P2;
-                item.CountryDest = jci.RUB17P1;
+                item.CountryOfDispatch = string.IsNullOrEmpty(jci.RUB15P2) ? "RS" : jci.RUB15P2;
+                item.CountryOfDestination = jci.RUB17P1;
 
 
                 // The first line's description, cut to 280 characters, stands for the whole export
                 // declaration. This throws if there are no lines.
                 string goodsDesc = jci.DeklaracijaNaimenovanjes.FirstOrDefault().RUB31P4;
-                item.GoodsDesc = goodsDesc.Length > 280 ? goodsDesc.Substring(0, 280) : goodsDesc;
+                item.DescriptionOfGoods = goodsDesc.Length > 280 ? goodsDesc.Substring(0, 280) : goodsDesc;
 
                 item.GrossMass = item.GrossMass + (jci.DeklaracijaNaimenovanjes.Sum(n => n.RUB35P1));
 
@@ -716,87 +616,61 @@ namespace Velvator.Model
 
                 if (totalPack.GetValueOrDefault() > 0 && totalPack != 0)
                 {
-                    item.DeclItemPackages.Add(new DeclItemPackage
+                    item.DeclCIPackagings.Add(new DeclCIPackaging
                     {
-                        Marks = "",
-                        Kind = "",
-                        PackNo = totalPack,
-                        PceNo = 0
+                        ShippingMarks = "",
+                        TypeOfPackages = "",
+                        NumberOfPackages = totalPack,
                     });
                 }
 
 
-                item.ItemPrice = item.ItemPrice + Convert.ToInt64((jci.RUB22P2 ?? 0) * (jci.RUB23P1 ?? 0));
+                item.ItemPriceEUR = item.ItemPriceEUR + Convert.ToInt64((jci.RUB22P2 ?? 0) * (jci.RUB23P1 ?? 0));
                 declaration.EstCustDebt = declaration.EstCustDebt + Convert.ToInt32(jci.DeklaracijaNaimenovanjes.Sum(e => (e.RUB42P1 * jci.RUB23P1) * (e.StopaCarine / 100) + (e.RUB42P1 * jci.RUB23P1) * (e.StopaCarine / 100) * (e.StopaPoreza / 100)));
  
-                declaration.DeclGoodsItems.Add(item);
+                declaration.AddConsignmentItem(item);
             }
 
-
-            //pro;veri da li je izvoznik isti
-            if (!declaration.DeclGoodsItems.Any(i=>i.ConsignorTIN != declaration.DeclGoodsItems.FirstOrDefault().ConsignorTIN
-                                            || i.ConsignorName != declaration.DeclGoodsItems.FirstOrDefault().ConsignorName))//isti je
-
-            {
-                declaration.ConsignorName = declaration.DeclGoodsItems.FirstOrDefault().ConsignorName;
-                declaration.ConsignorStreet = declaration.DeclGoodsItems.FirstOrDefault().ConsignorStreet;
-                declaration.ConsignorPostCode = declaration.DeclGoodsItems.FirstOrDefault().ConsignorPostCode;
-                declaration.ConsignorCity = declaration.DeclGoodsItems.FirstOrDefault().ConsignorCity;
-                declaration.ConsignorCountry = declaration.DeclGoodsItems.FirstOrDefault().ConsignorCountry;
-                declaration.ConsignorTIN = declaration.DeclGoodsItems.FirstOrDefault().ConsignorTIN;
-
-                // The item values are cleared only after the header has been filled from the first
-                // item. Doing this in the other order would copy empty strings.
-                foreach (DeclGoodsItem i in declaration.DeclGoodsItems)
-                {
-                    i.ConsignorName = "";
-                    i.ConsignorStreet = "";
-                    i.ConsignorPostCode = "";
-                    i.ConsignorCity = "";
-                    i.ConsignorCountry = "";
-                    i.ConsignorTIN = "";
-                }
-            }
 
             //proveri da li je primalac isti
-            if (!declaration.DeclGoodsItems.Any(i => i.ConsigneeTIN != declaration.DeclGoodsItems.FirstOrDefault().ConsigneeTIN
-                                            || i.ConsigneeName != declaration.DeclGoodsItems.FirstOrDefault().ConsigneeName))//isti je uvoznik
+            if (!declaration.ConsignmentItems.Any(i => i.ConsigneeID != declaration.ConsignmentItems.FirstOrDefault().ConsigneeID
+                                            || i.ConsigneeName != declaration.ConsignmentItems.FirstOrDefault().ConsigneeName))//isti je uvoznik
             {
-                declaration.ConsigneeName = declaration.DeclGoodsItems.FirstOrDefault().ConsigneeName;
-                declaration.ConsigneeStreet = declaration.DeclGoodsItems.FirstOrDefault().ConsigneeStreet;
-                declaration.ConsigneePostCode = declaration.DeclGoodsItems.FirstOrDefault().ConsigneePostCode;
-                declaration.ConsigneeCity = declaration.DeclGoodsItems.FirstOrDefault().ConsigneeCity;
-                declaration.ConsigneeCountry = declaration.DeclGoodsItems.FirstOrDefault().ConsigneeCountry;
-                declaration.ConsigneeTIN = declaration.DeclGoodsItems.FirstOrDefault().ConsigneeTIN;
+                declaration.ConsigneeName = declaration.ConsignmentItems.FirstOrDefault().ConsigneeName;
+                declaration.ConsigneeStreet = declaration.ConsignmentItems.FirstOrDefault().ConsigneeStreet;
+                declaration.ConsigneePostCode = declaration.ConsignmentItems.FirstOrDefault().ConsigneePostCode;
+                declaration.ConsigneeCity = declaration.ConsignmentItems.FirstOrDefault().ConsigneeCity;
+                declaration.ConsigneeCountry = declaration.ConsignmentItems.FirstOrDefault().ConsigneeCountry;
+                declaration.ConsigneeID = declaration.ConsignmentItems.FirstOrDefault().ConsigneeID;
 
-                foreach (DeclGoodsItem i in declaration.DeclGoodsItems)
+                foreach (DeclConsignmentItem i in declaration.ConsignmentItems)
                 {
                     i.ConsigneeName = "";
                     i.ConsigneeStreet = "";
                     i.ConsigneePostCode = "";
                     i.ConsigneeCity = "";
                     i.ConsigneeCountry = "";
-                    i.ConsigneeTIN = "";
+                    i.ConsigneeID = "";
                 }
             }
 
             //proveri da li je zemlja otpreme ista
-            if (!declaration.DeclGoodsItems.Any(i => i.CountryDispatch != declaration.DeclGoodsItems.FirstOrDefault().CountryDispatch))//ista je
+            if (!declaration.ConsignmentItems.Any(i => i.CountryOfDispatch != declaration.ConsignmentItems.FirstOrDefault().CountryOfDispatch))//ista je
             {
-                declaration.CountryDispatch = declaration.DeclGoodsItems.FirstOrDefault().CountryDispatch;
-                foreach (DeclGoodsItem i in declaration.DeclGoodsItems)
+                declaration.CountryDispatch = declaration.ConsignmentItems.FirstOrDefault().CountryOfDispatch;
+                foreach (DeclConsignmentItem i in declaration.ConsignmentItems)
                 {
-                    i.CountryDispatch = "";
+                    i.CountryOfDispatch = "";
                 }
             }
 
             //proveri da li je zemlja odredišta ista
-            if (!declaration.DeclGoodsItems.Any(i => i.CountryDest != declaration.DeclGoodsItems.FirstOrDefault().CountryDest))//ista je
+            if (!declaration.ConsignmentItems.Any(i => i.CountryOfDestination != declaration.ConsignmentItems.FirstOrDefault().CountryOfDestination))//ista je
             {
-                declaration.CountryDest = declaration.DeclGoodsItems.FirstOrDefault().CountryDest;
-                foreach (DeclGoodsItem i in declaration.DeclGoodsItems)
+                declaration.CountryDestination = declaration.ConsignmentItems.FirstOrDefault().CountryOfDestination;
+                foreach (DeclConsignmentItem i in declaration.ConsignmentItems)
                 {
-                    i.CountryDest = "";
+                    i.CountryOfDestination = "";
                 }
             }
         }
@@ -869,25 +743,19 @@ namespace Velvator.Model
             XElement jcguarantee = jc.Element("Guarantee");
 
             decl.StatusID = "000";
-            decl.EmpID = AppContext.Current.User.EmpID;
-            decl.DeclType = jchead.Element("DeclarationType")!=null ? jchead.Element("DeclarationType").Value : "";
+            decl.EmpID = ApplicationContext.Current.User.EmpID;
+            decl.DeclarationType = jchead.Element("DeclarationType")!=null ? jchead.Element("DeclarationType").Value : "";
             decl.FallBack = false;
             decl.Security = 0;
             decl.RepType = jchead.Element("RepresentationType") != null ? jchead.Element("RepresentationType").Value :"";
             // The numbers are parsed with the current culture, and a malformed value throws a
             // FormatException. The declared totals are taken as they are and are not recounted
             // from the GoodsItem elements.
-            decl.TotalItems = jchead.Element("TotalItems") != null ? int.Parse(jchead.Element("TotalItems").Value) : 0;
-            decl.TotalPack = jchead.Element("TotalPackages") != null ? int.Parse(jchead.Element("TotalPackages").Value) : 0;
             decl.CountryDispatch = jchead.Element("CountryDispatch") != null ? jchead.Element("CountryDispatch").Value : "";
-            decl.CountryDest = jchead.Element("CountryDestination") != null ? jchead.Element("CountryDestination").Value : "";
-            decl.IdentMeanDept = jchead.Element("IdentityMeansDeparture") != null ? jchead.Element("IdentityMeansDeparture").Value : "";
-            decl.NatMeanDept = jchead.Element("NationalityMeansDeparture") != null ? jchead.Element("NationalityMeansDeparture").Value : "";
+            decl.CountryDestination = jchead.Element("CountryDestination") != null ? jchead.Element("CountryDestination").Value : "";
             // bool.Parse accepts only "True" or "False" in any letter case. The XML values "1" or
             // "0" throw.
             decl.Container = jchead.Element("ContainerisedIndicator") != null ? bool.Parse(jchead.Element("ContainerisedIndicator").Value) : false;
-            decl.IdentMeanBorder = jchead.Element("IdentityMeansBorder") != null ? jchead.Element("IdentityMeansBorder").Value : "";
-            decl.NatMeanBorder = jchead.Element("NationalityMeansBorder") != null ? jchead.Element("NationalityMeansBorder").Value : "";
             decl.TranspModeInland = jchead.Element("TransportModeInland") != null ? int.Parse(jchead.Element("TransportModeInland").Value) : 0;
 
             // If the element is missing, TranspModeBorder keeps the value it had after
@@ -897,7 +765,6 @@ namespace Velvator.Model
                 decl.TranspModeBorder = int.Parse(jchead.Element("TransportModeBorder").Value); 
             }
 
-            decl.ConvRefNo = jchead.Element("ConveyanceRefNumber") != null ? jchead.Element("ConveyanceRefNumber").Value : "";
             decl.CustomsSubplace = jchead.Element("CustomsSubplace") != null ? jchead.Element("CustomsSubplace").Value : "";
            
             string totalGrossMass = jchead.Element("TotalGrossMass") != null ? jchead.Element("TotalGrossMass").Value : "";
@@ -917,16 +784,15 @@ namespace Velvator.Model
 
             decl.DeclPlace = jchead.Element("DeclarationPlace") != null ? jchead.Element("DeclarationPlace").Value : "";
             decl.SimplProcDept = jchead.Element("SimplifiedProcedureDeparture") != null ? bool.Parse(jchead.Element("SimplifiedProcedureDeparture").Value) : false;
-            decl.BindIntern = jchead.Element("BindingItinerary") != null ? bool.Parse(jchead.Element("BindingItinerary").Value) : false;
             decl.NCTSDocLangCode = jchead.Element("NCTSDocLangCode") != null ? jchead.Element("NCTSDocLangCode").Value : "";
 
 
-            decl.PrincipalName = jcprincipal.Element("Name") != null ? jcprincipal.Element("Name").Value : "";
-            decl.PrincipalStreet = jcprincipal.Element("StreetNumber") != null ? jcprincipal.Element("StreetNumber").Value : "";
-            decl.PrincipalPostCode = jcprincipal.Element("PostalCode") != null ? jcprincipal.Element("PostalCode").Value : "";
-            decl.PrincipalCountry = jcprincipal.Element("Country") != null ? jcprincipal.Element("Country").Value : "";
-            decl.PrincipalCity = jcprincipal.Element("City") != null ? jcprincipal.Element("City").Value : "";
-            decl.PrincipalTIN = jcprincipal.Element("TIN") != null ? jcprincipal.Element("TIN").Value : "";
+            decl.HolderName = jcprincipal.Element("Name") != null ? jcprincipal.Element("Name").Value : "";
+            decl.HolderStreetAndNumber = jcprincipal.Element("StreetNumber") != null ? jcprincipal.Element("StreetNumber").Value : "";
+            decl.HolderPostcode = jcprincipal.Element("PostalCode") != null ? jcprincipal.Element("PostalCode").Value : "";
+            decl.HolderCountry = jcprincipal.Element("Country") != null ? jcprincipal.Element("Country").Value : "";
+            decl.HolderCity = jcprincipal.Element("City") != null ? jcprincipal.Element("City").Value : "";
+            decl.HolderID = jcprincipal.Element("TIN") != null ? jcprincipal.Element("TIN").Value : "";
 
 
             if (jcitinerary != null)
@@ -935,7 +801,7 @@ namespace Velvator.Model
                 {
                    // Routing countries keep the order of the document. Their CountryDescr is not
                    // filled in here.
-                   decl.DeclInternaries.Add(new DeclInternary { Country = rc.Value });
+                   decl.DeclCountryRoutings.Add(new DeclCountryRouting { Country = rc.Value });
                 }
             }
 
@@ -946,7 +812,7 @@ namespace Velvator.Model
                 decl.ConsignorPostCode = jcconsignor.Element("PostalCode") != null ? jcconsignor.Element("PostalCode").Value : "";
                 decl.ConsignorCountry = jcconsignor.Element("Country") != null ? jcconsignor.Element("Country").Value : "";
                 decl.ConsignorCity = jcconsignor.Element("City") != null ? jcconsignor.Element("City").Value : "";
-                decl.ConsignorTIN = jcconsignor.Element("TIN") != null ? jcconsignor.Element("TIN").Value : "";
+                decl.ConsignorID = jcconsignor.Element("TIN") != null ? jcconsignor.Element("TIN").Value : "";
             }
 
             if (jcconsignee != null)
@@ -956,52 +822,37 @@ namespace Velvator.Model
                 decl.ConsigneePostCode = jcconsignee.Element("PostalCode") != null ? jcconsignee.Element("PostalCode").Value : "";
                 decl.ConsigneeCountry = jcconsignee.Element("Country") != null ? jcconsignee.Element("Country").Value : "";
                 decl.ConsigneeCity = jcconsignee.Element("City") != null ? jcconsignee.Element("City").Value : "";
-                decl.ConsigneeTIN = jcconsignee.Element("TIN") != null ? jcconsignee.Element("TIN").Value : "";
+                decl.ConsigneeID = jcconsignee.Element("TIN") != null ? jcconsignee.Element("TIN").Value : "";
             }
 
             // The header security parties can be overwritten later by the item-level
             // ConsignorSecurity and ConsigneeSecurity blocks. The last item that has one wins.
             if (jcconsignor2 != null)
             {
-                decl.ConsignorSecName = jcconsignor2.Element("Name") != null ? jcconsignor2.Element("Name").Value : "";
-                decl.ConsignorSecStreet = jcconsignor2.Element("StreetNumber") != null ? jcconsignor2.Element("StreetNumber").Value : "";
-                decl.ConsignorSecPostCode = jcconsignor2.Element("PostalCode") != null ? jcconsignor2.Element("PostalCode").Value : "";
-                decl.ConsignorSecCountry = jcconsignor2.Element("Country") != null ? jcconsignor2.Element("Country").Value : "";
-                decl.ConsignorSecCity = jcconsignor2.Element("City") != null ? jcconsignor2.Element("City").Value : "";
-                decl.ConsignorSecTIN = jcconsignor2.Element("TIN") != null ? jcconsignor2.Element("TIN").Value : "";
             }
 
             if (jcconsignee2 != null)
             {
-                decl.ConsigneeSecName = jcconsignee2.Element("Name") != null ? jcconsignee2.Element("Name").Value : "";
-                decl.ConsigneeSecStreet = jcconsignee2.Element("StreetNumber") != null ? jcconsignee2.Element("StreetNumber").Value : "";
-                decl.ConsigneeSecPostCode = jcconsignee2.Element("PostalCode") != null ? jcconsignee2.Element("PostalCode").Value : "";
-                decl.ConsigneeSecCountry = jcconsignee2.Element("Country") != null ? jcconsignee2.Element("Country").Value : "";
-                decl.ConsigneeSecCity = jcconsignee2.Element("City") != null ? jcconsignee2.Element("City").Value : "";
-                decl.ConsigneeSecTIN = jcconsignee2.Element("TIN") != null ? jcconsignee2.Element("TIN").Value : "";
             }
 
             if (jccarrier != null)
             {
-                decl.CarrierName = jccarrier.Element("Name") != null ? jccarrier.Element("Name").Value : "";
-                decl.CarrierStreet = jccarrier.Element("StreetNumber") != null ? jccarrier.Element("StreetNumber").Value : "";
-                decl.CarrierPostCode = jccarrier.Element("PostalCode") != null ? jccarrier.Element("PostalCode").Value : "";
-                decl.CarrierCountry = jccarrier.Element("Country") != null ? jccarrier.Element("Country").Value : "";
-                decl.CarrierCity = jccarrier.Element("City") != null ? jccarrier.Element("City").Value : "";
-                decl.CarrierTIN = jccarrier.Element("TIN") != null ? jccarrier.Element("TIN").Value : "";
+                decl.CarrierID = jccarrier.Element("TIN") != null ? jccarrier.Element("TIN").Value : "";
             }
 
-            decl.CODept = jccodept.Element("ReferenceNumber") != null ? jccodept.Element("ReferenceNumber").Value : "";
-            decl.CODest = jccodest.Element("ReferenceNumber") != null ? jccodest.Element("ReferenceNumber").Value : "";
+            decl.CODeparture = jccodept.Element("ReferenceNumber") != null ? jccodept.Element("ReferenceNumber").Value : "";
+            decl.CODestination = jccodest.Element("ReferenceNumber") != null ? jccodest.Element("ReferenceNumber").Value : "";
             decl.GuaranteeType = jcguarantee.Element("Type") != null ? jcguarantee.Element("Type").Value : "";
             XElement guaranteeRef = jcguarantee.Element("GuaranteeReference");
 
             if (guaranteeRef != null)
             {
                 // Only one guarantee reference is read. If there are more, the rest are ignored.
-                DeclGuarantee guarantee = new DeclGuarantee();
-                guarantee.GRN = guaranteeRef.Element("GRN") != null ? guaranteeRef.Element("GRN").Value : "";
-                guarantee.AccessCode = guaranteeRef.Element("AccessCode") != null ? guaranteeRef.Element("AccessCode").Value : "";
+                DeclGuarantee guarantee = new DeclGuarantee { SequenceNumber = 1, GuaranteeType = decl.GuaranteeType };
+                DeclGuaranteeReference reference = new DeclGuaranteeReference { SequenceNumber = 1 };
+                reference.GRN = guaranteeRef.Element("GRN") != null ? guaranteeRef.Element("GRN").Value : "";
+                reference.AccessCode = guaranteeRef.Element("AccessCode") != null ? guaranteeRef.Element("AccessCode").Value : "";
+                guarantee.DeclGuaranteeReferences.Add(reference);
                 decl.DeclGuarantees.Add(guarantee);
             }
             
@@ -1015,57 +866,29 @@ namespace Velvator.Model
                 XElement jcconsignoritem2 = xitem.Element("ConsignorSecurity");
                 XElement jcconsigneeitem2 = xitem.Element("ConsigneeSecurity");
 
-                DeclGoodsItem item = new DeclGoodsItem
+                DeclConsignmentItem item = new DeclConsignmentItem
                 {
-                    ItemNo = xitem.Element("ItemNumber") != null ? int.Parse(xitem.Element("ItemNumber").Value) : 0,
-                    CountryDispatch = "",
-                    CountryDest = "",
-                    RegNoWaste = "",
-                    WasteMat = "",
-                    WasteProcForm = "",
-                    ItemPrice = xitem.Element("ItemPrice") != null ? long.Parse(xitem.Element("ItemPrice").Value) : 0,
-                    GoodsDesc = xitem.Element("GoodsDescription") != null ? xitem.Element("GoodsDescription").Value : "",
-                    CmmdCode = "",
+                    GoodsItemNo = xitem.Element("ItemNumber") != null ? int.Parse(xitem.Element("ItemNumber").Value) : 0,
+                    CountryOfDispatch = "",
+                    CountryOfDestination = "",
+                    ItemPriceEUR = xitem.Element("ItemPrice") != null ? long.Parse(xitem.Element("ItemPrice").Value) : 0,
+                    DescriptionOfGoods = xitem.Element("GoodsDescription") != null ? xitem.Element("GoodsDescription").Value : "",
+                    HSCode = "",
                     GrossMass = xitem.Element("GrossMass") != null ? decimal.Parse(xitem.Element("GrossMass").Value, CultureInfo.InvariantCulture) : 0,
-                    UNDG = "",
-                    CommRefNo = "",
-                    TCP = "",
-                    ConsignorName = "",
-                    ConsignorStreet = "",
-                    ConsignorPostCode = "",
-                    ConsignorCity = "",
-                    ConsignorCountry = "",
-                    ConsignorTIN = "",
+                    RefNoUCR = "",
+                    MethodOfPayment = "",
                     ConsigneeName = "",
                     ConsigneeStreet = "",
                     ConsigneePostCode = "",
                     ConsigneeCity = "",
                     ConsigneeCountry = "",
-                    ConsigneeTIN = "",
-                    ConsignorSecName = "",
-                    ConsignorSecStreet = "",
-                    ConsignorSecPostCode = "",
-                    ConsignorSecCity = "",
-                    ConsignorSecCountry = "",
-                    ConsignorSecTIN = "",
-                    ConsigneeSecName = "",
-                    ConsigneeSecStreet = "",
-                    ConsigneeSecPostCode = "",
-                    ConsigneeSecCity = "",
-                    ConsigneeSecCountry = "",
-                    ConsigneeSecTIN = "",
-                    ExciseGoodsQtty = 0
+                    ConsigneeID = "",
+                    ExcGoodsQuantity = 0
                 };
 
 
                 if (jcconsignoritem != null)
                 {
-                    item.ConsignorName = jcconsignoritem.Element("Name") != null ? jcconsignoritem.Element("Name").Value : "";
-                    item.ConsignorStreet = jcconsignoritem.Element("StreetNumber") != null ? jcconsignoritem.Element("StreetNumber").Value : "";
-                    item.ConsignorPostCode = jcconsignoritem.Element("PostalCode") != null ? jcconsignoritem.Element("PostalCode").Value : "";
-                    item.ConsignorCountry = jcconsignoritem.Element("Country") != null ? jcconsignoritem.Element("Country").Value : "";
-                    item.ConsignorCity = jcconsignoritem.Element("City") != null ? jcconsignoritem.Element("City").Value : "";
-                    item.ConsignorTIN = jcconsignoritem.Element("TIN") != null ? jcconsignoritem.Element("TIN").Value : "";
                 }
 
                 if (jcconsigneeitem != null)
@@ -1075,68 +898,46 @@ namespace Velvator.Model
                     item.ConsigneePostCode = jcconsigneeitem.Element("PostalCode") != null ? jcconsigneeitem.Element("PostalCode").Value : "";
                     item.ConsigneeCountry = jcconsigneeitem.Element("Country") != null ? jcconsigneeitem.Element("Country").Value : "";
                     item.ConsigneeCity = jcconsigneeitem.Element("City") != null ? jcconsigneeitem.Element("City").Value : "";
-                    item.ConsigneeTIN = jcconsigneeitem.Element("TIN") != null ? jcconsigneeitem.Element("TIN").Value : "";
+                    item.ConsigneeID = jcconsigneeitem.Element("TIN") != null ? jcconsigneeitem.Element("TIN").Value : "";
                 }
 
                 // The item-level security parties are written onto the declaration header, not
                 // onto the item.
                 if (jcconsignoritem2 != null)
                 {
-                    decl.ConsignorSecName = jcconsignoritem2.Element("Name") != null ? jcconsignoritem2.Element("Name").Value : "";
-                    decl.ConsignorSecStreet = jcconsignoritem2.Element("StreetNumber") != null ? jcconsignoritem2.Element("StreetNumber").Value : "";
-                    decl.ConsignorSecPostCode = jcconsignoritem2.Element("PostalCode") != null ? jcconsignoritem2.Element("PostalCode").Value : "";
-                    decl.ConsignorSecCountry = jcconsignoritem2.Element("Country") != null ? jcconsignoritem2.Element("Country").Value : "";
-                    decl.ConsignorSecCity = jcconsignoritem2.Element("City") != null ? jcconsignoritem2.Element("City").Value : "";
-                    decl.ConsignorSecTIN = jcconsignoritem2.Element("TIN") != null ? jcconsignoritem2.Element("TIN").Value : "";
                 }
 
                 if (jcconsigneeitem2 != null)
                 {
-                    decl.ConsigneeSecName = jcconsigneeitem2.Element("Name") != null ? jcconsigneeitem2.Element("Name").Value : "";
-                    decl.ConsigneeSecStreet = jcconsigneeitem2.Element("StreetNumber") != null ? jcconsigneeitem2.Element("StreetNumber").Value : "";
-                    decl.ConsigneeSecPostCode = jcconsigneeitem2.Element("PostalCode") != null ? jcconsigneeitem2.Element("PostalCode").Value : "";
-                    decl.ConsigneeSecCountry = jcconsigneeitem2.Element("Country") != null ? jcconsigneeitem2.Element("Country").Value : "";
-                    decl.ConsigneeSecCity = jcconsigneeitem2.Element("City") != null ? jcconsigneeitem2.Element("City").Value : "";
-                    decl.ConsigneeSecTIN = jcconsigneeitem2.Element("TIN") != null ? jcconsigneeitem2.Element("TIN").Value : "";
                 }
 
 
                 //dokument
                 foreach (XElement xdocs in xitem.Elements("Document"))
                 {
-                    DeclItemDocument doc = new DeclItemDocument
+                    DeclCISupportingDocument doc = new DeclCISupportingDocument
                     {
                         DocType = xdocs.Element("Type") != null ? xdocs.Element("Type").Value : "",
                         DocRefNo = xdocs.Element("Reference") != null ? xdocs.Element("Reference").Value : "",
-                        ComplInfo = xdocs.Element("Complement") != null ? xdocs.Element("Complement").Value : ""
+                        ComplOfInfo = xdocs.Element("Complement") != null ? xdocs.Element("Complement").Value : ""
                     };
-                    item.DeclItemDocuments.Add(doc);
+                    item.DeclCISupportingDocuments.Add(doc);
                 }
 
                 //pakovanja
                 foreach (XElement xpack in xitem.Elements("Packages"))
                 {
-                    DeclItemPackage pack = new DeclItemPackage
+                    DeclCIPackaging pack = new DeclCIPackaging
                     {
-                        Marks = xpack.Element("MarksNumbers") != null ? xpack.Element("MarksNumbers").Value : "",
-                        Kind = xpack.Element("Kind") != null ? xpack.Element("Kind").Value : "",
-                        PackNo = xpack.Element("NumberPackages") != null ? int.Parse(xpack.Element("NumberPackages").Value) : 0,
-                        PceNo = xpack.Element("NumberPieces") != null ? int.Parse(xpack.Element("NumberPieces").Value) : 0,
+                        ShippingMarks = xpack.Element("MarksNumbers") != null ? xpack.Element("MarksNumbers").Value : "",
+                        TypeOfPackages = xpack.Element("Kind") != null ? xpack.Element("Kind").Value : "",
+                        NumberOfPackages = xpack.Element("NumberPackages") != null ? int.Parse(xpack.Element("NumberPackages").Value) : 0,
                     };
 
-                    // Packages without the NumberPieces element come out of the initializer with
-                    // PceNo 0, and vice versa. This step turns the zero on the side that was not
-                    // given into null, so that only one of the two counts is kept. When both are
-                    // zero, both stay zero.
-                    if (pack.PackNo != 0 && pack.PceNo == 0) { pack.PceNo = null; }
-                    // This runs after the line above, so when one count is already nulled, the
-                    // comparison here is against null and does not match 0. The result is that at
-                    // most one of the two counts becomes null.
-                    if (pack.PackNo == 0 && pack.PceNo != 0) { pack.PackNo = null; }
-                    item.DeclItemPackages.Add(pack);
+                    item.DeclCIPackagings.Add(pack);
                 }
 
-                decl.DeclGoodsItems.Add(item);
+                decl.AddConsignmentItem(item);
             }
 
             return decl;

@@ -26,30 +26,30 @@ namespace Velvator.NCTS
 
             CheckObject(declaration, errors, "TRANZITNI POSTUPAK");
 
-            foreach (DeclGoodsItem item in declaration.DeclGoodsItems)
+            foreach (DeclConsignmentItem item in declaration.ConsignmentItems)
             {
-                CheckObject(item, errors, "Naimenovanje " + item.ItemNo);
+                CheckObject(item, errors, "Naimenovanje " + item.GoodsItemNo);
 
                 // m numbers the entries inside each child list from 1, so the second previous
                 // document of item 3 reads "Naimenovanje 3, Prethodna isprava 2".
                 int m = 1;
-                foreach (DeclPrevRef d in item.DeclPrevRefs)
+                foreach (DeclCIPrevDocument d in item.DeclCIPrevDocuments)
                 {
-                    CheckObject(d, errors, "Naimenovanje " + item.ItemNo + ", Prethodna isprava " + m);
+                    CheckObject(d, errors, "Naimenovanje " + item.GoodsItemNo + ", Prethodna isprava " + m);
                     m++;
                 }
 
                 m = 1;
-                foreach (DeclItemDocument d in item.DeclItemDocuments)
+                foreach (DeclCISupportingDocument d in item.DeclCISupportingDocuments)
                 {
-                    CheckObject(d, errors, "Naimenovanje " + item.ItemNo + ", Priložena isprava " + m);
+                    CheckObject(d, errors, "Naimenovanje " + item.GoodsItemNo + ", Priložena isprava " + m);
                     m++;
                 }
 
                 m = 1;
-                foreach (DeclItemPackage d in item.DeclItemPackages)
+                foreach (DeclCIPackaging d in item.DeclCIPackagings)
                 {
-                    CheckObject(d, errors, "Naimenovanje " + item.ItemNo + ", Pakovanje " + m);
+                    CheckObject(d, errors, "Naimenovanje " + item.GoodsItemNo + ", Pakovanje " + m);
                     m++;
                 }
 

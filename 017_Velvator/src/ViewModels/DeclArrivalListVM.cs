@@ -11,7 +11,6 @@ using Microsoft.Practices.Prism.Events;
 using System.Windows.Data;
 using Velvator.Data;
 using Velvator.Model;
-using Velvator.Services;
 using Velvator.ECCGW;
 using Velvator.Shared;
 
@@ -361,10 +360,10 @@ namespace Velvator.ViewModels
                 }
 
                 //Authorisation
-                if (AppContext.Current.CompanyData.CompanyTIN == "104305502")
+                if (ApplicationContext.Current.CompanyData.CompanyTIN == "104305502")
                 {
                     var service = new ArrivalAuthorizationService();  
-                    var result = service.AuthorizeArrivalNoticeMessage(CurrentArrivalNotice.MRN, AppContext.Current.GWParameters.CommunicationAuthorizationID);
+                    var result = service.AuthorizeArrivalNoticeMessage(CurrentArrivalNotice.MRN, ApplicationContext.Current.GWParameters.CommunicationAuthorizationID);
                     if (result != 1)
                     {
                         MessageBox.Show("Postupak istovara nije autorizovan!" + Environment.NewLine + result, "Upozorenje", MessageBoxButton.OK, MessageBoxImage.Exclamation); 
@@ -401,19 +400,19 @@ namespace Velvator.ViewModels
                         newMessage.Domain = "NCTS";
                         newMessage.MessageType = "ND007A";
                         newMessage.MessageStatus = 0;
-                        newMessage.EmpID = AppContext.Current.User.EmpID;
+                        newMessage.EmpID = ApplicationContext.Current.User.EmpID;
                         newMessage.DID = CurrentArrivalNotice.DID;
                         newMessage.DAID = CurrentArrivalNotice.DAID;
                         newMessage.MessageSource = "01";
 
                         if (existingMessage != null)
-                            scenarioID = existingMessage.MessageParticipants.FirstOrDefault(p => p.CommAuthID == AppContext.Current.GWParameters.CommunicationAuthorizationID).ScenarioID;
+                            scenarioID = existingMessage.MessageParticipants.FirstOrDefault(p => p.CommAuthID == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID).ScenarioID;
 
                         //sender participant
                         newMessage.MessageParticipants.Add(new MessageParticipant
                         {
-                            CommAuthID = AppContext.Current.GWParameters.CommunicationAuthorizationID,
-                            OrganizationID = AppContext.Current.CompanyData.CompanyTIN,
+                            CommAuthID = ApplicationContext.Current.GWParameters.CommunicationAuthorizationID,
+                            OrganizationID = ApplicationContext.Current.CompanyData.CompanyTIN,
                             ScenarioID = scenarioID,
                             ReferenceNumber = CurrentArrivalNotice.MRN,
                             AppID = "",
@@ -426,7 +425,7 @@ namespace Velvator.ViewModels
                             // The client's own participant was already added above, so it is
                             // skipped here to avoid a duplicate. Every other participant is copied
                             // field by field into new records.
-                            foreach (var p in existingMessage.MessageParticipants.Where(p => p.CommAuthID != AppContext.Current.GWParameters.CommunicationAuthorizationID))
+                            foreach (var p in existingMessage.MessageParticipants.Where(p => p.CommAuthID != ApplicationContext.Current.GWParameters.CommunicationAuthorizationID))
                             {
                                 newMessage.MessageParticipants.Add(new MessageParticipant
                                 {
@@ -577,19 +576,19 @@ namespace Velvator.ViewModels
                         message.Domain = "NCTS";
                         message.MessageType = "ND044A";
                         message.MessageStatus = 0;
-                        message.EmpID = AppContext.Current.User.EmpID;
+                        message.EmpID = ApplicationContext.Current.User.EmpID;
                         message.DID = CurrentArrivalNotice.DID;
                         message.DAID = CurrentArrivalNotice.DAID;
                         message.MessageSource = "01";
 
                         if (existingMessage != null)
-                            scenarioID = existingMessage.MessageParticipants.FirstOrDefault(p => p.CommAuthID == AppContext.Current.GWParameters.CommunicationAuthorizationID).ScenarioID;
+                            scenarioID = existingMessage.MessageParticipants.FirstOrDefault(p => p.CommAuthID == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID).ScenarioID;
 
                         //sender participant
                         message.MessageParticipants.Add(new MessageParticipant
                         {
-                            CommAuthID = AppContext.Current.GWParameters.CommunicationAuthorizationID,
-                            OrganizationID = AppContext.Current.CompanyData.CompanyTIN,
+                            CommAuthID = ApplicationContext.Current.GWParameters.CommunicationAuthorizationID,
+                            OrganizationID = ApplicationContext.Current.CompanyData.CompanyTIN,
                             ScenarioID = scenarioID,
                             ReferenceNumber = CurrentArrivalNotice.MRN,
                             AppID = "",
@@ -599,7 +598,7 @@ namespace Velvator.ViewModels
                         //other participants
                         if (existingMessage != null)
                         {
-                            foreach (var p in existingMessage.MessageParticipants.Where(p => p.CommAuthID != AppContext.Current.GWParameters.CommunicationAuthorizationID))
+                            foreach (var p in existingMessage.MessageParticipants.Where(p => p.CommAuthID != ApplicationContext.Current.GWParameters.CommunicationAuthorizationID))
                             {
                                 message.MessageParticipants.Add(new MessageParticipant
                                 {

@@ -10,15 +10,10 @@ using GalaSoft.MvvmLight.Command;
 using Velvator.Data;
 using Velvator.Model;
 using Velvator.Shared;
-using Velvator.ProductContext;
 using Velvator.ReferenceData;
 using Velvator.ViewModels;
 using Velvator.MasterData;
 using System.Windows.Data;
-using Velvator.Helpers;
-using Velvator.ECCGW.Client.ViewModels;
-using Velvator.ECCGW.Client;
-using Velvator.Entities;
 
 namespace Velvator.ViewModels
 {
@@ -47,7 +42,7 @@ namespace Velvator.ViewModels
             InitializeCommands();
             // IUIViewService must be registered with the service locator before this view model is
             // constructed.
-            _uiService = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<IUIViewService>();
+            _uiService = CommonServiceLocator.ServiceLocator.Current.GetInstance<IUIViewService>();
 
         }
 
@@ -128,37 +123,37 @@ namespace Velvator.ViewModels
 
         public string ArrivalPlace
         {
-            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.ArrivalPlace; }
+            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.LocationCity; }
             set
             {
-                ArrivalNotice.ArrivalPlace = value;
+                ArrivalNotice.LocationCity = value;
                 RaisePropertyChanged("ArrivalPlace");
             }
         }
         public string ArrAgreedLocCode
         {
-            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.ArrAgreedLocCode; }
+            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.LocationUNCode; }
             set
             {
-                ArrivalNotice.ArrAgreedLocCode = value;
+                ArrivalNotice.LocationUNCode = value;
                 RaisePropertyChanged("ArrAgreedLocCode");
             }
         }
         public string ArrAgreedLocation
         {
-            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.ArrAgreedLocation; }
+            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.LocationAddress; }
             set
             {
-                ArrivalNotice.ArrAgreedLocation = value;
+                ArrivalNotice.LocationAddress = value;
                 RaisePropertyChanged("ArrAgreedLocation");
             }
         }
         public string ArrAuthorisedLocationCode
         {
-            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.ArrAuthorisedLocationCode; }
+            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.LocationAuthNo; }
             set
             {
-                ArrivalNotice.ArrAuthorisedLocationCode = value;
+                ArrivalNotice.LocationAuthNo = value;
                 // The rule links this field to COPresRefNo, so both keys are revalidated. Both
                 // names are raised so that bindings query the error indexer again for each field.
                 ValidateAuthPlace("ArrAuthorisedLocationCode");
@@ -170,12 +165,12 @@ namespace Velvator.ViewModels
 
         public string CustomsSubplaceDestination
         {
-            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.CustomsSubplaceDestination; }
+            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.LocationCO; }
             set
             {
                 // This uses the same five-character rule as COPresRefNo: "12345" is stored as
                 // "RS012345". The value must not be null.
-                ArrivalNotice.CustomsSubplaceDestination = (value.Length == 5) ? ("RS0" + value) : value;
+                ArrivalNotice.LocationCO = (value.Length == 5) ? ("RS0" + value) : value;
                 RaisePropertyChanged("CustomsSubplaceDestination");
                 RaisePropertyChanged("CustomsSubplaceDestinationDescr");
                 RaisePropertyChanged("SimpProcID");
@@ -196,10 +191,10 @@ namespace Velvator.ViewModels
         public bool? SimpProcDestination
         {
             // A missing notice reads as false, not as null.
-            get { return (ArrivalNotice == null) ? false : ArrivalNotice.SimpProcDestination; }
+            get { return (ArrivalNotice == null) ? false : ArrivalNotice.SimplifideProcedure; }
             set
             {
-                ArrivalNotice.SimpProcDestination = value;
+                ArrivalNotice.SimplifideProcedure = value;
                 RaisePropertyChanged("SimpProcDestination");
             }
         }
@@ -237,10 +232,9 @@ namespace Velvator.ViewModels
 
         public int? TransportModeDest
         {
-            get { return (ArrivalNotice == null) ? 0 : ArrivalNotice.TransportModeDest; }
+            get { return (ArrivalNotice == null) ? 0 : (int?)null; }
             set
             {
-                ArrivalNotice.TransportModeDest = value;
                 RaisePropertyChanged("TransportModeDest");
                 RaisePropertyChanged("TransportModeDestDescr");
             }
@@ -270,56 +264,50 @@ namespace Velvator.ViewModels
 
         public string NationalityMeansArrival
         {
-            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.NationalityMeansArrival; }
+            get { return (ArrivalNotice == null) ? "" : ""; }
             set
             {
-                ArrivalNotice.NationalityMeansArrival = value;
                 RaisePropertyChanged("NationalityMeansArrival");
             }
         }
 
         public string TDName
         {
-            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.TDName; }
+            get { return (ArrivalNotice == null) ? "" : ""; }
             set
             {
-                ArrivalNotice.TDName = value;
                 RaisePropertyChanged("TDName");
             }
         }
         public string TDStreet
         {
-            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.TDStreet; }
+            get { return (ArrivalNotice == null) ? "" : ""; }
             set
             {
-                ArrivalNotice.TDStreet = value;
                 RaisePropertyChanged("TDStreet");
             }
         }
         public string TDPostCode
         {
-            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.TDPostCode; }
+            get { return (ArrivalNotice == null) ? "" : ""; }
             set
             {
-                ArrivalNotice.TDPostCode = value;
                 RaisePropertyChanged("TDPostCode");
             }
         }
         public string TDCity
         {
-            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.TDCity; }
+            get { return (ArrivalNotice == null) ? "" : ""; }
             set
             {
-                ArrivalNotice.TDCity = value;
                 RaisePropertyChanged("TDCity");
             }
         }
         public string TDCountry
         {
-            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.TDCountry; }
+            get { return (ArrivalNotice == null) ? "" : ""; }
             set
             {
-                ArrivalNotice.TDCountry = value;
                 RaisePropertyChanged("TDCountry");
                 RaisePropertyChanged("TDCountryDescr");
             }
@@ -337,23 +325,23 @@ namespace Velvator.ViewModels
         
         public string TDTIN
         {
-            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.TDTIN; }
+            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.TraderID; }
             set
             {
-                ArrivalNotice.TDTIN = value;
+                ArrivalNotice.TraderID = value;
                 RaisePropertyChanged("TDTIN");
             }
         }
 
         public string COPresRefNo
         {
-            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.COPresRefNo; }
+            get { return (ArrivalNotice == null) ? "" : ArrivalNotice.CODestinationActual; }
             set
             {
                 // A five-character office code gets "RS0" in front, so "12345" is stored as
                 // "RS012345". Other lengths are kept as typed. The value must not be null, because
                 // Length is read.
-                ArrivalNotice.COPresRefNo = (value.Length == 5) ? ("RS0" + value) : value;
+                ArrivalNotice.CODestinationActual = (value.Length == 5) ? ("RS0" + value) : value;
                 // Both keys are revalidated and raised because the authorised-place check compares
                 // this field with ArrAuthorisedLocationCode.
                 ValidateAuthPlace("COPresRefNo");
@@ -676,8 +664,8 @@ namespace Velvator.ViewModels
 
             // Both pickers are enabled only when SimpProcDestination is true. Null and false both
             // disable them.
-            ShowAuthPlacesCommand = new RelayCommand<string>(ShowAuthorizedPlaces, a => ArrivalNotice != null && (ArrivalNotice.SimpProcDestination.GetValueOrDefault() && ArrivalNotice.SimpProcDestination.HasValue));
-            ShowSimplificationsCommand = new RelayCommand<string>(ShowSimplifications, a => ArrivalNotice != null && (ArrivalNotice.SimpProcDestination.GetValueOrDefault() && ArrivalNotice.SimpProcDestination.HasValue));
+            ShowAuthPlacesCommand = new RelayCommand<string>(ShowAuthorizedPlaces, a => ArrivalNotice != null && (ArrivalNotice.SimplifideProcedure.GetValueOrDefault() && ArrivalNotice.SimplifideProcedure.HasValue));
+            ShowSimplificationsCommand = new RelayCommand<string>(ShowSimplifications, a => ArrivalNotice != null && (ArrivalNotice.SimplifideProcedure.GetValueOrDefault() && ArrivalNotice.SimplifideProcedure.HasValue));
 
             ShowCodeListCommand = new RelayCommand<string>(ShowCodeList);
             ShowPartnersCommand = new RelayCommand<string>(ShowPartners);
@@ -690,7 +678,7 @@ namespace Velvator.ViewModels
 
         private void SetupLists()
         {
-            DAEvents = new ListCollectionView(ArrivalNotice.DAEvents);
+            DAEvents = new ListCollectionView(ArrivalNotice.DeclarationArrivalIncidents);
         }
 
         private void SetupEventLists()
@@ -710,7 +698,7 @@ namespace Velvator.ViewModels
         {
             this.ArrivalNotice = _repository.CreateDeclarationArrival();
             this.ArrivalNotice.StatusID = "000";
-            this.ArrivalNotice.EmpID = AppContext.Current.User.EmpID;
+            this.ArrivalNotice.EmpID = ApplicationContext.Current.User.EmpID;
 
             ArrivalNotice.MRN = "";
             ArrivalNotice.CreateDT = DateTime.Now;
@@ -822,7 +810,7 @@ namespace Velvator.ViewModels
         {
             // PartnersSource "02" selects the external partner list. Any other value uses the
             // internal list.
-            if (AppContext.Current.AppParameters.PartnersSource == "02")
+            if (ApplicationContext.Current.AppParameters.PartnersSource == "02")
                 ShowExternalPartners(codelistKey);
             else
                 ShowInternalPartners(codelistKey);
@@ -1035,10 +1023,10 @@ namespace Velvator.ViewModels
 
         private void AddNewEvent()
         {
-            var evt = new DAEvent();
+            var evt = new DeclarationArrivalIncident();
             // The event joins the entity collection before the save. It stays there even if the
             // save fails.
-            this.ArrivalNotice.DAEvents.Add(evt);
+            this.ArrivalNotice.DeclarationArrivalIncidents.Add(evt);
             Save();
             RefreshAllFields();
             RefreshCommandsCanExecute();

@@ -4,7 +4,7 @@ using System.Linq;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Velvator.Data;
-using Velvator.Entities;
+using Velvator.Model;
 using System.Windows;
 using Telerik.Windows.Controls;
 using Velvator.Shared;
@@ -42,7 +42,7 @@ namespace Velvator.ViewModels
 
             // Resolved through the service locator, so the container must be configured before
             // this view model is created.
-            _uiService = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<IUIViewService>();
+            _uiService = CommonServiceLocator.ServiceLocator.Current.GetInstance<IUIViewService>();
         }
 
         #region -   Properties -

@@ -10,9 +10,8 @@ using Velvator.Shared;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Velvator.Data;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Velvator.Model;
-using Velvator.Entities;
 using Velvator.MasterData;
 using System.ComponentModel;
 

@@ -11,7 +11,7 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using GalaSoft.MvvmLight.Threading;
 
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 using Velvator.Model;
 using Velvator.Shared;

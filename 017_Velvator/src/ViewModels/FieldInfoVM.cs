@@ -9,7 +9,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
 using Velvator.ReferenceData;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 #endregion
 

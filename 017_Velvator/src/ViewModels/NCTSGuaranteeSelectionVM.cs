@@ -8,7 +8,7 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Velvator.Shared;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Threading;

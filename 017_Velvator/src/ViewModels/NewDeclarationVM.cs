@@ -14,7 +14,7 @@ using Velvator.Model;
 using Velvator.ReferenceData;
 using Velvator.Shared;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Velvator.ViewModels
 {
@@ -54,7 +54,7 @@ namespace Velvator.ViewModels
 				Description = origData.Descr;
 				PositionMark = origData.PositionMark;
 				Security = (origData.Security == 0 ? false : true);
-				DeclarationType = origData.DeclType;
+				DeclarationType = origData.DeclarationType;
 				RepType = origData.RepType;
 				SimplifiedProcedure = origData.SimplProcDept;
 			}
@@ -73,7 +73,7 @@ namespace Velvator.ViewModels
 			this.SingleItem = true;
 			this.IsSingleItemVisible = false;
 			// Prikaži polja za unos podataka za fakturisanje samo ako AppContext kaže da se ti podaci moraju uneti
-			this.IsInvoicingDataVisible = AppContext.Current.MustEnterInvoicingParty;
+			this.IsInvoicingDataVisible = ApplicationContext.Current.MustEnterInvoicingParty;
 		}
 
         #region Properties
@@ -350,14 +350,14 @@ namespace Velvator.ViewModels
 
                 decl.Descr = Description;
                 decl.PositionMark = PositionMark;
-                decl.DeclType = DeclarationType;
+                decl.DeclarationType = DeclarationType;
                 decl.FallBack = FallbackProcedure;
                 decl.SimplProcDept = SimplifiedProcedure;
                 // Stored as 0 or 1. The constructor reads any nonzero value back as true.
                 decl.Security = (Security == false ? (byte)0 : (byte)1);
                 decl.StatusID = "000"; // Rad u ispostavi
                 decl.RepType = RepType;
-                decl.EmpID = AppContext.Current.User.EmpID;
+                decl.EmpID = ApplicationContext.Current.User.EmpID;
 
                 decl.TransporterTIN = TransporterTIN;
                 decl.TransporterName = TransporterName;
@@ -367,75 +367,36 @@ namespace Velvator.ViewModels
                 // Popunjavanje izvoznika / uvoznika podacima o preduzeću, ovisno od tipa zastupanja
                 if (decl.RepType == "1")
                 {
-                    decl.PrincipalName = AppContext.Current.CompanyData.CompanyName;
-                    decl.PrincipalStreet = AppContext.Current.CompanyData.CompanyAddress;
-                    decl.PrincipalPostCode = AppContext.Current.CompanyData.CompanyPostCode;
-                    decl.PrincipalCity = AppContext.Current.CompanyData.CompanyCity;
-                    decl.PrincipalCountry = AppContext.Current.CompanyData.CompanyCountry;
-                    decl.PrincipalTIN = AppContext.Current.CompanyData.CompanyTIN;
-                    decl.RepName = "";
-                    decl.RepStreet = "";
-                    decl.RepPostCode = "";
-                    decl.RepCity = "";
-                    decl.RepCountry = "";
+                    decl.HolderName = ApplicationContext.Current.CompanyData.CompanyName;
+                    decl.HolderStreetAndNumber = ApplicationContext.Current.CompanyData.CompanyAddress;
+                    decl.HolderPostcode = ApplicationContext.Current.CompanyData.CompanyPostCode;
+                    decl.HolderCity = ApplicationContext.Current.CompanyData.CompanyCity;
+                    decl.HolderCountry = ApplicationContext.Current.CompanyData.CompanyCountry;
+                    decl.HolderID = ApplicationContext.Current.CompanyData.CompanyTIN;
                     decl.RepTIN = "";
                 }
                 else
                 {
-                    decl.PrincipalName = "";
-                    decl.PrincipalStreet = "";
-                    decl.PrincipalPostCode = "";
-                    decl.PrincipalCity = "";
-                    decl.PrincipalCountry = "";
-                    decl.PrincipalTIN = "";
-                    decl.RepName = AppContext.Current.CompanyData.CompanyName;
-                    decl.RepStreet = AppContext.Current.CompanyData.CompanyAddress;
-                    decl.RepPostCode = AppContext.Current.CompanyData.CompanyPostCode;
-                    decl.RepCity = AppContext.Current.CompanyData.CompanyCity;
-                    decl.RepCountry = AppContext.Current.CompanyData.CompanyCountry;
-                    decl.RepTIN = AppContext.Current.CompanyData.CompanyTIN;
+                    decl.HolderName = "";
+                    decl.HolderStreetAndNumber = "";
+                    decl.HolderPostcode = "";
+                    decl.HolderCity = "";
+                    decl.HolderCountry = "";
+                    decl.HolderID = "";
+                    decl.RepTIN = ApplicationContext.Current.CompanyData.CompanyTIN;
                 }
 
                 // Ako je deklaracija proste forme, ostavi prazne izvozooce, uvoznike, prevoznike i slicno,
                 // jer se za proste deklaracije ne popunjavaju
                 if (decl.Security == 0)
                 {
-                    decl.ConsigneeSecCountry = "";
-                    decl.ConsigneeSecCity = "";
-                    decl.ConsigneeSecName = "";
-                    decl.ConsigneeSecTIN = "";
-                    decl.ConsigneeSecPostCode = "";
-                    decl.ConsigneeSecStreet = "";
-                    decl.ConsignorSecCountry = "";
-                    decl.ConsignorSecCity = "";
-                    decl.ConsignorSecName = "";
-                    decl.ConsignorSecTIN = "";
-                    decl.ConsignorSecPostCode = "";
-                    decl.ConsignorSecStreet = "";
-                    decl.CarrierCity = "";
-                    decl.CarrierCountry = "";
-                    decl.CarrierPostCode = "";
-                    decl.CarrierName = "";
-                    decl.CarrierStreet = "";
-                    decl.CarrierTIN = "";
-                    foreach (DeclGoodsItem gi in decl.DeclGoodsItems)
+                    decl.CarrierID = "";
+                    foreach (DeclConsignmentItem gi in decl.ConsignmentItems)
                     {
-                        gi.ConsigneeSecCountry = "";
-                        gi.ConsigneeSecCity = "";
-                        gi.ConsigneeSecName = "";
-                        gi.ConsigneeSecTIN = "";
-                        gi.ConsigneeSecPostCode = "";
-                        gi.ConsigneeSecStreet = "";
-                        gi.ConsignorSecCountry = "";
-                        gi.ConsignorSecCity = "";
-                        gi.ConsignorSecName = "";
-                        gi.ConsignorSecTIN = "";
-                        gi.ConsignorSecPostCode = "";
-                        gi.ConsignorSecStreet = "";
-                        gi.CommRefNo = "";
-                        gi.TCP = "";
+                        gi.RefNoUCR = "";
+                        gi.MethodOfPayment = "";
                     }
-                    decl.ComRefNo = "";
+                    decl.RefNoUCR = "";
                     decl.UnloadingPlace = "";
                     decl.SpecCircum = "";
                     decl.TranspChargPay = "";
@@ -447,22 +408,22 @@ namespace Velvator.ViewModels
                 // Ako je tip tranzitne deklaracije TIR, za stvaku redu iz deklaracije obriši cenu stavke
                 // (Bar je po negdje neki podatak važno ukložiti, prema specifikaciji). A kada je već TIR, dodaj i
                 // ATA karnet, od 07.02.2017., Po inovacija sertifikatu
-                if (decl.DeclType.Contains("TIR"))
+                if (decl.DeclarationType.Contains("TIR"))
                 {
                     // TIR is matched as a substring, so any declaration type code that contains
                     // TIR takes this branch. The document is added to the first goods item only,
                     // and only once. This assumes the declaration has at least one goods item.
-                    decl.DeclGoodsItems.ForEach(gi => gi.ItemPrice = null);
+                    decl.ConsignmentItems.ForEach(gi => gi.ItemPriceEUR = null);
                     decl.GuaranteeType = "B";
-                    if (!decl.DeclGoodsItems.FirstOrDefault().DeclItemDocuments.Any(di => di.DocType == "952"))
+                    if (!decl.ConsignmentItems.FirstOrDefault().DeclCISupportingDocuments.Any(di => di.DocType == "952"))
                     {
-                        DeclItemDocument item = new DeclItemDocument
+                        DeclCISupportingDocument item = new DeclCISupportingDocument
                         {
                             DocType = "952",
                             DocRefNo = "",
                             DocTypeDescr = (ReferenceDataCatalog.Current.DocTypes.FirstOrDefault(c => c.Code == "952") == null ? "" : ReferenceDataCatalog.Current.DocTypes.FirstOrDefault(c => c.Code == "952").Descr)
                         };
-                        decl.DeclGoodsItems.FirstOrDefault().DeclItemDocuments.Add(item);
+                        decl.ConsignmentItems.FirstOrDefault().DeclCISupportingDocuments.Add(item);
                     }
                 }
 
@@ -473,8 +434,8 @@ namespace Velvator.ViewModels
                     // The date limit is DeclDate plus a number of days from the app parameters.
                     // For example, a DateLimitT1 of 8 puts it 8 days after DeclDate. Types
                     // starting with "NT" use DateLimitNT instead.
-                    if (decl.DeclType.StartsWith("NT")) decl.DateLimit = decl.DeclDate.AddDays(AppContext.Current.AppParameters.DateLimitNT);
-                    else decl.DateLimit = decl.DeclDate.AddDays(AppContext.Current.AppParameters.DateLimitT1);
+                    if (decl.DeclarationType.StartsWith("NT")) decl.DateLimit = decl.DeclDate.AddDays(ApplicationContext.Current.AppParameters.DateLimitNT);
+                    else decl.DateLimit = decl.DeclDate.AddDays(ApplicationContext.Current.AppParameters.DateLimitT1);
                 }
                 else
                 {
@@ -483,10 +444,9 @@ namespace Velvator.ViewModels
                     // factory or the original declaration from remaining.
                     decl.SimplProcID = ""; // Ovo polje ce prouzrokovati failure za bilo koji datakturu koja nije proste forme. Prazno polje je format greska, to samo treba da se zna.
                     decl.AuthLocation = "";
-                    decl.SealsNumber = 0;
                     decl.DateLimit = null;
                     decl.ControlResultCodeDep = "";
-                    decl.DeclSeals.Clear();
+                    decl.DeclTransportEqups.ForEach(e => e.DeclSeals.Clear());
                 }
 
                 // Prihvati, pa izvrši akciju...
@@ -547,7 +507,7 @@ namespace Velvator.ViewModels
 		{
 			// The partner source "02" selects the external partner list. Any other value uses the
 			// internal one.
-			if (AppContext.Current.AppParameters.PartnersSource == "02") ShowExternalPartners(codelistKey);
+			if (ApplicationContext.Current.AppParameters.PartnersSource == "02") ShowExternalPartners(codelistKey);
 			else ShowInternalPartners(codelistKey);
 		}
 
@@ -690,14 +650,14 @@ namespace Velvator.ViewModels
             ValidateDeclarationType("DeclarationType");
             ValidateRepType("RepType");
 
-			if (AppContext.Current.MustValidateTransporter)
+			if (ApplicationContext.Current.MustValidateTransporter)
 			{
 				ValidateProperty(TransporterTIN, "TransporterTIN");
 				ValidateProperty(TransporterName, "TransporterName");
 				ValidateBlackList(TransporterTIN, "TransporterTIN");
 			}
 
-			if (AppContext.Current.MustValidateInvoicingParty)
+			if (ApplicationContext.Current.MustValidateInvoicingParty)
 			{
 				ValidateProperty(InvoicingPartyTIN, "InvoicingPartyTIN");
 				ValidateProperty(InvoicingPartyName, "InvoicingPartyName");
@@ -706,7 +666,7 @@ namespace Velvator.ViewModels
 			}
 
 			// Upozorenja za partnere sa sive liste
-			if (AppContext.Current.MustValidateTransporter || AppContext.Current.MustValidateInvoicingParty)
+			if (ApplicationContext.Current.MustValidateTransporter || ApplicationContext.Current.MustValidateInvoicingParty)
 			{
 				CheckGrayListTransporter();
 				CheckGrayListInvoicingPartner();
@@ -821,7 +781,7 @@ namespace Velvator.ViewModels
             if (_validationErrors.ContainsKey(propertyName)) _validationErrors.Remove(propertyName);
             // The position rules apply only when the company TIN equals this value. For any other
             // company, the removal above leaves PositionMark with no error.
-            if (AppContext.Current.CompanyData.CompanyTIN != "104305502") return;
+            if (ApplicationContext.Current.CompanyData.CompanyTIN != "104305502") return;
 
             // Minimalna dužina je 4
             if (String.IsNullOrEmpty(PositionMark) || PositionMark.Length < 4)

@@ -1,12 +1,11 @@
 using GalaSoft.MvvmLight.Command;
 using Velvator.Data;
 using Velvator.ECCGW;
-using Velvator.ECCGW.Client;
 using Velvator.MasterData;
 using Velvator.Model;
 using Velvator.ReferenceData;
 using Velvator.Shared;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
@@ -123,7 +122,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return NonArrivalInfo.TC11Delivered;
+                return NonArrivalInfo.DeliveryTC11Date.HasValue;
             }
         }
 
@@ -174,90 +173,87 @@ namespace Velvator.ViewModels
 
         public string RepType
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.RepType; }
+            get { return NonArrivalInfo == null ? "" : ""; }
             set
             {
-                NonArrivalInfo.RepType = value;
                 RaisePropertyChanged(() => RepType);
             }
         }
 
         public string PrincipalName
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.PrincipalName; }
+            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.HolderName; }
             set
             {
-                NonArrivalInfo.PrincipalName = value;
+                NonArrivalInfo.HolderName = value;
                 RaisePropertyChanged(() => PrincipalName);
             }
         }
 
         public string PrincipalStreet
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.PrincipalStreet; }
+            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.HolderStreet; }
             set
             {
-                NonArrivalInfo.PrincipalStreet = value;
+                NonArrivalInfo.HolderStreet = value;
                 RaisePropertyChanged(() => PrincipalStreet);
             }
         }
 
         public string PrincipalPostCode
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.PrincipalPostCode; }
+            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.HolderPostCode; }
             set
             {
-                NonArrivalInfo.PrincipalPostCode = value;
+                NonArrivalInfo.HolderPostCode = value;
                 RaisePropertyChanged(() => PrincipalPostCode);
             }
         }
 
         public string PrincipalCity
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.PrincipalCity; }
+            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.HolderCity; }
             set
             {
-                NonArrivalInfo.PrincipalCity = value;
+                NonArrivalInfo.HolderCity = value;
                 RaisePropertyChanged(() => PrincipalCity);
             }
         }
 
         public string PrincipalCountry
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.PrincipalCountry; }
+            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.HolderCountry; }
             set
             {
-                NonArrivalInfo.PrincipalCountry = value;
+                NonArrivalInfo.HolderCountry = value;
                 RaisePropertyChanged(() => PrincipalCountry);
             }
         }
 
         public string PrincipalTIN
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.PrincipalTIN; }
+            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.HolderID; }
             set
             {
-                NonArrivalInfo.PrincipalTIN = value;
+                NonArrivalInfo.HolderID = value;
                 RaisePropertyChanged(() => PrincipalTIN);
             }
         }
 
         public string RepNamePerson
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.RepNamePerson; }
+            get { return NonArrivalInfo == null ? "" : ""; }
             set
             {
-                NonArrivalInfo.RepNamePerson = value;
                 RaisePropertyChanged(() => RepNamePerson);
             }
         }
 
         public string RepCapacity
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.RepCapacity; }
+            get { return NonArrivalInfo == null ? "" : ""; }
             set
             {
-                NonArrivalInfo.RepCapacity = value;
                 RaisePropertyChanged(() => RepCapacity);
             }
         }
@@ -265,50 +261,45 @@ namespace Velvator.ViewModels
 
         public string RepName
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.RepName; }
+            get { return NonArrivalInfo == null ? "" : ""; }
             set
             {
-                NonArrivalInfo.RepName = value;
                 RaisePropertyChanged(() => RepName);
             }
         }
 
         public string RepStreet
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.RepStreet; }
+            get { return NonArrivalInfo == null ? "" : ""; }
             set
             {
-                NonArrivalInfo.RepStreet = value;
                 RaisePropertyChanged(() => RepStreet);
             }
         }
 
         public string RepPostCode
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.RepPostCode; }
+            get { return NonArrivalInfo == null ? "" : ""; }
             set
             {
-                NonArrivalInfo.RepPostCode = value;
                 RaisePropertyChanged(() => RepPostCode);
             }
         }
 
         public string RepCity
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.RepCity; }
+            get { return NonArrivalInfo == null ? "" : ""; }
             set
             {
-                NonArrivalInfo.RepCity = value;
                 RaisePropertyChanged(() => RepCity);
             }
         }
 
         public string RepCountry
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.RepCountry; }
+            get { return NonArrivalInfo == null ? "" : ""; }
             set
             {
-                NonArrivalInfo.RepCountry = value;
                 RaisePropertyChanged(() => RepCountry);
             }
         }
@@ -329,20 +320,18 @@ namespace Velvator.ViewModels
 
         public string RepTIN
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.RepTIN; }
+            get { return NonArrivalInfo == null ? "" : ""; }
             set
             {
-                NonArrivalInfo.RepTIN = value;
                 RaisePropertyChanged(() => RepTIN);
             }
         }
 
         public bool InfoAvailable
         {
-            get { return NonArrivalInfo == null ? false : NonArrivalInfo.InfoAvailable; }
+            get { return false; }
             set
             {
-                NonArrivalInfo.InfoAvailable = value;
                 RaisePropertyChanged(() => InfoAvailable);
             }
         }
@@ -354,12 +343,13 @@ namespace Velvator.ViewModels
         /// </summary>
         public bool TC11Delivered
         {
-            get { return NonArrivalInfo == null ? false : NonArrivalInfo.TC11Delivered; }
+            get { return NonArrivalInfo == null ? false : NonArrivalInfo.DeliveryTC11Date.HasValue; }
             set
             {
-                NonArrivalInfo.TC11Delivered = value;
+                if (value && !NonArrivalInfo.DeliveryTC11Date.HasValue)
+                    NonArrivalInfo.DeliveryTC11Date = DateTime.Today;
                 RaisePropertyChanged(() => TC11Delivered);
-                if(NonArrivalInfo.TC11Delivered == false)
+                if(value == false)
                 {
                     NonArrivalInfo.DeliveryTC11Date = null;
                     RaisePropertyChanged(() => DeliveryTC11Date);
@@ -397,10 +387,10 @@ namespace Velvator.ViewModels
 
         public string RefNoPresentCO
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.RefNoPresentCO; }
+            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.CODestinationActual; }
             set
             {
-                NonArrivalInfo.RefNoPresentCO = value;
+                NonArrivalInfo.CODestinationActual = value;
                 RaisePropertyChanged(() => RefNoPresentCO);
             }
         }
@@ -469,20 +459,20 @@ namespace Velvator.ViewModels
 
         public string ConsigneeTIN
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.ConsigneeTIN; }
+            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.ConsigneeID; }
             set
             {
-                NonArrivalInfo.ConsigneeTIN = value;
+                NonArrivalInfo.ConsigneeID = value;
                 RaisePropertyChanged(() => ConsigneeTIN);
             }
         }
 
         public string CODept
         {
-            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.CODept; }
+            get { return NonArrivalInfo == null ? "" : NonArrivalInfo.COEnquiryDeparture; }
             set
             {
-                NonArrivalInfo.CODept = value;
+                NonArrivalInfo.COEnquiryDeparture = value;
                 RaisePropertyChanged(() => CODept);
             }
         }
@@ -505,26 +495,18 @@ namespace Velvator.ViewModels
                 Declaration decl = dclRep.GetDeclarationFull(did);
                 NonArrivalInfo.DID = decl.DID;
                 NonArrivalInfo.MRN = decl.MRN;
-                NonArrivalInfo.RepType =  decl.RepType;
-                NonArrivalInfo.EmpID = AppContext.Current.User.EmpID;
+                NonArrivalInfo.EmpID = ApplicationContext.Current.User.EmpID;
                 // "000" is one of the two statuses in which Confirm allows a reply.
                 NonArrivalInfo.StatusID = "000";
                 NonArrivalInfo.StatusDT = DateTime.Now;
                 NonArrivalInfo.CreateDT = DateTime.Now;
-                NonArrivalInfo.PrincipalName = decl.PrincipalName;
-                NonArrivalInfo.PrincipalCountry = decl.PrincipalCountry;
-                NonArrivalInfo.PrincipalCity = decl.PrincipalCity;
-                NonArrivalInfo.PrincipalPostCode = decl.PrincipalPostCode;
-                NonArrivalInfo.PrincipalStreet = decl.PrincipalStreet;
-                NonArrivalInfo.PrincipalTIN = decl.PrincipalTIN;
-                NonArrivalInfo.RepName = decl.RepName;
-                NonArrivalInfo.RepCapacity = decl.RepCapacity;
-                NonArrivalInfo.RepCity = decl.RepCity;
-                NonArrivalInfo.RepCountry = decl.RepCountry;
-                NonArrivalInfo.RepNamePerson = decl.RepNamePerson;
-                NonArrivalInfo.RepPostCode = decl.RepPostCode;
-                NonArrivalInfo.RepStreet = decl.RepStreet;
-                NonArrivalInfo.CODept = decl.CODept;
+                NonArrivalInfo.HolderName = decl.HolderName;
+                NonArrivalInfo.HolderCountry = decl.HolderCountry;
+                NonArrivalInfo.HolderCity = decl.HolderCity;
+                NonArrivalInfo.HolderPostCode = decl.HolderPostcode;
+                NonArrivalInfo.HolderStreet = decl.HolderStreetAndNumber;
+                NonArrivalInfo.HolderID = decl.HolderID;
+                NonArrivalInfo.COEnquiryDeparture = decl.CODeparture;
             }
         }
 
@@ -625,19 +607,19 @@ namespace Velvator.ViewModels
                         message.Domain = "NCTS";
                         message.MessageType = "ND141A";
                         message.MessageStatus = 0;
-                        message.EmpID = AppContext.Current.User.EmpID;
+                        message.EmpID = ApplicationContext.Current.User.EmpID;
                         message.NAIID = NonArrivalInfo.NAIID;
                         message.DID = NonArrivalInfo.DID;
                         message.MessageSource = "01";
 
-                        string communicationAuthorizationID = AppContext.Current.GWParameters.CommunicationAuthorizationID;
+                        string communicationAuthorizationID = ApplicationContext.Current.GWParameters.CommunicationAuthorizationID;
                         if (messageND140 != null)
-                            scenarioID = messageND140.MessageParticipants.FirstOrDefault(p => p.CommAuthID == AppContext.Current.GWParameters.CommunicationAuthorizationID).ScenarioID;
+                            scenarioID = messageND140.MessageParticipants.FirstOrDefault(p => p.CommAuthID == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID).ScenarioID;
 
                         message.MessageParticipants.Add(new MessageParticipant()
                             {
-                                CommAuthID = AppContext.Current.GWParameters.CommunicationAuthorizationID,
-                                OrganizationID = AppContext.Current.CompanyData.CompanyTIN,
+                                CommAuthID = ApplicationContext.Current.GWParameters.CommunicationAuthorizationID,
+                                OrganizationID = ApplicationContext.Current.CompanyData.CompanyTIN,
                                 ScenarioID = scenarioID,
                                 AppID = "",
                                 AppVersion = ""
@@ -648,7 +630,7 @@ namespace Velvator.ViewModels
                             // The enquiry's other participants are copied with their own scenario
                             // IDs, reference numbers and application data. Our own entry is
                             // skipped because it was added just above with the company TIN.
-                            foreach(var cm  in messageND140.MessageParticipants.Where(p => p.CommAuthID != AppContext.Current.GWParameters.CommunicationAuthorizationID))
+                            foreach(var cm  in messageND140.MessageParticipants.Where(p => p.CommAuthID != ApplicationContext.Current.GWParameters.CommunicationAuthorizationID))
                             {
                                 message.MessageParticipants.Add(new MessageParticipant()
                                 {
@@ -895,7 +877,7 @@ namespace Velvator.ViewModels
         /// </summary>
         private void ShowPartners(string codelistKey)
         {
-            if (AppContext.Current.AppParameters.PartnersSource == "02")
+            if (ApplicationContext.Current.AppParameters.PartnersSource == "02")
                 ShowExternalPartners(codelistKey);
             else
                 ShowInternalPartners(codelistKey);

@@ -6,7 +6,7 @@ using GalaSoft.MvvmLight.Command;
 using Velvator.Shared;
 using System.Windows;
 using Velvator.Model;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Velvator.Data;
 
 namespace Velvator.ViewModels

@@ -1,11 +1,10 @@
 using System;
 using System.Linq;
 using Velvator.Shared;
-using Microsoft.Practices.Prism.Commands;
 using Velvator.Model;
 using System.Linq.Expressions;
 using System.Reflection;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Windows;
 using System.Threading;
 using LinqKit;
@@ -434,8 +433,8 @@ namespace Velvator.ViewModels
             }
             if (!string.IsNullOrEmpty(DeclType))
             {
-                if (filter == null) filter = d => d.DeclType == DeclType;
-                filter = filter.And(d => d.DeclType == DeclType);
+                if (filter == null) filter = d => d.DeclarationType == DeclType;
+                filter = filter.And(d => d.DeclarationType == DeclType);
             }
             if (!string.IsNullOrEmpty(StatusID))
             {
@@ -464,8 +463,8 @@ namespace Velvator.ViewModels
             }
             if (!string.IsNullOrEmpty(PrincipalName))
             {
-                if (filter == null) filter = d => d.PrincipalName.Contains(PrincipalName);
-                else filter = filter.And(d => d.PrincipalName.Contains(PrincipalName));
+                if (filter == null) filter = d => d.HolderName.Contains(PrincipalName);
+                else filter = filter.And(d => d.HolderName.Contains(PrincipalName));
             }
             if (!string.IsNullOrEmpty(ConsignorName))
             {
@@ -479,18 +478,18 @@ namespace Velvator.ViewModels
             }
             if (!string.IsNullOrEmpty(IdentMeanDept))
             {
-                if (filter == null) filter = d => d.IdentMeanDept.Contains(IdentMeanDept);
-                else filter = filter.And(d => d.IdentMeanDept.Contains(IdentMeanDept));
+                if (filter == null) filter = d => d.DeclDepartureTransports.Any(t => t.IDNo.Contains(IdentMeanDept));
+                else filter = filter.And(d => d.DeclDepartureTransports.Any(t => t.IDNo.Contains(IdentMeanDept)));
             }
             if (!string.IsNullOrEmpty(CODept))
             {
-                if (filter == null) filter = d => d.CODept == CODept;
-                else filter = filter.And(d => d.CODept == CODept);
+                if (filter == null) filter = d => d.CODeparture == CODept;
+                else filter = filter.And(d => d.CODeparture == CODept);
             }
             if (!string.IsNullOrEmpty(CODest))
             {
-                if (filter == null) filter = d => d.CODest == CODest;
-                else filter = filter.And(d => d.CODest == CODest);
+                if (filter == null) filter = d => d.CODestination == CODest;
+                else filter = filter.And(d => d.CODestination == CODest);
             }
             if (!string.IsNullOrEmpty(CountryDispatch))
             {
@@ -499,42 +498,42 @@ namespace Velvator.ViewModels
             }
             if (!string.IsNullOrEmpty(CountryDestination))
             {
-                if (filter == null) filter = d => d.CountryDest == CountryDestination;
-                else filter = filter.And(d => d.CountryDest == CountryDestination);
+                if (filter == null) filter = d => d.CountryDestination == CountryDestination;
+                else filter = filter.And(d => d.CountryDestination == CountryDestination);
             }
 
             // Each goods-item criterion has its own Any, so a declaration matches when at least
             // one item meets each one. Different items may meet different criteria.
             if (!string.IsNullOrEmpty(GIGoodsDesc))
             {
-                if (filter == null) filter = d => d.DeclGoodsItems.Any(i => i.GoodsDesc.Contains(GIGoodsDesc));
-                else filter = filter.And(d => d.DeclGoodsItems.Any(i => i.GoodsDesc.Contains(GIGoodsDesc)));
+                if (filter == null) filter = d => d.DeclHouseConsignments.Any(h => h.DeclConsignmentItems.Any(i => i.DescriptionOfGoods.Contains(GIGoodsDesc)));
+                else filter = filter.And(d => d.DeclHouseConsignments.Any(h => h.DeclConsignmentItems.Any(i => i.DescriptionOfGoods.Contains(GIGoodsDesc))));
             }
             if (!string.IsNullOrEmpty(GICommodityCode))
             {
                 // This is a prefix match, so "8703" matches the code "870321".
-                if (filter == null) filter = d => d.DeclGoodsItems.Any(i => i.CmmdCode.StartsWith(GICommodityCode));
-                else filter = filter.And(d => d.DeclGoodsItems.Any(i => i.CmmdCode.StartsWith(GICommodityCode)));
+                if (filter == null) filter = d => d.DeclHouseConsignments.Any(h => h.DeclConsignmentItems.Any(i => i.HSCode.StartsWith(GICommodityCode)));
+                else filter = filter.And(d => d.DeclHouseConsignments.Any(h => h.DeclConsignmentItems.Any(i => i.HSCode.StartsWith(GICommodityCode))));
             }
             if (!string.IsNullOrEmpty(GIConsignorName))
             {
-                if (filter == null) filter = d => d.DeclGoodsItems.Any(i => i.ConsignorName.Contains(GIConsignorName));
-                else filter = filter.And(d => d.DeclGoodsItems.Any(i => i.ConsignorName.Contains(GIConsignorName)));
+                if (filter == null) filter = d => d.DeclHouseConsignments.Any(h => h.ConsignorName.Contains(GIConsignorName));
+                else filter = filter.And(d => d.DeclHouseConsignments.Any(h => h.ConsignorName.Contains(GIConsignorName)));
             }
             if (!string.IsNullOrEmpty(GIConsigneeName))
             {
-                if (filter == null) filter = d => d.DeclGoodsItems.Any(i => i.ConsigneeName.Contains(GIConsigneeName));
-                else filter = filter.And(d => d.DeclGoodsItems.Any(i => i.ConsigneeName.Contains(GIConsigneeName)));
+                if (filter == null) filter = d => d.DeclHouseConsignments.Any(h => h.DeclConsignmentItems.Any(i => i.ConsigneeName.Contains(GIConsigneeName)));
+                else filter = filter.And(d => d.DeclHouseConsignments.Any(h => h.DeclConsignmentItems.Any(i => i.ConsigneeName.Contains(GIConsigneeName))));
             }
             if (!string.IsNullOrEmpty(GICountryDispatch))
             {
-                if (filter == null) filter = d => d.DeclGoodsItems.Any(i => i.CountryDispatch == GICountryDispatch);
-                else filter = filter.And(d => d.DeclGoodsItems.Any(i => i.CountryDispatch == GICountryDispatch));
+                if (filter == null) filter = d => d.DeclHouseConsignments.Any(h => h.DeclConsignmentItems.Any(i => i.CountryOfDispatch == GICountryDispatch));
+                else filter = filter.And(d => d.DeclHouseConsignments.Any(h => h.DeclConsignmentItems.Any(i => i.CountryOfDispatch == GICountryDispatch)));
             }
             if (!string.IsNullOrEmpty(GICountryDest))
             {
-                if (filter == null) filter = d => d.DeclGoodsItems.Any(i => i.CountryDest == GICountryDest);
-                else filter = filter.And(d => d.DeclGoodsItems.Any(i => i.CountryDest == GICountryDest));
+                if (filter == null) filter = d => d.DeclHouseConsignments.Any(h => h.DeclConsignmentItems.Any(i => i.CountryOfDestination == GICountryDest));
+                else filter = filter.And(d => d.DeclHouseConsignments.Any(h => h.DeclConsignmentItems.Any(i => i.CountryOfDestination == GICountryDest)));
             }
             return filter;
         }

@@ -259,7 +259,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentDeclaration == null ? "-" : CurrentDeclaration.DeclType + " / " + CurrentDeclaration.LRN + " / " + CurrentDeclaration.MRN + " / " + CurrentDeclaration.ConsignorName + " -> " + CurrentDeclaration.ConsigneeName;
+                return CurrentDeclaration == null ? "-" : CurrentDeclaration.DeclarationType + " / " + CurrentDeclaration.LRN + " / " + CurrentDeclaration.MRN + " / " + CurrentDeclaration.ConsignorName + " -> " + CurrentDeclaration.ConsigneeName;
             }
         }
 
@@ -370,7 +370,7 @@ namespace Velvator.ViewModels
             get
             {
                 // Work regime "02" is the only value treated as enterprise mode.
-                return AppContext.Current.AppParameters.AppWorkRegime == "02" ? true : false;
+                return ApplicationContext.Current.AppParameters.AppWorkRegime == "02" ? true : false;
             }
         }
         #region CurrentDeclarationProperties
@@ -1058,7 +1058,7 @@ namespace Velvator.ViewModels
 
                 Microsoft.Win32.SaveFileDialog saveFileDialog = new Microsoft.Win32.SaveFileDialog();
                 // The suggested file name is "<DeclType>_<LRN>.xml".
-                saveFileDialog.FileName = decl.DeclType + "_" + decl.LRN + ".xml";
+                saveFileDialog.FileName = decl.DeclarationType + "_" + decl.LRN + ".xml";
                 saveFileDialog.Filter = "xml fajlovi (*.xml)|*.xml|Svi fajlovi (*.*)|*.*";
                 saveFileDialog.FilterIndex = 1;
                 saveFileDialog.RestoreDirectory = true;
@@ -1087,7 +1087,7 @@ namespace Velvator.ViewModels
                 string output = GenerateND015(CurrentDeclaration.DID);
 
                 Microsoft.Win32.SaveFileDialog saveFileDialog = new Microsoft.Win32.SaveFileDialog();
-                saveFileDialog.FileName = "ND015A_" + CurrentDeclaration.DeclType + "_" + CurrentDeclaration.LRN + ".xml";
+                saveFileDialog.FileName = "ND015A_" + CurrentDeclaration.DeclarationType + "_" + CurrentDeclaration.LRN + ".xml";
                 saveFileDialog.Filter = "xml fajlovi (*.xml)|*.xml|Svi fajlovi (*.*)|*.*";
                 saveFileDialog.FilterIndex = 1;
                 saveFileDialog.RestoreDirectory = true;
@@ -1124,7 +1124,7 @@ namespace Velvator.ViewModels
 
             string xmlData = streamReader.ReadToEnd();
             streamReader.Close();
-            string transformedXml = TransformXml(xmlData, AppContext.Current.GWParameters.XSLTFolder + "/ND015A.xslt");
+            string transformedXml = TransformXml(xmlData, ApplicationContext.Current.GWParameters.XSLTFolder + "/ND015A.xslt");
             return transformedXml;
         }
 
@@ -1573,7 +1573,7 @@ namespace Velvator.ViewModels
             message.Domain = "NCTS";
             message.MessageType = messageType;
             message.MessageStatus = messageStatus;
-            message.EmpID = AppContext.Current.User.EmpID;
+            message.EmpID = ApplicationContext.Current.User.EmpID;
             message.DID = declaration.DID;
             message.MessageSource = "01";
 
@@ -1581,13 +1581,13 @@ namespace Velvator.ViewModels
             // returns null and reading ScenarioID throws.
             if (lastmessage != null)
                 scenarioID = lastmessage.MessageParticipants
-                    .FirstOrDefault(p => p.CommAuthID == AppContext.Current.GWParameters.CommunicationAuthorizationID).ScenarioID;
+                    .FirstOrDefault(p => p.CommAuthID == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID).ScenarioID;
             // Our own participant is always added first, with the declaration's LRN as the
             // reference number.
             message.MessageParticipants.Add(new MessageParticipant()
             {
-                CommAuthID = AppContext.Current.GWParameters.CommunicationAuthorizationID,
-                OrganizationID = AppContext.Current.CompanyData.CompanyTIN,
+                CommAuthID = ApplicationContext.Current.GWParameters.CommunicationAuthorizationID,
+                OrganizationID = ApplicationContext.Current.CompanyData.CompanyTIN,
                 ScenarioID = scenarioID,
                 ReferenceNumber = declaration.LRN,
                 AppID = "",
@@ -1598,7 +1598,7 @@ namespace Velvator.ViewModels
                 // All other participants are copied unchanged from the previous message, so the
                 // counterparties stay the same across the scenario.
                 foreach (MessageParticipant participant in lastmessage.MessageParticipants
-                    .Where(p => p.CommAuthID != AppContext.Current.GWParameters.CommunicationAuthorizationID))
+                    .Where(p => p.CommAuthID != ApplicationContext.Current.GWParameters.CommunicationAuthorizationID))
                 {
                     message.MessageParticipants.Add(new MessageParticipant()
                     {
@@ -1661,7 +1661,7 @@ namespace Velvator.ViewModels
             {
                 MRNCurrent = CurrentDeclaration.MRN;
                 LRNCurrent = CurrentDeclaration.LRN;
-                DecTypeCurrent = CurrentDeclaration.DeclType;
+                DecTypeCurrent = CurrentDeclaration.DeclarationType;
                 DescrCurrent = CurrentDeclaration.Descr;
             }
         }
@@ -1687,27 +1687,26 @@ namespace Velvator.ViewModels
                     try
                     {
                         StatusCurrent = declaration.StatusID;
-                        StatusCategoryCurrent = declaration.StatusCategory;
-                        PrincipalNameCurrent = declaration.PrincipalName;
-                        PrincipalTINCurrent = declaration.PrincipalTIN;
+                        PrincipalNameCurrent = declaration.HolderName;
+                        PrincipalTINCurrent = declaration.HolderID;
                         ConsignorNameCurrent = declaration.ConsignorName;
-                        ConsignorTINCurrent = declaration.ConsignorTIN;
+                        ConsignorTINCurrent = declaration.ConsignorID;
                         ConsigneeNameCurrent = declaration.ConsigneeName;
-                        ConsigneeTINCurrent = declaration.ConsigneeTIN;
-                        IdentMeanDeptCurrent = declaration.IdentMeanDept + "/" + declaration.NatMeanDept;
-                        TotalItemsCurrent = declaration.TotalItems;
+                        ConsigneeTINCurrent = declaration.ConsigneeID;
+                        IdentMeanDeptCurrent = declaration.TransportDeparture;
+                        TotalItemsCurrent = declaration.ConsignmentItems.Count;
                         TotalGrossMassCurrent = declaration.TotalGrossMass;
-                        TotalPackCurrent = declaration.TotalPack;
+                        TotalPackCurrent = declaration.ConsignmentItems.Sum(i => i.DeclCIPackagings.Sum(p => p.NumberOfPackages ?? 0));
                         // Office and country codes are shown as "code/description" when the code
                         // is in the reference catalog, otherwise as the bare code.
-                        CustomsOffice office = ReferenceDataCatalog.Current.CustomsOffices.FirstOrDefault(c => c.Code == declaration.CODept);
-                        CustomsOffice officedest = ReferenceDataCatalog.Current.CustomsOffices.FirstOrDefault(c => c.Code == declaration.CODest);
-                        CODepartureCurrent = declaration.CODept + (office == null ? "" : "/" + office.Descr);
-                        CODestinationCurrent = declaration.CODest + (officedest == null ? "" : "/" + officedest.Descr);
+                        CustomsOffice office = ReferenceDataCatalog.Current.CustomsOffices.FirstOrDefault(c => c.Code == declaration.CODeparture);
+                        CustomsOffice officedest = ReferenceDataCatalog.Current.CustomsOffices.FirstOrDefault(c => c.Code == declaration.CODestination);
+                        CODepartureCurrent = declaration.CODeparture + (office == null ? "" : "/" + office.Descr);
+                        CODestinationCurrent = declaration.CODestination + (officedest == null ? "" : "/" + officedest.Descr);
                         Country country = ReferenceDataCatalog.Current.Countries.FirstOrDefault(c => c.Code == declaration.CountryDispatch);
-                        Country countrydest = ReferenceDataCatalog.Current.Countries.FirstOrDefault(c => c.Code == declaration.CountryDest);
+                        Country countrydest = ReferenceDataCatalog.Current.Countries.FirstOrDefault(c => c.Code == declaration.CountryDestination);
                         CountryDepartureCurrent = declaration.CountryDispatch + (country == null ? "" : "/" + country.Descr);
-                        CountryDestinationCurrent = declaration.CountryDest + (countrydest == null ? "" : "/" + countrydest.Descr);
+                        CountryDestinationCurrent = declaration.CountryDestination + (countrydest == null ? "" : "/" + countrydest.Descr);
 
                         // Missing timestamps become empty strings, which hide their rows through
                         // the Is...Visible flags.
@@ -1719,7 +1718,7 @@ namespace Velvator.ViewModels
                         CancelDTCurrent = !declaration.CancelTS.HasValue ? "" : declaration.CancelTS.Value.ToString("dd.MM.yyyy HH:mm");
                         AmendmentDTCurrent = !declaration.AmdTS.HasValue ? "" : declaration.AmdTS.Value.ToString("dd.MM.yyyy HH:mm");
 
-                        GoodsItemsCurrent = new ListCollectionView(declaration.DeclGoodsItems.ToList());
+                        GoodsItemsCurrent = new ListCollectionView(declaration.ConsignmentItems.ToList());
 
                         InvoicingPartyTIN = declaration.InvoicingPartyTIN ?? "";
                         InvoicingPartyName = declaration.InvoicingPartyName ?? "";
@@ -1810,12 +1809,12 @@ namespace Velvator.ViewModels
                     var declaration = repository.GetDeclarationFull(CurrentDeclaration.DID);
                     SetupBarcode(declaration);
                     // Page counting is turned on only when there is more than one goods item.
-                    if (declaration.DeclGoodsItems.Count > 1) printData.CalculatePageCount = true;
+                    if (declaration.ConsignmentItems.Count > 1) printData.CalculatePageCount = true;
                     //set offices display
-                    CustomsOffice copt = ReferenceDataCatalog.Current.CustomsOffices.FirstOrDefault(c => c.Code == declaration.CODept);
-                    CustomsOffice codest = ReferenceDataCatalog.Current.CustomsOffices.FirstOrDefault(c => c.Code == declaration.CODest);
+                    CustomsOffice copt = ReferenceDataCatalog.Current.CustomsOffices.FirstOrDefault(c => c.Code == declaration.CODeparture);
+                    CustomsOffice codest = ReferenceDataCatalog.Current.CustomsOffices.FirstOrDefault(c => c.Code == declaration.CODestination);
                     Country cdisp = ReferenceDataCatalog.Current.Countries.FirstOrDefault(c => c.Code == declaration.CountryDispatch);
-                    Country cdest = ReferenceDataCatalog.Current.Countries.FirstOrDefault(c => c.Code == declaration.CountryDest);
+                    Country cdest = ReferenceDataCatalog.Current.Countries.FirstOrDefault(c => c.Code == declaration.CountryDestination);
                     declaration.CODepartureName = copt == null ? "" : copt.Descr;
                     declaration.CODestinationName = codest == null ? "" : codest.Descr;
                     declaration.CountryDepartureName = cdisp == null ? "" : cdisp.Descr;
@@ -1828,7 +1827,7 @@ namespace Velvator.ViewModels
                     // selects the "Single" variant.
                     if (declaration.SimplProcDept)
                     {
-                        printData.ReportName = declaration.DeclGoodsItems.Count == 1 ? "DeclarationSingleSimple" : "DeclarationSimple";
+                        printData.ReportName = declaration.ConsignmentItems.Count == 1 ? "DeclarationSingleSimple" : "DeclarationSimple";
                         if (declaration.StatusID != "029" && declaration.StatusID != "045")
                         {
                             printData.Parameters.Add("watermark", "NijePustenoUTranzit1");
@@ -1838,11 +1837,11 @@ namespace Velvator.ViewModels
                     {
                         if (declaration.StatusID == "029" || declaration.StatusID == "045")
                         {
-                            printData.ReportName = declaration.DeclGoodsItems.Count == 1 ? "DeclarationSingleSimple" : "DeclarationSimple";
+                            printData.ReportName = declaration.ConsignmentItems.Count == 1 ? "DeclarationSingleSimple" : "DeclarationSimple";
                         }
                         else
                         {
-                            printData.ReportName = declaration.DeclGoodsItems.Count == 1 ? "DeclarationSingle" : "Declaration";
+                            printData.ReportName = declaration.ConsignmentItems.Count == 1 ? "DeclarationSingle" : "Declaration";
                         }
                     }
 
@@ -1914,7 +1913,7 @@ namespace Velvator.ViewModels
                     Barcode barcode = new Barcode();
                     var canvas = barcode.Encode(BarcodeLib.TYPE.CODE128, decl.MRN);
                     decl.MRNBarcode = CanvasHelper.SaveCanvasToByteArray(canvas);
-                    foreach (DeclGoodsItem item in decl.DeclGoodsItems)
+                    foreach (DeclConsignmentItem item in decl.ConsignmentItems)
                     {
                         item.MRNBarcode = CanvasHelper.SaveCanvasToByteArray(canvas);
                         item.MRN = decl.MRN;
@@ -1925,7 +1924,7 @@ namespace Velvator.ViewModels
                     Barcode barcode = new Barcode();
                     var canvas = barcode.Encode(BarcodeLib.TYPE.CODE128, decl.LRN);
                     decl.LRNBarcode = CanvasHelper.SaveCanvasToByteArray(canvas);
-                    foreach (DeclGoodsItem item in decl.DeclGoodsItems)
+                    foreach (DeclConsignmentItem item in decl.ConsignmentItems)
                     {
                         item.LRNBarcode = CanvasHelper.SaveCanvasToByteArray(canvas);
                         item.LRN = decl.LRN;
@@ -2121,7 +2120,7 @@ namespace Velvator.ViewModels
                 {
                     LoadDataInternal();
                 };
-                _uiService.ShowView<DataExchangeVM>("DataExchangeView", exchVM, ViewPosition.Some, ViewLayout.DialogNoTitle, AppContext.Current.ShellViewID, ViewClosingModeEnum.Manual, 0, 0);
+                _uiService.ShowView<DataExchangeVM>("DataExchangeView", exchVM, ViewPosition.Some, ViewLayout.DialogNoTitle, ApplicationContext.Current.ShellViewID, ViewClosingModeEnum.Manual, 0, 0);
             }
             catch (Exception exc)
             {

@@ -148,7 +148,7 @@ namespace Velvator.ViewModels
         /// Looks for "TIR" as a substring anywhere in DeclType, not as an exact match. A null
         /// DeclType throws here.
         /// </summary>
-        public bool IsTIR { get { return TDeclaration.DeclType.Contains("TIR"); } }
+        public bool IsTIR { get { return TDeclaration.DeclarationType.Contains("TIR"); } }
 
         public bool IsItemsNavigationVisible
         {
@@ -332,11 +332,11 @@ namespace Velvator.ViewModels
 
         public Declaration TDeclaration { get; set; }
         
-        public DeclGoodsItem CurrentGoodsItem
+        public DeclConsignmentItem CurrentGoodsItem
         {
             // Throws if DeclGoodsItems has not been assigned yet. It returns null when the view
             // has no current item.
-            get { return DeclGoodsItems.CurrentItem as DeclGoodsItem; }
+            get { return DeclGoodsItems.CurrentItem as DeclConsignmentItem; }
         }
         
         public ListCollectionView DeclCOTransits { get; set; }
@@ -377,7 +377,7 @@ namespace Velvator.ViewModels
 
         public int MessageStatus { get { return this._messageStatus; } set { this._messageStatus = value; RaisePropertyChanged("MessageStatus"); } }
 
-        public int StatusCategory { get { return this.TDeclaration != null ? this.TDeclaration.StatusCategory : 0; } }
+        public int StatusCategory { get { return 0; } }
 
         public DateTime? IssueDT { get { return this.TDeclaration != null ? this.TDeclaration.IssueDT : (DateTime?)null; } set { this.TDeclaration.IssueDT = value; RaisePropertyChanged("IssueDT"); } }
 
@@ -389,12 +389,9 @@ namespace Velvator.ViewModels
         /// </summary>
         public string DeclarationDate { get { return this.TDeclaration.DeclDate.Date.ToString("dd.MM.yyyy"); } set { DateTime tmp; if (DateTime.TryParse(value + " 00:00", out tmp)) { this.TDeclaration.DeclDate = tmp; RaisePropertyChanged("DeclarationDate"); } } }
 
-        /// <summary>
-        /// The setter raises "DeclPlace", not "DeclarationPlace".
-        /// </summary>
-        public string DeclarationPlace { get { return this.TDeclaration != null ? this.TDeclaration.DeclPlace : ""; } set { this.TDeclaration.DeclPlace = value; RaisePropertyChanged("DeclPlace"); } }
+        public string DeclarationPlace { get { return this.TDeclaration != null ? this.TDeclaration.DeclPlace : ""; } set { this.TDeclaration.DeclPlace = value; RaisePropertyChanged("DeclarationPlace"); } }
 
-        public string DeclType { get { return this.TDeclaration != null ? this.TDeclaration.DeclType : ""; } set { this.TDeclaration.DeclType = value; RaisePropertyChanged("DeclType"); } }
+        public string DeclType { get { return this.TDeclaration != null ? this.TDeclaration.DeclarationType : ""; } set { this.TDeclaration.DeclarationType = value; RaisePropertyChanged("DeclType"); } }
 
         public bool SimplProcDept { get { return this.TDeclaration != null && this.TDeclaration.SimplProcDept; } set { this.TDeclaration.SimplProcDept = value; RaisePropertyChanged("SimplProcDept"); } }
 
@@ -418,7 +415,7 @@ namespace Velvator.ViewModels
 
         #region interface properties
 
-        public bool BindIntern { get { return this.TDeclaration != null && this.TDeclaration.BindIntern; } set { this.TDeclaration.BindIntern = value; RaisePropertyChanged("BindIntern"); } }
+        public bool BindIntern { get { return false; } set { RaisePropertyChanged("BindIntern"); } }
 
         public string BindInternDesc { get { return this.TDeclaration != null ? this.TDeclaration.BindInternDesc : ""; } set { this.TDeclaration.BindInternDesc = value; RaisePropertyChanged("BindInternDesc"); } }
 
@@ -428,14 +425,14 @@ namespace Velvator.ViewModels
 
         public int TotalItems
         {
-            get { return this.TDeclaration != null ? this.TDeclaration.TotalItems : 0; }
+            get { return this.TDeclaration != null ? this.TDeclaration.ConsignmentItems.Count : 0; }
             set
             {
                 try
                 {
                     // Setting the same count skips AddRemoveItems entirely and only raises the
                     // notification.
-                    if (value != this.TDeclaration.TotalItems)
+                    if (value != this.TDeclaration.ConsignmentItems.Count)
                     {
                         // The item count is changed only if AddRemoveItems agrees. When it returns
                         // false or throws, TotalItems keeps its old value and no change
@@ -448,19 +445,18 @@ namespace Velvator.ViewModels
                 {
                     return;
                 }
-                this.TDeclaration.TotalItems = value;
                 RaisePropertyChanged("TotalItems");
             }
         }
 
         public int TotalPack
         {
-            get { return this.TDeclaration != null ? this.TDeclaration.TotalPack : 0; }
+            get { return this.TDeclaration != null ? this.TDeclaration.ConsignmentItems.Sum(i => i.DeclCIPackagings.Sum(p => p.NumberOfPackages ?? 0)) : 0; }
             // Package totals are validated on every change, before the notification is raised.
-            set { this.TDeclaration.TotalPack = value; ValidatePackages("TotalPack"); RaisePropertyChanged("TotalPack"); }
+            set { ValidatePackages("TotalPack"); RaisePropertyChanged("TotalPack"); }
         }
 
-        public string ComRefNo { get { return this.TDeclaration != null ? this.TDeclaration.ComRefNo : ""; } set { this.TDeclaration.ComRefNo = value; RaisePropertyChanged("ComRefNo"); } }
+        public string ComRefNo { get { return this.TDeclaration != null ? this.TDeclaration.RefNoUCR : ""; } set { this.TDeclaration.RefNoUCR = value; RaisePropertyChanged("ComRefNo"); } }
 
         public string CountryDispatch { get { return this.TDeclaration != null ? this.TDeclaration.CountryDispatch : ""; } set { this.TDeclaration.CountryDispatch = value; RaisePropertyChanged("CountryDispatch"); RaisePropertyChanged("CountryDispatchDescr"); } }
 
@@ -474,22 +470,22 @@ namespace Velvator.ViewModels
         /// The description name raised here, "CountryDestDescr", must match the property name
         /// exactly or the description will not refresh.
         /// </summary>
-        public string CountryDestination { get { return this.TDeclaration != null ? this.TDeclaration.CountryDest : ""; } set { this.TDeclaration.CountryDest = value; RaisePropertyChanged("CountryDestination"); RaisePropertyChanged("CountryDestDescr"); } }
+        public string CountryDestination { get { return this.TDeclaration != null ? this.TDeclaration.CountryDestination : ""; } set { this.TDeclaration.CountryDestination = value; RaisePropertyChanged("CountryDestination"); RaisePropertyChanged("CountryDestDescr"); } }
 
         public string CountryDestDescr { get { var country = Velvator.ReferenceData.ReferenceDataCatalog.Current.Countries.FirstOrDefault(c => c.Code == this.CountryDestination); return country != null ? country.Descr : ""; } }
 
-        public string IdentMeanDept { get { return this.TDeclaration != null ? this.TDeclaration.IdentMeanDept : ""; } set { this.TDeclaration.IdentMeanDept = value; RaisePropertyChanged("IdentMeanDept"); } }
+        public string IdentMeanDept { get { return this.TDeclaration != null ? DepartureTransport.IDNo : ""; } set { DepartureTransport.IDNo = value; RaisePropertyChanged("IdentMeanDept"); } }
 
 
-        public string NationalityMeansDeparture { get { return this.TDeclaration != null ? this.TDeclaration.NatMeanDept : ""; } set { this.TDeclaration.NatMeanDept = value; RaisePropertyChanged("NationalityMeansDeparture"); } }
+        public string NationalityMeansDeparture { get { return this.TDeclaration != null ? DepartureTransport.Nationality : ""; } set { DepartureTransport.Nationality = value; RaisePropertyChanged("NationalityMeansDeparture"); } }
 
 
         public bool? Container { get { return this.TDeclaration != null ? this.TDeclaration.Container : false; } set { this.TDeclaration.Container = value; RaisePropertyChanged("Container"); } }
 
 
-        public string IdentityMeansBorder { get { return this.TDeclaration != null ? this.TDeclaration.IdentMeanBorder : ""; } set { this.TDeclaration.IdentMeanBorder = value; RaisePropertyChanged("IdentityMeansBorder"); } }
+        public string IdentityMeansBorder { get { return this.TDeclaration != null ? ActiveBorderTransport.IDNo : ""; } set { ActiveBorderTransport.IDNo = value; RaisePropertyChanged("IdentityMeansBorder"); } }
 
-        public string NationalityMeansBorder { get { return this.TDeclaration != null ? this.TDeclaration.NatMeanBorder : ""; } set { this.TDeclaration.NatMeanBorder = value; RaisePropertyChanged("NationalityMeansBorder"); } }
+        public string NationalityMeansBorder { get { return this.TDeclaration != null ? ActiveBorderTransport.Nationality : ""; } set { ActiveBorderTransport.Nationality = value; RaisePropertyChanged("NationalityMeansBorder"); } }
 
         /// <summary>
         /// A null inland mode is stored as 0. The border mode and type setters pass null through
@@ -511,7 +507,7 @@ namespace Velvator.ViewModels
 
         public string TranspTypeBorderDescr { get { var trafficType = Velvator.ReferenceData.ReferenceDataCatalog.Current.TrafficTypes.FirstOrDefault(c => c.Code == this.TransportTypeBorder.ToString()); return trafficType != null ? trafficType.Descr : ""; } }
 
-        public string ConvRefNo { get { return this.TDeclaration != null ? this.TDeclaration.ConvRefNo : ""; } set { this.TDeclaration.ConvRefNo = value; RaisePropertyChanged("ConvRefNo"); } }
+        public string ConvRefNo { get { return this.TDeclaration != null ? ActiveBorderTransport.RefNo : ""; } set { ActiveBorderTransport.RefNo = value; RaisePropertyChanged("ConvRefNo"); } }
 
         public string LoadingPlace { get { return this.TDeclaration != null ? this.TDeclaration.LoadingPlace : ""; } set { this.TDeclaration.LoadingPlace = value; RaisePropertyChanged("LoadingPlace"); } }
 
@@ -535,7 +531,7 @@ namespace Velvator.ViewModels
         /// CODept with the stored subplace, which is why CODept and CODeptDescr are raised as well.
         /// A null value throws at value.Length before anything is stored.
         /// </summary>
-        public string CustomsSubplace { get { return this.TDeclaration != null ? this.TDeclaration.CustomsSubplace : ""; } set { this.TDeclaration.CustomsSubplace = (value.Length == 5 ? "RS0" + value : value); if (!String.IsNullOrEmpty(value)) { this.TDeclaration.CODept = this.TDeclaration.CustomsSubplace; } RaisePropertyChanged("CustomsSubplace"); RaisePropertyChanged("CustomsSubplaceDescr"); RaisePropertyChanged("CODept"); RaisePropertyChanged("CODeptDescr"); } }
+        public string CustomsSubplace { get { return this.TDeclaration != null ? this.TDeclaration.CustomsSubplace : ""; } set { this.TDeclaration.CustomsSubplace = (value.Length == 5 ? "RS0" + value : value); if (!String.IsNullOrEmpty(value)) { this.TDeclaration.CODeparture = this.TDeclaration.CustomsSubplace; } RaisePropertyChanged("CustomsSubplace"); RaisePropertyChanged("CustomsSubplaceDescr"); RaisePropertyChanged("CODept"); RaisePropertyChanged("CODeptDescr"); } }
 
         public string CustomsSubplaceDescr { get { var customsOffice = Velvator.ReferenceData.ReferenceDataCatalog.Current.CustomsOffices.FirstOrDefault(c => c.Code == this.CustomsSubplace); return customsOffice != null ? customsOffice.Descr : ""; } }
 

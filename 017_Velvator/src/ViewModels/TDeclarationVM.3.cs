@@ -61,11 +61,11 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.PrincipalName;
+                return TDeclaration == null ? "" : TDeclaration.HolderName;
             }
             set
             {
-                TDeclaration.PrincipalName = value;
+                TDeclaration.HolderName = value;
                 this.RaisePropertyChanged("PrincipalName");
             }
         }
@@ -73,11 +73,11 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.PrincipalStreet;
+                return TDeclaration == null ? "" : TDeclaration.HolderStreetAndNumber;
             }
             set
             {
-                TDeclaration.PrincipalStreet = value;
+                TDeclaration.HolderStreetAndNumber = value;
                 this.RaisePropertyChanged("PrincipalStreet");
             }
         }
@@ -85,11 +85,11 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.PrincipalPostCode;
+                return TDeclaration == null ? "" : TDeclaration.HolderPostcode;
             }
             set
             {
-                TDeclaration.PrincipalPostCode = value;
+                TDeclaration.HolderPostcode = value;
                 this.RaisePropertyChanged("PrincipalPostCode");
             }
         }
@@ -97,11 +97,11 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.PrincipalCity;
+                return TDeclaration == null ? "" : TDeclaration.HolderCity;
             }
             set
             {
-                TDeclaration.PrincipalCity = value;
+                TDeclaration.HolderCity = value;
                 this.RaisePropertyChanged("PrincipalCity");
             }
         }
@@ -109,13 +109,13 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.PrincipalCountry;
+                return TDeclaration == null ? "" : TDeclaration.HolderCountry;
             }
             set
             {
                 // The description is a computed property with no backing field, so it must be
                 // notified explicitly whenever the country code changes.
-                TDeclaration.PrincipalCountry = value;
+                TDeclaration.HolderCountry = value;
                 this.RaisePropertyChanged("PrincipalCountry");
                 this.RaisePropertyChanged("PrincipalCountryDescr");
             }
@@ -138,11 +138,11 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.PrincipalTIN;
+                return TDeclaration == null ? "" : TDeclaration.HolderID;
             }
             set
             {
-                TDeclaration.PrincipalTIN = value;
+                TDeclaration.HolderID = value;
                 this.RaisePropertyChanged("PrincipalTIN");
             }
         }
@@ -150,11 +150,11 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.PrincipalTHID;
+                return TDeclaration == null ? "" : TDeclaration.HolderTIRID;
             }
             set
             {
-                TDeclaration.PrincipalTHID = value;
+                TDeclaration.HolderTIRID = value;
                 this.RaisePropertyChanged("PrincipalTHID");
             }
         }
@@ -162,11 +162,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.RepNamePerson;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.RepNamePerson = value;
                 this.RaisePropertyChanged("RepNamePerson");
             }
         }
@@ -174,11 +173,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.RepCapacity;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.RepCapacity = value;
                 this.RaisePropertyChanged("RepCapacity");
             }
         }
@@ -188,7 +186,7 @@ namespace Velvator.ViewModels
             {
                 // When RepType is "1", the representative is a natural person, so the name is read
                 // from RepNamePerson. Otherwise it is read from RepName.
-                return TDeclaration == null ? "" : TDeclaration.RepType == "1" ? TDeclaration.RepNamePerson : TDeclaration.RepName;
+                return TDeclaration == null ? "" : TDeclaration.RepType == "1" ? "" : "";
             }
             set
             {
@@ -198,13 +196,9 @@ namespace Velvator.ViewModels
                 // here.
                 if (TDeclaration.RepType == "1")
                 {
-                    TDeclaration.RepName = "";
-                    TDeclaration.RepNamePerson = value;
                 }
                 else
                 {
-                    TDeclaration.RepName = value;
-                    TDeclaration.RepNamePerson = "";
                 }
                 this.RaisePropertyChanged("RepName");
             }
@@ -213,11 +207,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.RepStreet;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.RepStreet = value;
                 this.RaisePropertyChanged("RepStreet");
             }
         }
@@ -225,11 +218,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.RepPostCode;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.RepPostCode = value;
                 this.RaisePropertyChanged("RepPostCode");
             }
         }
@@ -237,11 +229,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.RepCity;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.RepCity = value;
                 this.RaisePropertyChanged("RepCity");
             }
         }
@@ -249,11 +240,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.RepCountry;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.RepCountry = value;
                 this.RaisePropertyChanged("RepCountry");
                 this.RaisePropertyChanged("RepCountryDescr");
             }
@@ -360,22 +350,22 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.ConsignorTIN;
+                return TDeclaration == null ? "" : TDeclaration.ConsignorID;
             }
             set
             {
-                TDeclaration.ConsignorTIN = value;
+                TDeclaration.ConsignorID = value;
 
                 // The partner lookup only runs for a non-blank tax number. A null value throws
                 // here on Trim, after it has already been stored on the declaration.
-                if (TDeclaration.ConsignorTIN.Trim() != "")
+                if (TDeclaration.ConsignorID.Trim() != "")
                 {
                     // When a partner is found, the consignor name, street, post code, city and
                     // country are overwritten through their property setters. Each of those
                     // setters raises its own change notification, and the country setter also
                     // refreshes ConsignorCountryDescr. If no partner is found, whatever was typed
                     // before is kept.
-                    PartnerWrapper partner = MasterDataCatalog.Current.PartnerModel.GetPartnerByTIN(TDeclaration.ConsignorTIN);
+                    PartnerWrapper partner = MasterDataCatalog.Current.PartnerModel.GetPartnerByTIN(TDeclaration.ConsignorID);
                     if (partner != null)
                     {
                         ConsignorName = partner.Name;
@@ -468,18 +458,18 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.ConsigneeTIN;
+                return TDeclaration == null ? "" : TDeclaration.ConsigneeID;
             }
             set
             {
-                TDeclaration.ConsigneeTIN = value;
+                TDeclaration.ConsigneeID = value;
 
                 // This works like ConsignorTIN: a blank tax number skips the lookup, a null one
                 // throws on Trim, and a match overwrites all five consignee fields through their
                 // setters.
-                if (TDeclaration.ConsigneeTIN.Trim() != "")
+                if (TDeclaration.ConsigneeID.Trim() != "")
                 {
-                    PartnerWrapper partner = MasterDataCatalog.Current.PartnerModel.GetPartnerByTIN(TDeclaration.ConsigneeTIN);
+                    PartnerWrapper partner = MasterDataCatalog.Current.PartnerModel.GetPartnerByTIN(TDeclaration.ConsigneeID);
                     if (partner != null)
                     {
                         ConsigneeName = partner.Name;
@@ -498,11 +488,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.ConsignorSecName;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.ConsignorSecName = value;
                 this.RaisePropertyChanged("ConsignorSecName");
             }
         }
@@ -510,11 +499,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.ConsignorSecStreet;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.ConsignorSecStreet = value;
                 this.RaisePropertyChanged("ConsignorSecStreet");
             }
         }
@@ -522,11 +510,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.ConsignorSecPostCode;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.ConsignorSecPostCode = value;
                 this.RaisePropertyChanged("ConsignorSecPostCode");
             }
         }
@@ -534,11 +521,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.ConsignorSecCity;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.ConsignorSecCity = value;
                 this.RaisePropertyChanged("ConsignorSecCity");
             }
         }
@@ -546,11 +532,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.ConsignorSecCountry;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.ConsignorSecCountry = value;
                 this.RaisePropertyChanged("ConsignorSecCountry");
                 this.RaisePropertyChanged("ConsignorSecCountryDescr");
             }
@@ -571,11 +556,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.ConsignorSecTIN;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.ConsignorSecTIN = value;
                 this.RaisePropertyChanged("ConsignorSecTIN");
             }
         }
@@ -583,11 +567,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.ConsigneeSecName;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.ConsigneeSecName = value;
                 this.RaisePropertyChanged("ConsigneeSecName");
             }
         }
@@ -595,11 +578,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.ConsigneeSecStreet;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.ConsigneeSecStreet = value;
                 this.RaisePropertyChanged("ConsigneeSecStreet");
             }
         }
@@ -607,11 +589,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.ConsigneeSecPostCode;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.ConsigneeSecPostCode = value;
                 this.RaisePropertyChanged("ConsigneeSecPostCode");
             }
         }
@@ -619,11 +600,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.ConsigneeSecCity;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.ConsigneeSecCity = value;
                 this.RaisePropertyChanged("ConsigneeSecCity");
             }
         }
@@ -631,11 +611,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.ConsigneeSecCountry;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.ConsigneeSecCountry = value;
                 this.RaisePropertyChanged("ConsigneeSecCountry");
                 this.RaisePropertyChanged("ConsigneeSecCountryDescr");
             }
@@ -656,11 +635,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.ConsigneeSecTIN;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.ConsigneeSecTIN = value;
                 this.RaisePropertyChanged("ConsigneeSecTIN");
             }
         }
@@ -669,11 +647,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration==null ? "" : TDeclaration.CarrierName;
+                return TDeclaration==null ? "" : "";
             }
             set
             {
-                TDeclaration.CarrierName = value;
                 this.RaisePropertyChanged("CarrierName");
             }
         }
@@ -681,11 +658,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.CarrierStreet;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.CarrierStreet = value;
                 this.RaisePropertyChanged("CarrierStreet");
             }
         }
@@ -693,11 +669,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" :  TDeclaration.CarrierPostCode;
+                return TDeclaration == null ? "" :  "";
             }
             set
             {
-                TDeclaration.CarrierPostCode = value;
                 this.RaisePropertyChanged("CarrierPostCode");
             }
         }
@@ -705,11 +680,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.CarrierCity;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.CarrierCity = value;
                 this.RaisePropertyChanged("CarrierCity");
             }
         }
@@ -717,11 +691,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.CarrierCountry;
+                return TDeclaration == null ? "" : "";
             }
             set
             {
-                TDeclaration.CarrierCountry = value;
                 this.RaisePropertyChanged("CarrierCountry");
                 this.RaisePropertyChanged("CarrierCountryDescr");
             }
@@ -742,11 +715,11 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.CarrierTIN;
+                return TDeclaration == null ? "" : TDeclaration.CarrierID;
             }
             set
             {
-                TDeclaration.CarrierTIN = value;
+                TDeclaration.CarrierID = value;
                 this.RaisePropertyChanged("CarrierTIN");
             }
         }
@@ -767,21 +740,21 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.CODept;
+                return TDeclaration == null ? "" : TDeclaration.CODeparture;
             }
             set
             {
                 // A 5-character office code is treated as short and gets "RS0" prepended, so
                 // "12345" is stored as "RS012345". Any other length, including empty, is stored
                 // unchanged. A null value throws on Length before anything is stored.
-                TDeclaration.CODept = (value.Length == 5)?"RS0"+value:value;
+                TDeclaration.CODeparture = (value.Length == 5)?"RS0"+value:value;
                 // When the departure office is not a simplified-procedure one, the customs
                 // subplace follows the departure office. It is assigned through the
                 // CustomsSubplace property, so that setter's own notifications and side effects
                 // run too.
                 if (! TDeclaration.SimplProcDept)
                 {
-                    CustomsSubplace = TDeclaration.CODept;
+                    CustomsSubplace = TDeclaration.CODeparture;
                 }
 
                 // Validation runs after CODept is normalised and CustomsSubplace is updated, so
@@ -814,13 +787,13 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : TDeclaration.CODest;
+                return TDeclaration == null ? "" : TDeclaration.CODestination;
             }
             set
             {
                 // This uses the same short-code rule as CODept: a 5-character value gets "RS0"
                 // prepended, so "54321" becomes "RS054321". A null value throws on Length.
-                TDeclaration.CODest = (value.Length==5) ? "RS0" + value :  value;
+                TDeclaration.CODestination = (value.Length==5) ? "RS0" + value :  value;
                 this.RaisePropertyChanged("CODest");
                 this.RaisePropertyChanged("CODestDescr");
             }
@@ -910,11 +883,10 @@ namespace Velvator.ViewModels
             {
                 // With no declaration loaded, the getter reports 0 rather than null. A loaded
                 // declaration with no seal count still returns null.
-                return TDeclaration == null ? 0 : TDeclaration.SealsNumber;
+                return TDeclaration == null ? 0 : TDeclaration.DeclTransportEqups.Sum(e => e.NumerOfSeals ?? 0);
             }
             set
             {
-                TDeclaration.SealsNumber = value;
                 this.RaisePropertyChanged("SealsNumber");
             }
         }
@@ -948,12 +920,12 @@ namespace Velvator.ViewModels
             {
                 // The goods item properties read from whichever item is current, so they all
                 // change together when the current position moves.
-                return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsignorName;
+                return CurrentGoodsItem == null ? "" : CurrentHouseConsignment.ConsignorName;
             }
             set
             {
                 // The goods item setters throw when no goods item is current.
-                CurrentGoodsItem.ConsignorName = value;
+                CurrentHouseConsignment.ConsignorName = value;
                 this.RaisePropertyChanged("GIConsignorName");
             }
         }
@@ -961,11 +933,11 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsignorStreet;
+                return CurrentGoodsItem == null ? "" : CurrentHouseConsignment.ConsignorStreet;
             }
             set
             {
-                CurrentGoodsItem.ConsignorStreet = value;
+                CurrentHouseConsignment.ConsignorStreet = value;
                 this.RaisePropertyChanged("GIConsignorStreet");
             }
         }
@@ -973,11 +945,11 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsignorPostCode;
+                return CurrentGoodsItem == null ? "" : CurrentHouseConsignment.ConsignorPostCode;
             }
             set
             {
-                CurrentGoodsItem.ConsignorPostCode = value;
+                CurrentHouseConsignment.ConsignorPostCode = value;
                 this.RaisePropertyChanged("GIConsignorPostCode");
             }
         }
@@ -985,11 +957,11 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsignorCity;
+                return CurrentGoodsItem == null ? "" : CurrentHouseConsignment.ConsignorCity;
             }
             set
             {
-                CurrentGoodsItem.ConsignorCity = value;
+                CurrentHouseConsignment.ConsignorCity = value;
                 this.RaisePropertyChanged("GIConsignorCity");
             }
         }
@@ -997,13 +969,13 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsignorCountry;
+                return CurrentGoodsItem == null ? "" : CurrentHouseConsignment.ConsignorCountry;
             }
             set
             {
                 // Setting the goods item country also refreshes its computed description, in the
                 // same way as the declaration-level country setters.
-                CurrentGoodsItem.ConsignorCountry = value;
+                CurrentHouseConsignment.ConsignorCountry = value;
                 this.RaisePropertyChanged("GIConsignorCountry");
                 this.RaisePropertyChanged("GIConsignorCountryDescr");
             }
@@ -1024,18 +996,17 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsignorTIN;
+                return CurrentGoodsItem == null ? "" : CurrentHouseConsignment.ConsignorID;
             }
             set
             {
-                CurrentGoodsItem.ConsignorTIN = value;
-
+                CurrentHouseConsignment.ConsignorID = value;
                 // The goods item consignor is filled from master data the same way as the
                 // declaration consignor, but this writes to CurrentGoodsItem. The setter therefore
                 // requires a current goods item, while the getter tolerates a null one.
-                if (CurrentGoodsItem.ConsignorTIN.Trim() != "")
+                if (CurrentHouseConsignment.ConsignorID.Trim() != "")
                 {
-                    PartnerWrapper partner = MasterDataCatalog.Current.PartnerModel.GetPartnerByTIN(CurrentGoodsItem.ConsignorTIN);
+                    PartnerWrapper partner = MasterDataCatalog.Current.PartnerModel.GetPartnerByTIN(CurrentHouseConsignment.ConsignorID);
                     if (partner != null)
                     {
                         GIConsignorName = partner.Name;
@@ -1125,18 +1096,18 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsigneeTIN;
+                return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsigneeID;
             }
             set
             {
-                CurrentGoodsItem.ConsigneeTIN = value;
+                CurrentGoodsItem.ConsigneeID = value;
 
                 // This is the goods item counterpart of ConsigneeTIN. A non-blank tax number with
                 // a matching partner overwrites the item's consignee address through the GI
                 // setters.
-                if (CurrentGoodsItem.ConsigneeTIN.Trim() != "")
+                if (CurrentGoodsItem.ConsigneeID.Trim() != "")
                 {
-                    PartnerWrapper partner = MasterDataCatalog.Current.PartnerModel.GetPartnerByTIN(CurrentGoodsItem.ConsigneeTIN);
+                    PartnerWrapper partner = MasterDataCatalog.Current.PartnerModel.GetPartnerByTIN(CurrentGoodsItem.ConsigneeID);
                     if (partner != null)
                     {
                         GIConsigneeName = partner.Name;
@@ -1153,11 +1124,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsignorSecName;
+                return CurrentGoodsItem == null ? "" : "";
             }
             set
             {
-                CurrentGoodsItem.ConsignorSecName = value;
                 this.RaisePropertyChanged("GIConsignorSecName");
             }
         }
@@ -1165,11 +1135,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsignorSecStreet;
+                return CurrentGoodsItem == null ? "" : "";
             }
             set
             {
-                CurrentGoodsItem.ConsignorSecStreet = value;
                 this.RaisePropertyChanged("GIConsignorSecStreet");
             }
         }
@@ -1177,11 +1146,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsignorSecPostCode;
+                return CurrentGoodsItem == null ? "" : "";
             }
             set
             {
-                CurrentGoodsItem.ConsignorSecPostCode = value;
                 this.RaisePropertyChanged("GIConsignorSecPostCode");
             }
         }
@@ -1189,11 +1157,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsignorSecCity;
+                return CurrentGoodsItem == null ? "" : "";
             }
             set
             {
-                CurrentGoodsItem.ConsignorSecCity = value;
                 this.RaisePropertyChanged("GIConsignorSecCity");
             }
         }
@@ -1201,11 +1168,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsignorSecCountry;
+                return CurrentGoodsItem == null ? "" : "";
             }
             set
             {
-                CurrentGoodsItem.ConsignorSecCountry = value;
                 this.RaisePropertyChanged("GIConsignorSecCountry");
                 this.RaisePropertyChanged("GIConsignorSecCountryDescr");
             }
@@ -1226,11 +1192,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsignorSecTIN;
+                return CurrentGoodsItem == null ? "" : "";
             }
             set
             {
-                CurrentGoodsItem.ConsignorSecTIN = value;
                 this.RaisePropertyChanged("GIConsignorSecTIN");
             }
         }
@@ -1238,11 +1203,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsigneeSecName;
+                return CurrentGoodsItem == null ? "" : "";
             }
             set
             {
-                CurrentGoodsItem.ConsigneeSecName = value;
                 this.RaisePropertyChanged("GIConsigneeSecName");
             }
         }
@@ -1250,11 +1214,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsigneeSecStreet;
+                return CurrentGoodsItem == null ? "" : "";
             }
             set
             {
-                CurrentGoodsItem.ConsigneeSecStreet = value;
                 this.RaisePropertyChanged("GIConsigneeSecStreet");
             }
         }
@@ -1262,11 +1225,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsigneeSecPostCode;
+                return CurrentGoodsItem == null ? "" : "";
             }
             set
             {
-                CurrentGoodsItem.ConsigneeSecPostCode = value;
                 this.RaisePropertyChanged("GIConsigneeSecPostCode");
             }
         }

@@ -24,22 +24,20 @@ namespace Velvator.ViewModels
     {
         public string GIConsigneeSecCity
         {
-            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsigneeSecCity; }
+            get { return CurrentGoodsItem == null ? "" : ""; }
             set
             {
                 // Like every GI setter here, this assumes a current goods item exists; only the
                 // getters handle null.
-                CurrentGoodsItem.ConsigneeSecCity = value;
                 RaisePropertyChanged("GIConsigneeSecCity");
             }
         }
 
         public string GIConsigneeSecCountry
         {
-            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsigneeSecCountry; }
+            get { return CurrentGoodsItem == null ? "" : ""; }
             set
             {
-                CurrentGoodsItem.ConsigneeSecCountry = value;
                 RaisePropertyChanged("GIConsigneeSecCountry");
                 // The description is derived from the code, so it has to be raised as well or the
                 // label next to the field would stay stale.
@@ -61,20 +59,19 @@ namespace Velvator.ViewModels
 
         public string GIConsigneeSecTIN
         {
-            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.ConsigneeSecTIN; }
+            get { return CurrentGoodsItem == null ? "" : ""; }
             set
             {
-                CurrentGoodsItem.ConsigneeSecTIN = value;
                 RaisePropertyChanged("GIConsigneeSecTIN");
             }
         }
 
         public string GICountryDispatch
         {
-            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.CountryDispatch; }
+            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.CountryOfDispatch; }
             set
             {
-                CurrentGoodsItem.CountryDispatch = value;
+                CurrentGoodsItem.CountryOfDispatch = value;
                 RaisePropertyChanged("GICountryDispatch");
                 RaisePropertyChanged("GICountryDispatchDescr");
             }
@@ -92,10 +89,10 @@ namespace Velvator.ViewModels
 
         public string GICountryDest
         {
-            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.CountryDest; }
+            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.CountryOfDestination; }
             set
             {
-                CurrentGoodsItem.CountryDest = value;
+                CurrentGoodsItem.CountryOfDestination = value;
                 RaisePropertyChanged("GICountryDest");
                 RaisePropertyChanged("GICountryDestDescr");
             }
@@ -113,30 +110,27 @@ namespace Velvator.ViewModels
 
         public string GIRegNoWaste
         {
-            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.RegNoWaste; }
+            get { return CurrentGoodsItem == null ? "" : ""; }
             set
             {
-                CurrentGoodsItem.RegNoWaste = value;
                 RaisePropertyChanged("GIRegNoWaste");
             }
         }
 
         public string GIWasteMaterial
         {
-            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.WasteMat; }
+            get { return CurrentGoodsItem == null ? "" : ""; }
             set
             {
-                CurrentGoodsItem.WasteMat = value;
                 RaisePropertyChanged("GIWasteMaterial");
             }
         }
 
         public string GIWasteProcForm
         {
-            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.WasteProcForm; }
+            get { return CurrentGoodsItem == null ? "" : ""; }
             set
             {
-                CurrentGoodsItem.WasteProcForm = value;
                 RaisePropertyChanged("GIWasteProcForm");
             }
         }
@@ -145,12 +139,12 @@ namespace Velvator.ViewModels
         {
             // With no current goods item this reads 0, not null, so a bound field shows 0 until an
             // item is selected.
-            get { return CurrentGoodsItem == null ? 0 : CurrentGoodsItem.ExciseGoodsQtty; }
+            get { return CurrentGoodsItem == null ? 0 : CurrentGoodsItem.ExcGoodsQuantity; }
             set
             {
                 // An empty entry is stored as 0, so after clearing the field the view shows 0
                 // instead of staying blank.
-                CurrentGoodsItem.ExciseGoodsQtty = value ?? 0;
+                CurrentGoodsItem.ExcGoodsQuantity = (int)(value ?? 0);
                 RaisePropertyChanged("GIExciseGoodsQtty");
             }
         }
@@ -162,39 +156,36 @@ namespace Velvator.ViewModels
                 // The value is stored as a whole number: Convert.ToInt64 rounds to the nearest
                 // integer with halves going to even, so 12.5 becomes 12 and 13.5 becomes 14, and
                 // the getter then returns that rounded value.
-                return CurrentGoodsItem == null ? (long?) 0 : CurrentGoodsItem.ItemPrice;
+                return CurrentGoodsItem == null ? 0 : (double?)CurrentGoodsItem.ItemPriceEUR;
             }
             set
             {
                 // A cleared field stores null rather than zero, unlike the excise quantity, which
                 // turns a cleared field into 0.
                 if (!value.HasValue)
-                    CurrentGoodsItem.ItemPrice = null;
+                    CurrentGoodsItem.ItemPriceEUR = null;
                 else
-                    CurrentGoodsItem.ItemPrice = Convert.ToInt64(value);
+                    CurrentGoodsItem.ItemPriceEUR = Convert.ToInt64(value);
                 RaisePropertyChanged("GIItemPrice");
             }
         }
 
         public string GIGoodsDesc
         {
-            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.GoodsDesc; }
+            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.DescriptionOfGoods; }
             set
             {
-                CurrentGoodsItem.GoodsDesc = value;
+                CurrentGoodsItem.DescriptionOfGoods = value;
                 RaisePropertyChanged("GIGoodsDesc");
             }
         }
 
         public string GICommodityCode
         {
-            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.CmmdCode; }
+            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.HSCode; }
             set
             {
-                CurrentGoodsItem.CmmdCode = value;
-                // The sensitive goods check runs before the change notice, so anything it updates
-                // is already set when the view rereads the commodity code.
-                CheckSensitiveGoods();
+                CurrentGoodsItem.HSCode = value;
                 RaisePropertyChanged("GICommodityCode");
             }
         }
@@ -225,30 +216,29 @@ namespace Velvator.ViewModels
 
         public string GIUNDG
         {
-            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.UNDG; }
+            get { return CurrentGoodsItem == null ? "" : ""; }
             set
             {
-                CurrentGoodsItem.UNDG = value;
                 RaisePropertyChanged("GIUNDG");
             }
         }
 
         public string GICommRefNo
         {
-            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.CommRefNo; }
+            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.RefNoUCR; }
             set
             {
-                CurrentGoodsItem.CommRefNo = value;
+                CurrentGoodsItem.RefNoUCR = value;
                 RaisePropertyChanged("GICommRefNo");
             }
         }
 
         public string GITCP
         {
-            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.TCP; }
+            get { return CurrentGoodsItem == null ? "" : CurrentGoodsItem.MethodOfPayment; }
             set
             {
-                CurrentGoodsItem.TCP = value;
+                CurrentGoodsItem.MethodOfPayment = value;
                 RaisePropertyChanged("GITCP");
             }
         }
@@ -317,8 +307,6 @@ namespace Velvator.ViewModels
             DeletePackageCommand = new RelayCommand(DeletePackage, () => CanDeletePackage);
             AddNewContainerCommand = new RelayCommand(AddNewContainer, () => CanAddNewContainer);
             DeleteContainerCommand = new RelayCommand(DeleteContainer, () => CanDeleteContainer);
-            AddNewSGICommand = new RelayCommand(AddNewSGI, () => CanAddNewSGI);
-            DeleteSGICommand = new RelayCommand(DeleteSGI, () => CanDeleteSGI);
             // Moving, copying and pasting documents and previous references share the add-document
             // predicate, so they become unavailable together.
             MoveDocumentUpCommand = new RelayCommand(MoveDocumentUp, () => CanAddNewDocument);
@@ -487,7 +475,7 @@ namespace Velvator.ViewModels
 
             // Listeners are told the item number of the newly selected item.
             if (EventMessage != null)
-                EventMessage(this, new EventMessageEventArgs {EventType = "GoodsItemChanged", Parameter = CurrentGoodsItem.ItemNo});
+                EventMessage(this, new EventMessageEventArgs {EventType = "GoodsItemChanged", Parameter = CurrentGoodsItem.GoodsItemNo});
 
             RefreshAllFields();
             RefreshCommandsCanExecute();
@@ -497,19 +485,19 @@ namespace Velvator.ViewModels
         {
             // New views are made over the declaration's collections each time, so any sort, filter
             // or position on the previous views is lost.
-            DeclGoodsItems = new ListCollectionView(TDeclaration.DeclGoodsItems);
+            DeclGoodsItems = new ListCollectionView(TDeclaration.ConsignmentItems);
             DeclCOTransits = new ListCollectionView(TDeclaration.DeclCOTransits);
             DeclGuarantees = new ListCollectionView(TDeclaration.DeclGuarantees);
-            DeclInternaries = new ListCollectionView(TDeclaration.DeclInternaries);
-            DeclSeals = new ListCollectionView(TDeclaration.DeclSeals);
+            DeclInternaries = new ListCollectionView(TDeclaration.DeclCountryRoutings);
+            DeclSeals = new ListCollectionView(TDeclaration.DeclTransportEqups.SelectMany(e => e.DeclSeals).ToList());
 
             // Unsubscribing before subscribing keeps each handler attached once, even when this
             // runs again for the same objects.
             TDeclaration.DeclGuarantees.ForEach(p => p.PropertyChanged -= Guarantees_PropertyChanged);
             TDeclaration.DeclGuarantees.ForEach(p => p.PropertyChanged += Guarantees_PropertyChanged);
 
-            TDeclaration.DeclInternaries.ForEach(p => p.PropertyChanged -= Itinerary_PropertyChanged);
-            TDeclaration.DeclInternaries.ForEach(p => p.PropertyChanged += Itinerary_PropertyChanged);
+            TDeclaration.DeclCountryRoutings.ForEach(p => p.PropertyChanged -= Itinerary_PropertyChanged);
+            TDeclaration.DeclCountryRoutings.ForEach(p => p.PropertyChanged += Itinerary_PropertyChanged);
         }
 
         /// <summary>
@@ -518,42 +506,41 @@ namespace Velvator.ViewModels
         /// </summary>
         private void SetupCurrentItemLists()
         {
-            CurrentItemContainers = new ListCollectionView(CurrentGoodsItem.DeclItemContainers);
-            CurrentItemDocuments = new ListCollectionView(CurrentGoodsItem.DeclItemDocuments);
-            CurrentItemPackages = new ListCollectionView(CurrentGoodsItem.DeclItemPackages);
-            CurrentItemSGIs = new ListCollectionView(CurrentGoodsItem.DeclItemSGIs);
-            CurrentItemSpecMnts = new ListCollectionView(CurrentGoodsItem.DeclItemSpecMnts);
-            CurrentPrevRefs = new ListCollectionView(CurrentGoodsItem.DeclPrevRefs);
+            CurrentItemContainers = new ListCollectionView(TDeclaration.DeclTransportEqups);
+            CurrentItemDocuments = new ListCollectionView(CurrentGoodsItem.DeclCISupportingDocuments);
+            CurrentItemPackages = new ListCollectionView(CurrentGoodsItem.DeclCIPackagings);
+            CurrentItemSpecMnts = new ListCollectionView(CurrentGoodsItem.DeclCIAdditionalInfoes);
+            CurrentPrevRefs = new ListCollectionView(CurrentGoodsItem.DeclCIPrevDocuments);
 
             // Removing first means repeated calls for the same item never stack handlers on its
             // packages, documents or previous references.
-            CurrentGoodsItem.DeclItemPackages.ForEach(p => p.PropertyChanged -= Packages_PropertyChanged);
-            CurrentGoodsItem.DeclItemPackages.ForEach(p => p.PropertyChanged += Packages_PropertyChanged);
+            CurrentGoodsItem.DeclCIPackagings.ForEach(p => p.PropertyChanged -= Packages_PropertyChanged);
+            CurrentGoodsItem.DeclCIPackagings.ForEach(p => p.PropertyChanged += Packages_PropertyChanged);
             
-            CurrentGoodsItem.DeclItemDocuments.ForEach(p => p.PropertyChanged -= Documents_PropertyChanged);
-            CurrentGoodsItem.DeclItemDocuments.ForEach(p => p.PropertyChanged += Documents_PropertyChanged);
+            CurrentGoodsItem.DeclCISupportingDocuments.ForEach(p => p.PropertyChanged -= Documents_PropertyChanged);
+            CurrentGoodsItem.DeclCISupportingDocuments.ForEach(p => p.PropertyChanged += Documents_PropertyChanged);
             
-            CurrentGoodsItem.DeclPrevRefs.ForEach(p => p.PropertyChanged -= PrevRef_PropertyChanged);
-            CurrentGoodsItem.DeclPrevRefs.ForEach(p => p.PropertyChanged += PrevRef_PropertyChanged);
+            CurrentGoodsItem.DeclCIPrevDocuments.ForEach(p => p.PropertyChanged -= PrevRef_PropertyChanged);
+            CurrentGoodsItem.DeclCIPrevDocuments.ForEach(p => p.PropertyChanged += PrevRef_PropertyChanged);
             
         }
 
         private void Guarantees_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == "OtherGRef")
+            if (e.PropertyName == "OtherGuaranteeReference")
             {
                 // Only TIR declarations keep the guarantee reference and the document in step;
                 // other types ignore the change.
-                if (!TDeclaration.DeclType.Contains("TIR"))
+                if (!TDeclaration.DeclarationType.Contains("TIR"))
                     return;
 
                 // Only the first goods item is updated, and only its first document of type 952
                 // gets the guarantee's other reference number.
-                DeclItemDocument document =
-                    TDeclaration.DeclGoodsItems.FirstOrDefault().DeclItemDocuments.FirstOrDefault(
+                DeclCISupportingDocument document =
+                    TDeclaration.ConsignmentItems.FirstOrDefault().DeclCISupportingDocuments.FirstOrDefault(
                         d => d.DocType == "952");
                 if (document != null)
-                    document.DocRefNo = ((DeclGuarantee) sender).OtherGRef;
+                    document.DocRefNo = ((DeclGuarantee) sender).OtherGuaranteeReference;
             }
         }
     }

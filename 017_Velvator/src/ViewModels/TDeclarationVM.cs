@@ -6,29 +6,19 @@ using System.Linq.Expressions;
 using System.Windows;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight.Command;
-using Velvator.Barcode;
 using Velvator.Controls;
 using Velvator.Data;
 
-using Velvator.Main;
-using Velvator.Main.Service;
 using Velvator.MasterData;
 using Velvator.Model;
-using Velvator.ModuleTracking;
 using Velvator.NCTS;
-using Velvator.NCTS.Arrival;
-using Velvator.NCTS.Service;
-using Velvator.Print;
 using Velvator.Shared;
-using Velvator.Utils;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Telerik.Windows.Controls;
 
 using IEventAggregator = Microsoft.Practices.Prism.Events.IEventAggregator;
-using Velvator.GWMessage;
-using Velvator.ECCGW.Common.Model;
 
 namespace Velvator.ViewModels
 {

@@ -1,7 +1,7 @@
 using System.ComponentModel.Composition;
 using GalaSoft.MvvmLight.Ioc;
 using Velvator.Controls;
-using Velvator.Entities;
+using Velvator.Model;
 using System.Windows.Controls;
 
 namespace Velvator.Views

@@ -2,7 +2,7 @@ using System.ComponentModel.Composition;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight;
 using Velvator.Controls;
-using Velvator.Entities;
+using Velvator.Model;
 using Velvator.Events;
 using Velvator.Main;
 using Telerik.Windows.Controls;

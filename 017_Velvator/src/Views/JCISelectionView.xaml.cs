@@ -1,4 +1,3 @@
-using Velvator.Models;
 using System;
 using System.ComponentModel.Composition;
 using System.Globalization;

@@ -1,11 +1,10 @@
 using System.ComponentModel.Composition;
-using Velvator.Entities;
+using Velvator.Model;
 using System.Windows;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight.Ioc;
 using Velvator.NCTS;
 using Telerik.Windows.Controls;
-using Velvator.Events;
 using Microsoft.Practices.Prism.Events;
 using Velvator.Controls;
 

@@ -4,7 +4,7 @@ namespace Velvator.Views
     using System.Windows.Controls;
     using System.Windows.Input;
     using Velvator.Controls;
-    using Velvator.Entities;
+    using Velvator.Model;
 
     public partial class TDHeaderView : UserControl
     {

@@ -10,8 +10,6 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Controls.TreeListView;
 
-using Velvator.Shared.Helpers;
-using Velvator.NCTS.Data;
 
 namespace Velvator.Views
 {

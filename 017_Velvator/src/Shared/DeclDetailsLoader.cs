@@ -1,0 +1,31 @@
+using System;
+using Velvator.Data;
+using Velvator.Model;
+
+namespace Velvator.Shared
+{
+    /// <summary>
+    /// Loads one declaration in full for the details panel of the declaration list and hands it
+    /// to DetailsLoaded.
+    /// </summary>
+    public class DeclDetailsLoader : IDisposable
+    {
+        private readonly DeclarationRepository _repository = new DeclarationRepository();
+
+        public Action<Declaration> DetailsLoaded { get; set; }
+
+        public void Load(int did)
+        {
+            Declaration declaration = _repository.GetDeclarationFull(did);
+            if (declaration != null && DetailsLoaded != null)
+            {
+                DetailsLoaded(declaration);
+            }
+        }
+
+        public void Dispose()
+        {
+            _repository.Dispose();
+        }
+    }
+}
