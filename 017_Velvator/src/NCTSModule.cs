@@ -26,6 +26,7 @@ namespace Velvator
 
         public void Initialize()
         {
+            this._moduleTracker.RecordModuleInitialized("NCTSModule");
         }
 
     }

@@ -486,9 +486,9 @@ namespace Velvator.Model
                 declaration.ConsignorPostCode = "";
                 declaration.ConsignorID = singleJci.RUB2P1;
 
-                // When there is no register match, the country is "RS" for procedure kind 1. For
-                // any other kind, the TIN itself is written into the country field.
-                declaration.ConsignorCountry = singleJci.CustomsProcedureKind == 1 ? "RS" : singleJci.RUB2P1;
+                // When there is no register match, the country is "RS" for procedure kind 1 and is
+                // left to be entered for any other kind.
+                declaration.ConsignorCountry = singleJci.CustomsProcedureKind == 1 ? "RS" : "";
             }
 
             if (consignee != null)
@@ -507,7 +507,7 @@ namespace Velvator.Model
                 declaration.ConsigneePostCode = "";
                 declaration.ConsigneeCity = "";
                 declaration.ConsigneeID = singleJci.RUB8P1;
-                declaration.ConsigneeCountry = singleJci.CustomsProcedureKind == 1 ? "RS" : singleJci.RUB8P1;
+                declaration.ConsigneeCountry = singleJci.CustomsProcedureKind == 1 ? "RS" : "";
             }
 
             // A missing dispatch country falls back to "RS". The destination is taken as it
@@ -594,7 +594,7 @@ namespace Velvator.Model
                     item.ConsigneePostCode = "";
                     item.ConsigneeCity = "";
                     item.ConsigneeID = jci.RUB8P1;
-                    item.ConsigneeCountry = jci.CustomsProcedureKind == 1 ? "RS" : jci.RUB8P1;
+                    item.ConsigneeCountry = jci.CustomsProcedureKind == 1 ? "RS" : "";
                 }
 
                 item.CountryOfDispatch = string.IsNullOrEmpty(jci.RUB15P2) ? "RS" : jci.RUB15P2;

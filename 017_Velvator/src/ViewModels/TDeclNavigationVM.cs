@@ -197,8 +197,8 @@ namespace Velvator.ViewModels
         #region Commands Implementation
 
         /// <summary>
-        /// An empty status list is published for the "all" entries, in contrast to the
-        /// status-specific entries below.
+        /// An empty status list is published for all departures: the declarations list then
+        /// filters by period only.
         /// </summary>
         private void ShowAllDeparture()
         {
@@ -209,7 +209,7 @@ namespace Velvator.ViewModels
             {
                 DocumentStatuses = new List<string>() { },
                 DocumentType = "01",
-                SelectionTitle = "Deklaracije / Prijem / Sve",
+                SelectionTitle = "Deklaracije / Otprema / Sve",
             });
         }
 
@@ -220,7 +220,7 @@ namespace Velvator.ViewModels
             {
                 DocumentStatuses = new List<string>() { "000" },
                 DocumentType = "01",
-                SelectionTitle = "Deklaracije / Prijem / Priprema",
+                SelectionTitle = "Deklaracije / Otprema / Priprema",
             });
         }
 
@@ -233,7 +233,7 @@ namespace Velvator.ViewModels
             {
                 DocumentStatuses = new List<string>() { "015", "012", "028", "029", "013", "004" },
                 DocumentType = "01",
-                SelectionTitle = "Deklaracije / Prijem / Na obradi",
+                SelectionTitle = "Deklaracije / Otprema / Na obradi",
             });
         }
 
@@ -244,7 +244,7 @@ namespace Velvator.ViewModels
             {
                 DocumentStatuses = new List<string>() { "060" },
                 DocumentType = "01",
-                SelectionTitle = "Deklaracije / Prijem / Kontrola",
+                SelectionTitle = "Deklaracije / Otprema / Kontrola",
             });
         }
 
@@ -255,7 +255,7 @@ namespace Velvator.ViewModels
             {
                 DocumentStatuses = new List<string>() {  "014", "051", "009" },
                 DocumentType = "01",
-                SelectionTitle = "Deklaracije / Prijem / Otkazano",
+                SelectionTitle = "Deklaracije / Otprema / Otkazano",
             });
         }
 
@@ -266,7 +266,7 @@ namespace Velvator.ViewModels
             {
                 DocumentStatuses = new List<string>() { "045" },
                 DocumentType = "01",
-                SelectionTitle = "Deklaracije / Prijem / Razduženo",
+                SelectionTitle = "Deklaracije / Otprema / Razduženo",
             });
         }
         
@@ -277,7 +277,7 @@ namespace Velvator.ViewModels
             {
                 DocumentStatuses = new List<string>() { "906" },
                 DocumentType = "01",
-                SelectionTitle = "Deklaracije / Prijem / Greške",
+                SelectionTitle = "Deklaracije / Otprema / Greške",
             });
         }
 
@@ -286,9 +286,9 @@ namespace Velvator.ViewModels
             NavigateToArrivalsList();
             _eventAggregator.GetEvent<DeclarationNavigationEvent>().Publish(new DeclarationNavigationEventArgs()
             {
-                DocumentStatuses = new List<string>() { },
+                DocumentStatuses = new List<string>() { "000", "007", "043", "044", "025", "100", "906" },
                 DocumentType = "02",
-                SelectionTitle = "Deklaracije / Otprema / Sve",
+                SelectionTitle = "Deklaracije / Prijem / Sve",
             });
         }
 

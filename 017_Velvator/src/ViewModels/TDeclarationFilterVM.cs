@@ -458,8 +458,8 @@ namespace Velvator.ViewModels
             }
             if (!string.IsNullOrEmpty(Position))
             {
-                if (filter == null) filter = d => d.Descr.Contains(Position);
-                else filter = filter.And(d => d.Descr.Contains(Position));
+                if (filter == null) filter = d => d.PositionMark.Contains(Position);
+                else filter = filter.And(d => d.PositionMark.Contains(Position));
             }
             if (!string.IsNullOrEmpty(PrincipalName))
             {

@@ -50,7 +50,7 @@ namespace Velvator.ViewModels
         /// Set only by the navigation event; an empty list means no status filter was chosen, which
         /// LoadDataInternal handles as its own case.
         /// </summary>
-        private List<string> _selectedStatuses;
+        private List<string> _selectedStatuses = new List<string>();
         /// <summary>
         /// Created on first use and then kept, so the filter dialog reopens with the user's
         /// previous filter values.
@@ -347,13 +347,12 @@ namespace Velvator.ViewModels
         }
 
         /// <summary>
-        /// DateTo stays fixed and DateFrom is moved back by DatePeriod days. With DateTo at day D
-        /// 23:59:59 and DatePeriod 7, DateFrom becomes D-7 at 23:59:59, so day D-7 itself is mostly
-        /// excluded.
+        /// DateTo stays fixed and DateFrom is moved back by DatePeriod days, from the start of that
+        /// day.
         /// </summary>
         private void SetUpPeriod()
         {
-            DateFrom = DateTo.AddDays(-DatePeriod);
+            DateFrom = DateTo.AddDays(-DatePeriod).Date;
             LoadDataInternal();
         }
 
@@ -841,7 +840,7 @@ namespace Velvator.ViewModels
                     // If the list is empty or shrank below the saved index, the last row is
                     // selected instead. Otherwise the saved index is reused, which can point to a
                     // different declaration after the reload.
-                    if (Declarations.Count == 0 || currentIndex > Declarations.Count)
+                    if (Declarations.Count == 0 || currentIndex >= Declarations.Count)
                     {
                         Declarations.MoveCurrentToLast();
                     }
@@ -1011,7 +1010,7 @@ namespace Velvator.ViewModels
                 Declarations.Remove(CurrentDeclaration);
                 // Same repositioning rule as after a reload: an empty list or an index past the
                 // end selects the last row.
-                if (Declarations.Count == 0 || currentIndex > Declarations.Count)
+                if (Declarations.Count == 0 || currentIndex >= Declarations.Count)
                 {
                     Declarations.MoveCurrentToLast();
                 }
