@@ -106,6 +106,7 @@ namespace Velvator.ViewModels
             // adding is.
             AddNewHCCommand = new RelayCommand(AddNewConsignmentItem, () => CanAddNewItem, false);
             DeleteHCCommand = new RelayCommand(DeleteItem, () => CanDeleteItem, false);
+            SaveCommand = new RelayCommand(Save, false);
             CalculateCommand = new RelayCommand(Calculate, false);
             PrintCommand = new RelayCommand(Print, false);
 
@@ -251,9 +252,12 @@ namespace Velvator.ViewModels
         }
         #endregion
 
+        /// <summary>
+        /// Starts on the current house consignment of the list, so its items are shown.
+        /// </summary>
         public void LoadData()
         {
-            
+            DeclHouseConsignment = HouseConsignments.CurrentItem as DeclHouseConsignment;
         }
 
         #region HCs tracking
@@ -376,6 +380,9 @@ namespace Velvator.ViewModels
                     return;
                 }
 
+                if (CurrentItem.CIID != 0)
+                    _repository.DeleteConsignmentItem(Declaration.DID, _houseConsignment.DHCID, CurrentItem.CIID);
+                _houseConsignment.DeclConsignmentItems.Remove(CurrentItem);
                 SaveCommand.Execute(null);
                 ConsignmentItems = new ListCollectionView(_houseConsignment.DeclConsignmentItems);
 
@@ -418,7 +425,7 @@ namespace Velvator.ViewModels
             string tableID = (parts.Count() > 1) ? parts[1] : "";
             string columnID = (parts.Count() > 2) ? parts[2] : "";
 
-            ShowTableCodeList(tableID, codeListID, columnID);
+            ShowTableCodeList(codeListID, tableID, columnID);
         }
 
         private void ProcessTableF3(string codelistKey)
@@ -428,7 +435,7 @@ namespace Velvator.ViewModels
             string tableID = (parts.Count() > 1) ? parts[1] : "";
             string columnID = (parts.Count() > 2) ? parts[2] : "";
 
-            ShowCalculator(tableID, codeListID, columnID);
+            ShowCalculator(codeListID, tableID, columnID);
         }
         
         /// <summary>
@@ -537,7 +544,11 @@ namespace Velvator.ViewModels
 
         private void SetCountryDispatch(string codeListType, string code)
         {
-            
+            DeclConsignmentItem item = ConsignmentItems.CurrentItem as DeclConsignmentItem;
+            if (item != null && codeListType == "CountryCodes")
+            {
+                item.CountryOfDispatch = code;
+            }
         }
 
         private void ViewPreviewKeyDown(KeyEventArgsConverted e)
@@ -627,7 +638,6 @@ namespace Velvator.ViewModels
                     // Duty on the converted value. Example: value 1000 with DutyFee 5 gives 1000 *
                     // 0.05 = 50.
                     carina = Convert.ToInt32((vrijCarDug) * (item.DutyFee / nominalCoef));
-                    UKDug += carina + Convert.ToInt32(item.Excise);
                     UKDug += carina + Convert.ToInt32((vrijCarDug+carina) * (item.VAT / nominalCoef)) + Convert.ToInt32(item.Excise);
                 }
             }
@@ -654,7 +664,20 @@ namespace Velvator.ViewModels
             SaveCommand.Execute(null);
         }
 
-      
+        private void Save()
+        {
+            try
+            {
+                if (EndEdit != null)
+                    EndEdit(this, EventArgs.Empty);
+                _repository.Save();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.GetInnerExceptionMessage(), "Greška", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+        }
+
         private void Print()
         {
             try

@@ -224,7 +224,7 @@ namespace Velvator.ViewModels
             var tableID = codes.Count() > 1 ? codes[1] : "";
             var columnID = codes.Count() > 2 ? codes[2] : "";
 
-            ShowTableCodeList(tableID, codeListType, columnID);
+            ShowTableCodeList(codeListType, tableID, columnID);
         }
 
         private void ShowTableCodeList(string codeListID, string tableID, string columnID)

@@ -257,9 +257,18 @@ namespace Velvator.ViewModels
         private void ShowNextItem() { DeclGoodsItems.MoveCurrentToNext(); }
         private void ShowLastItem() { DeclGoodsItems.MoveCurrentToLast(); }
 
+        /// <summary>
+        /// The goods items by house consignment, with the costs (DeclHouseConsignmentsView); a
+        /// deleted or moved item is shown in the editor at once.
+        /// </summary>
         private void ShowGoodsItems()
         {
-            ShowItems();
+            var hcVM = new DeclHouseConsignmentsVM(TDeclaration, _repository);
+            hcVM.ItemDeleted = () => ResetGoodsItems(0);
+            hcVM.ItemReordered = () => ResetGoodsItems(0);
+            hcVM.LoadData();
+            _uiService.ShowDialogView("DeclHouseConsignmentsView", hcVM, ViewPosition.CenterOnParentView, ViewLayout.FixedSize, this.ViewID, 1000, 600);
+            ResetGoodsItems(0);
         }
         #endregion
 
@@ -601,6 +610,24 @@ namespace Velvator.ViewModels
                 prop.SetValue(this, value, null);
         }
 
+        /// <summary>
+        /// The chosen guarantee's GRN goes into the first reference of the current guarantee.
+        /// </summary>
+        private void ShowGuarantees()
+        {
+            var guarantee = DeclGuarantees == null ? null : DeclGuarantees.CurrentItem as DeclGuarantee;
+            if (guarantee == null) return;
+            var dialogVM = new NCTSGuaranteeSelectionVM();
+            dialogVM.LoadData();
+            dialogVM.GuaranteeSelected = (grn, descr) =>
+            {
+                if (guarantee.DeclGuaranteeReferences.Count == 0)
+                    guarantee.DeclGuaranteeReferences.Add(new DeclGuaranteeReference { DGID = guarantee.DGID, SequenceNumber = 1 });
+                guarantee.DeclGuaranteeReferences.First().GRN = grn;
+            };
+            _uiService.ShowDialogView(ViewNames.NCTSGuaranteeSelectionView, dialogVM, ViewPosition.CenterOnParentView, ViewLayout.FixedSize, this.ViewID, 700, 400);
+        }
+
         private void ShowAuthorizedPlaces(string codelistKey)
         {
             try
@@ -646,6 +673,9 @@ namespace Velvator.ViewModels
                 case Key.F2:
                     ShowCodeList(e.SenderFieldID);
                     break;
+                case Key.F1:
+                    _uiService.ShowDialogView(ViewNames.FieldInfoView, new FieldInfoVM(fieldID), ViewPosition.CenterOnParentView, ViewLayout.FixedSize, this.ViewID);
+                    break;
                 case Key.F4:
                     if (fieldID == "AuthLocation") ShowAuthorizedPlaces(fieldID);
                     else if (fieldID == "SimplProcID") ShowSimplifications(fieldID);
@@ -675,6 +705,10 @@ namespace Velvator.ViewModels
                 else if (table.StartsWith("Guarantee")) AddNewGuarantee();
                 else if (table.StartsWith("COTransit")) AddNewTransitCO();
                 else if (table.StartsWith("Itinerary")) AddNewItinerary();
+            }
+            else if (e.Key == Key.F4 && table.StartsWith("Guarantee"))
+            {
+                ShowGuarantees();
             }
             else if (e.Key == Key.Delete)
             {
@@ -727,12 +761,12 @@ namespace Velvator.ViewModels
         #region Printing, file and messages
         private void Print() { RunListCommand(l => l.PrintDeclarationCommand); }
 
-        private void PrintItems(string reportName)
+        private void PrintItems(string reportName, string dataSourceName, object rows)
         {
             try
             {
                 var printData = new PrintData { ReportName = reportName, ReportFileName = reportName + TDeclaration.LRN };
-                printData.DataSources.Add("declaration", TDeclaration);
+                printData.DataSources.Add(dataSourceName, rows);
                 _uiService.ShowDialogView<PrintVM>("PrintView", new PrintVM { PrintData = printData }, ViewPosition.OwnerCenter, ViewLayout.ShellTab, 800, 0);
             }
             catch (Exception ex)
@@ -741,8 +775,8 @@ namespace Velvator.ViewModels
             }
         }
 
-        private void PrintItemDocuments() { PrintItems("DeclarationDocuments"); }
-        private void PrintPrevRefs() { PrintItems("DeclarationPrevRefs"); }
+        private void PrintItemDocuments() { PrintItems("DeclarationDocuments", "DeclCISupportingDocuments", TDeclaration.ConsignmentItems.SelectMany(i => i.DeclCISupportingDocuments).ToList()); }
+        private void PrintPrevRefs() { PrintItems("DeclarationPrevRefs", "DeclCIPrevDocuments", TDeclaration.ConsignmentItems.SelectMany(i => i.DeclCIPrevDocuments).ToList()); }
 
         /// <summary>
         /// Writes the declaration to an XML file (as the list's export does).
