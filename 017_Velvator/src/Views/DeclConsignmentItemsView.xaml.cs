@@ -49,7 +49,7 @@ namespace Velvator.Views
 
         private void GridMoveToNext()
         {
-            if (gridGoodsItems.Items.CurrentPosition < gridGoodsItems.Items.Count) gridGoodsItems.Items.MoveCurrentToNext();
+            if (gridGoodsItems.Items.CurrentPosition < gridGoodsItems.Items.Count - 1) gridGoodsItems.Items.MoveCurrentToNext();
         }
 
         private void GridMoveToStart() { gridGoodsItems.Items.MoveCurrentToFirst(); }
