@@ -226,7 +226,7 @@ namespace Velvator.ViewModels
             // are bound to the view, so they change on the UI thread.
             if (!DispatcherHelper.UIDispatcher.CheckAccess())
             {
-                DispatcherHelper.UIDispatcher.Invoke(new Action(() => DataExchangeStatusChanged(e)));
+                DispatcherHelper.UIDispatcher.BeginInvoke(new Action(() => DataExchangeStatusChanged(e)));
                 return;
             }
             // Event codes are matched as exact, case-sensitive strings; unknown codes are only
