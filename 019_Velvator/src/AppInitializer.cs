@@ -229,8 +229,17 @@ namespace Velvator
         {
         }
 
+        /// <summary>
+        /// Loads the OnDemand modules found in the catalog; the module manager brings in each
+        /// module's dependencies first.
+        /// </summary>
         private void LoadModules()
         {
+            var catalog = ServiceLocator.Current.GetInstance<IModuleCatalog>();
+            foreach (var module in catalog.Modules.Where(m => m.InitializationMode == InitializationMode.OnDemand).ToList())
+            {
+                _moduleManager.LoadModule(module.ModuleName);
+            }
         }
 
         private void LoadUIData()

@@ -488,6 +488,7 @@ namespace Velvator.ECCGW
             switch (responseType)
             {
                 case "Acknowledgement":
+                case "ACKNOWLEDGEMENT":
                     ProcessAcknowledgement(doc.Descendants("Acknowledgement").FirstOrDefault(), sentMessage);
                     break;
                 case "MESSAGEIDENTIFIERS":
@@ -547,14 +548,14 @@ namespace Velvator.ECCGW
             {
                 GMSACRequest request = repo.GetACRequestFull(requestID);
 
-                // The loop looks up each returned access code against the request's codes. Matches
-                // are found but nothing is written to them.
+                // Each returned access code of the request is marked accepted; SetStatus below
+                // saves it with the request.
                 foreach (XElement acode in messageDoc.Descendants("AccessCodes"))
                 {
                     GMSAccessCode ac = request.GMSAccessCodes.FirstOrDefault(c => c.AccessCode == acode.Element("AccessCode").Value);
                     if (ac != null)
                     {
-
+                        ac.StatusID = 1;
                     }
                 }
 

@@ -95,8 +95,7 @@ namespace Velvator.ECCGW
 
         private void SendData()
         {
-            // "hh" is a 12-hour clock, so 14:05:09 is shown as 02:05:09.
-            SendStatusInfo("SendingData", "Otpočelo je slanje podataka ka carini." + DateTime.Now.ToString("dd.MM.yyyy hh:mm:ss"), "Slanje podataka " + DateTime.Now.ToString("dd.MM.yyyy hh:mm:ss"), null, null, null);
+            SendStatusInfo("SendingData", "Otpočelo je slanje podataka ka carini." + DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss"), "Slanje podataka " + DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss"), null, null, null);
             // Declarations are sent before arrival notices and unloading confirmations, and each
             // group follows the order of its query.
             SendDeclarations();
@@ -1119,8 +1118,11 @@ namespace Velvator.ECCGW
                     GMSAccessCode soughtCode = acr.GMSAccessCodes.FirstOrDefault(ac => ac.AccessCode == acceptedCode.Element("AccessCode").Value);
                     if (soughtCode != null)
                     {
+                        // The code is accepted by customs.
+                        soughtCode.StatusID = 1;
                     }
                 }
+                acrRepository.Save();
             }
         }
         #endregion

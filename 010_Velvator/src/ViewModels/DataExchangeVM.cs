@@ -222,6 +222,13 @@ namespace Velvator.ViewModels
         /// <param name="e">Kod dogadjaja. Unutar BP. Sallje poruku da se radi sa tim kodom</param>
         void DataExchangeStatusChanged(DataExchangeArgs e)
         {
+            // The client publishes on the manager's worker thread: the list and the log change on
+            // the UI thread, in the order the events come.
+            if (!DispatcherHelper.UIDispatcher.CheckAccess())
+            {
+                DispatcherHelper.UIDispatcher.Invoke(new Action(() => DataExchangeStatusChanged(e)));
+                return;
+            }
             // Event codes are matched as exact, case-sensitive strings; unknown codes are only
             // logged.
             switch (e.EventCode)
