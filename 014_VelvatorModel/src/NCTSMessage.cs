@@ -16,6 +16,14 @@ namespace Velvator.Model
     [Serializable]
     public class NCTSMessage : StateTrackingEntity
     {
+        /// <summary>
+        /// MessageStatus values as MessageStatusDescr names them; a stored incoming message has 1.
+        /// </summary>
+        public enum MessageProcessStatus : byte
+        {
+            SentToCustoms = 1
+        }
+
         private int _messageID;
         public int MessageID
         {

@@ -16,8 +16,48 @@ namespace Telerik.Windows.Controls
     {
     }
 
+    /// <summary>
+    /// A tree whose SelectedItem can be set (it selects that root item) and that raises
+    /// SelectionChanged with the newly selected item in AddedItems.
+    /// </summary>
     public class RadTreeView : TreeView
     {
+        public static readonly RoutedEvent SelectionChangedEvent = EventManager.RegisterRoutedEvent(
+            "SelectionChanged", RoutingStrategy.Bubble, typeof(SelectionChangedEventHandler), typeof(RadTreeView));
+
+        public static new readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register(
+            "SelectedItem", typeof(object), typeof(RadTreeView),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnSelectedItemSet));
+
+        public new object SelectedItem
+        {
+            get { return GetValue(SelectedItemProperty); }
+            set { SetValue(SelectedItemProperty, value); }
+        }
+
+        public event SelectionChangedEventHandler SelectionChanged
+        {
+            add { AddHandler(SelectionChangedEvent, value); }
+            remove { RemoveHandler(SelectionChangedEvent, value); }
+        }
+
+        protected override void OnSelectedItemChanged(RoutedPropertyChangedEventArgs<object> e)
+        {
+            base.OnSelectedItemChanged(e);
+            SelectedItem = e.NewValue;
+            RaiseEvent(new SelectionChangedEventArgs(SelectionChangedEvent,
+                e.OldValue == null ? new object[0] : new[] { e.OldValue },
+                e.NewValue == null ? new object[0] : new[] { e.NewValue }));
+        }
+
+        private static void OnSelectedItemSet(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var item = ((RadTreeView)d).ItemContainerGenerator.ContainerFromItem(e.NewValue) as TreeViewItem;
+            if (item != null)
+            {
+                item.IsSelected = true;
+            }
+        }
     }
 
     public class RadMaskedNumericInput : TextBox

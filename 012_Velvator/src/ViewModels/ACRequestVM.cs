@@ -5,7 +5,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Velvator.Shared;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Velvator.Model;
 using Velvator.Data;
 using System.Windows.Data;
@@ -234,7 +234,7 @@ namespace Velvator.ViewModels
 
             ACRequest.RequestID = requestID;
 
-            this.ACRequest.EmpID = AppContext.Current.User.EmpID;
+            this.ACRequest.EmpID = ApplicationContext.Current.User.EmpID;
             // New requests start in status "000", which allows saving and editing codes.
             this.ACRequest.StatusID = "000";
             this.ACRequest.StatusDT = DateTime.Now;
@@ -243,7 +243,7 @@ namespace Velvator.ViewModels
             this.ACRequest.GuaranteeInvalidCode = "";
 
             // The tax number defaults to the current company's.
-            this.ACRequest.PTIN = AppContext.Current.CompanyData.CompanyTIN;
+            this.ACRequest.PTIN = ApplicationContext.Current.CompanyData.CompanyTIN;
 
             // Pronađi trenutno aktivnu garanciju
             GuaranteeViewRepository rep = new GuaranteeViewRepository();
@@ -281,7 +281,7 @@ namespace Velvator.ViewModels
                     OUID = "",
                     Descr = "",
                     ACodeDT = DateTime.Now,
-                    EmpID = AppContext.Current.User.EmpID,
+                    EmpID = ApplicationContext.Current.User.EmpID,
                     StatusID = 0,
                     IRCode = ""
                 };
@@ -339,7 +339,7 @@ namespace Velvator.ViewModels
         {
             try
             {
-                ValidateData();
+                if (!ValidateData()) return;
                 _repository.Save(false);
             }
             catch (Exception ex)

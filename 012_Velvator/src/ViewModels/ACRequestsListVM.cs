@@ -176,9 +176,9 @@ namespace Velvator.ViewModels
                 // for the selected row.
                 Requests.CurrentChanged += Requests_CurrentChanged;
 
-                // If the list is empty, or the saved position lies beyond the new count, the last
+                // If the list is empty, or the saved position lies at or beyond the new count, the last
                 // item is selected instead. On an empty view this leaves no current item.
-                if (Requests.Count == 0 || currPos > Requests.Count)
+                if (Requests.Count == 0 || currPos >= Requests.Count)
                 {
                     Requests.MoveCurrentToLast();
                 }
@@ -374,7 +374,7 @@ namespace Velvator.ViewModels
                         zahtev.Domain = "GMS";
                         zahtev.MessageType = "ND026A";
                         zahtev.MessageStatus = 0;
-                        zahtev.EmpID = AppContext.Current.User.EmpID;
+                        zahtev.EmpID = ApplicationContext.Current.User.EmpID;
                         zahtev.ACRequestID = CurrentRequest.RequestID;
                         zahtev.MessageSource = "01";
 
@@ -384,12 +384,12 @@ namespace Velvator.ViewModels
                         // no such participant exists, and reading ScenarioID then throws, which
                         // the catch below reports.
                         if (msg != null)
-                            scenarioID = msg.MessageParticipants.FirstOrDefault(p => p.CommAuthID == AppContext.Current.GWParameters.CommunicationAuthorizationID).ScenarioID;
+                            scenarioID = msg.MessageParticipants.FirstOrDefault(p => p.CommAuthID == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID).ScenarioID;
 
                         zahtev.MessageParticipants.Add(new MessageParticipant()
                         {
-                            CommAuthID = AppContext.Current.GWParameters.CommunicationAuthorizationID,
-                            OrganizationID = AppContext.Current.CompanyData.CompanyTIN,
+                            CommAuthID = ApplicationContext.Current.GWParameters.CommunicationAuthorizationID,
+                            OrganizationID = ApplicationContext.Current.CompanyData.CompanyTIN,
                             ScenarioID = scenarioID,
                             ReferenceNumber = CurrentRequest.RequestID,
                             AppID = DeclarationApp.GMS,
@@ -401,7 +401,7 @@ namespace Velvator.ViewModels
                         if (msg != null)
                         {
                             // Kopiraj učesnike sa odredišnog carinskog organa
-                            foreach (var p in msg.MessageParticipants.Where(p => p.CommAuthID != AppContext.Current.GWParameters.CommunicationAuthorizationID))
+                            foreach (var p in msg.MessageParticipants.Where(p => p.CommAuthID != ApplicationContext.Current.GWParameters.CommunicationAuthorizationID))
                             {
                                 zahtev.MessageParticipants.Add(new MessageParticipant()
                                 {

@@ -155,7 +155,7 @@ namespace Velvator.ViewModels
                 Guarantees = new ListCollectionView(_repository.GetGuarantees(whereClause));                                
                 // An empty result or a shorter list moves to the last item. For example, old
                 // position 5 with 3 rows moves to index 2. With 0 rows there is no current item.
-                if (Guarantees.Count == 0 || lastPos > Guarantees.Count)
+                if (Guarantees.Count == 0 || lastPos >= Guarantees.Count)
                 {
                     Guarantees.MoveCurrentToLast();
                 }
@@ -250,12 +250,12 @@ namespace Velvator.ViewModels
                     // reference and the SetStatus call below.
                     req.RequestID = iD;
 
-                    req.RequesterTIN = AppContext.Current.CompanyData.CompanyTIN;
+                    req.RequesterTIN = ApplicationContext.Current.CompanyData.CompanyTIN;
                     req.RequesterRole = "principal";
                     req.StatusID = "000";
                     req.StatusDT = DateTime.Now;
 
-                    req.EmpID = AppContext.Current.User.EmpID;
+                    req.EmpID = ApplicationContext.Current.User.EmpID;
 
                     req.GMSGQueries.Add(new GMSGQuery()
                     {
@@ -265,7 +265,7 @@ namespace Velvator.ViewModels
                         QueryType = 1,
                         QueryFrom = DateTime.Now.AddDays(-15),
                         QueryTo = DateTime.Now.AddDays(1),
-                        PrincipalTIN = AppContext.Current.CompanyData.CompanyTIN
+                        PrincipalTIN = ApplicationContext.Current.CompanyData.CompanyTIN
                     });
                     // The request is stored before the message that refers to it by iD is written.
                     reqRepo.Save(false);
@@ -281,15 +281,15 @@ namespace Velvator.ViewModels
                         msg.Version = "1.0";
                         msg.Domain = "GMS";
                         msg.MessageType = "ND034A";
-                        msg.MessageStatus = (byte)MessageStatusEnum.Received;
-                        msg.EmpID = AppContext.Current.User.EmpID;
+                        msg.MessageStatus = 0;
+                        msg.EmpID = ApplicationContext.Current.User.EmpID;
                         msg.GQRequestID = iD;
                         msg.MessageSource = "01"; //GMS
 
                         msg.MessageParticipants.Add(new MessageParticipant()
                         {
-                            CommAuthID = AppContext.Current.GWParameters.CommunicationAuthorizationID,
-                            OrganizationID = AppContext.Current.CompanyData.CompanyTIN,
+                            CommAuthID = ApplicationContext.Current.GWParameters.CommunicationAuthorizationID,
+                            OrganizationID = ApplicationContext.Current.CompanyData.CompanyTIN,
                             ScenarioID = scenarioID,
                             ReferenceNumber = iD,
                             AppID = "",

@@ -120,13 +120,13 @@ namespace Velvator.ViewModels
 
         /// <summary>
         /// This reads and moves the cursor of the Requests view, so it needs a loaded view. The
-        /// setter only selects items that are in the view.
+        /// setter only selects items that are in the view, which holds the repository's GMSGQueryRequest rows.
         /// </summary>
-        public vGMSGQueryRequest CurrentRequest
+        public GMSGQueryRequest CurrentRequest
         {
             get
             {
-                return Requests.CurrentItem as vGMSGQueryRequest;
+                return Requests.CurrentItem as GMSGQueryRequest;
             }
             set
             {
@@ -248,7 +248,7 @@ namespace Velvator.ViewModels
                 // An empty result, or a saved position past the new end, moves the cursor to the
                 // last item. Otherwise the old position is restored. The null check guards the
                 // nullable, but i is never null here.
-                if (this.Requests.Count == 0 || (i!=null && i > this.Requests.Count))
+                if (this.Requests.Count == 0 || (i!=null && i >= this.Requests.Count))
                 {
                     this.Requests.MoveCurrentToLast();
                 } else
@@ -501,19 +501,19 @@ namespace Velvator.ViewModels
                         message.Domain = "GMS";
                         message.MessageType = "ND034A";
                         message.MessageStatus = 0;
-                        message.EmpID = AppContext.Current.User.EmpID;
+                        message.EmpID = ApplicationContext.Current.User.EmpID;
                         message.GQRequestID = CurrentRequest.RequestID;
                         message.MessageSource = "01";
 
                         if (primaryMessage != null)
-                            scenarioID = primaryMessage.MessageParticipants.FirstOrDefault(p => p.CommAuthID == AppContext.Current.GWParameters.CommunicationAuthorizationID).ScenarioID;
+                            scenarioID = primaryMessage.MessageParticipants.FirstOrDefault(p => p.CommAuthID == ApplicationContext.Current.GWParameters.CommunicationAuthorizationID).ScenarioID;
 
                         // Our own participant always comes first. It uses the request ID as the
                         // reference number and empty application fields.
                         message.MessageParticipants.Add(new MessageParticipant
                         {
-                            CommAuthID = AppContext.Current.GWParameters.CommunicationAuthorizationID,
-                            OrganizationID = AppContext.Current.CompanyData.CompanyTIN,
+                            CommAuthID = ApplicationContext.Current.GWParameters.CommunicationAuthorizationID,
+                            OrganizationID = ApplicationContext.Current.CompanyData.CompanyTIN,
                             ScenarioID = scenarioID,
                             ReferenceNumber = CurrentRequest.RequestID,
                             AppID = "",
@@ -528,7 +528,7 @@ namespace Velvator.ViewModels
                             foreach (
                                 var participant in
                                     primaryMessage.MessageParticipants.Where(
-                                        p => p.CommAuthID != AppContext.Current.GWParameters.CommunicationAuthorizationID)
+                                        p => p.CommAuthID != ApplicationContext.Current.GWParameters.CommunicationAuthorizationID)
                                 )
                             {
                                 message.MessageParticipants.Add(new MessageParticipant
@@ -580,7 +580,7 @@ namespace Velvator.ViewModels
                 // This view is not modal and is hidden rather than closed, which lets it stay
                 // attached to the shell.
                 _uiService.ShowView<DataExchangeVM>("DataExchangeView", viewModel, ViewPosition.BottomStatic,
-                    ViewLayout.StretchHorizontal | ViewLayout.StretchBottomEdge, AppContext.Current.ShellViewID,
+                    ViewLayout.StretchHorizontal | ViewLayout.StretchBottomEdge, ApplicationContext.Current.ShellViewID,
                     ViewClosingModeEnum.HideAlways, 0, 0);
             }
             catch (Exception ex)

@@ -4,13 +4,11 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Windows;
 using Velvator.Data;
-using Velvator.Infrastructure.Behaviours;
 using Velvator.Model;
 using Velvator.Shared;
 using Velvator.Views;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.ComponentModel;
-using Velvator.Shared.Contracts;
 using GalaSoft.MvvmLight.Command;
 using System.Windows.Data;
 using System.Xml.Linq;
@@ -70,8 +68,8 @@ namespace Velvator.ViewModels
         public ListCollectionView Usages { get; set; }
 
         /// <summary>
-        /// Setting this raises no change notification. The derived properties below are only
-        /// re-read when bindings refresh.
+        /// Follows the current item of Guarantees; the derived properties below are re-read when
+        /// it changes.
         /// </summary>
         public GuaranteeReference CurrentGuarantee
         {
@@ -283,11 +281,13 @@ namespace Velvator.ViewModels
 
         private void Guarantees_CurrentChanged(object sender, EventArgs e)
         {
-            // Rebuilds the usage view from CurrentGuarantee, not from the view's current item.
+            // The current guarantee follows the grid; its usages and fields are shown anew.
+            CurrentGuarantee = Guarantees.CurrentItem as GuaranteeReference;
             if (CurrentGuarantee != null)
             {
                 Usages = new ListCollectionView(CurrentGuarantee.GuaranteeUsages);
             }
+            RefreshAllFields();
         }
         
         private void Cancel()

@@ -8,7 +8,7 @@ using Velvator.Shared;
 using System.ComponentModel.DataAnnotations;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Velvator.ViewModels
 {
@@ -155,7 +155,7 @@ namespace Velvator.ViewModels
         {
             // A new guarantee starts with status 1, the current user's EmpID and the local time.
             Guarantee = _repository.CreateNew();
-            Guarantee.EmpID = AppContext.Current.User.EmpID;
+            Guarantee.EmpID = ApplicationContext.Current.User.EmpID;
             Guarantee.StatusID = 1;
             Guarantee.StatusDT = DateTime.Now;
         }

@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using System.Windows.Controls;
 using Velvator.Controls;
-using Velvator.Entities;
 
 namespace Velvator.Views
 {

@@ -6,7 +6,7 @@ using GalaSoft.MvvmLight;
 
 namespace Velvator.Views
 {
-    [Export("GQueryRequestsListView", typeof(ACRequestsListView))]
+    [Export("GQueryRequestsListView", typeof(GQueryRequestsListView))]
     [PartCreationPolicy(CreationPolicy.Shared)]
     public partial class GQueryRequestsListView : UserControl
     {

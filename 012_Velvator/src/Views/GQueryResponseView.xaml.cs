@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Windows.Controls;
 using Velvator.Shared;
 using Velvator.Controls;
-using Velvator.Entities;
 using Telerik.Windows.Controls;
 
 namespace Velvator.Views

@@ -2,9 +2,6 @@ using System.ComponentModel.Composition;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight;
 using Velvator.Controls;
-using Velvator.Entities;
-using Velvator.Events;
-using Velvator.Main;
 using Telerik.Windows.Controls;
 
 namespace Velvator.Views
