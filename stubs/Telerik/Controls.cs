@@ -44,7 +44,7 @@ namespace Telerik.Windows.Controls
         protected override void OnSelectedItemChanged(RoutedPropertyChangedEventArgs<object> e)
         {
             base.OnSelectedItemChanged(e);
-            SelectedItem = e.NewValue;
+            SetCurrentValue(SelectedItemProperty, e.NewValue);
             RaiseEvent(new SelectionChangedEventArgs(SelectionChangedEvent,
                 e.OldValue == null ? new object[0] : new[] { e.OldValue },
                 e.NewValue == null ? new object[0] : new[] { e.NewValue }));
