@@ -233,11 +233,11 @@ namespace Velvator.ViewModels
                     i = this.Requests.CurrentPosition;
 
                 // Each reload builds a new view, so the CurrentChanged handler below has to be
-                // attached again. An empty status selection falls back to status "906" only. The
-                // date filter includes both ends of the range.
+                // attached again. An empty status selection (the tree's only node) shows every
+                // status, as in the other GMS lists. The date filter includes both ends of the range.
                 Requests = new ListCollectionView(
                     _repository.GetRequests(r =>
-                        ((_selectedStatuses.Count > 0 && _selectedStatuses.Contains(r.StatusID)) || (_selectedStatuses.Count == 0 && new List<string>() { "906" }.Contains(r.StatusID)))
+                        ((_selectedStatuses.Count > 0 && _selectedStatuses.Contains(r.StatusID)) || _selectedStatuses.Count == 0)
                             && (r.StatusDT >= this.DateFrom && r.StatusDT <= this.DateTo)
                     )
                 );
