@@ -139,7 +139,8 @@ namespace Velvator
 
         /// <summary>
         /// The DBSetup.xml next to the old application wins. The registry and connections.config
-        /// are used only while the connection string is still empty.
+        /// are used only while the connection string is still empty; where neither gives one, the
+        /// "Logistic2007DB" saved in the program's configuration.
         /// </summary>
         private void SetLogistic2007ConnString(string apppath)
         {
@@ -165,7 +166,7 @@ namespace Velvator
                     }
                 }
 
-                if (string.IsNullOrEmpty(ApplicationContext.Current.Logistic2007ConnString))
+                if (ApplicationContext.Current.Logistic2007ConnString == "")
                 {
                     var key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Digital solutions\Velvator CM", false);
                     if (key == null) key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Digital solutions\Velvator CM", false);
@@ -176,6 +177,9 @@ namespace Velvator
                     else ApplicationContext.Current.Logistic2007ConnString = config.Descendants("connectionStrings").FirstOrDefault().Descendants()
                         .FirstOrDefault(d => d.Attribute("name").Value == "VelvatorDatabase").Attributes().FirstOrDefault(a => a.Name == "connectionString").Value.ToString();
                 }
+
+                if (string.IsNullOrEmpty(ApplicationContext.Current.Logistic2007ConnString))
+                    ApplicationContext.Current.Logistic2007ConnString = System.Configuration.ConfigurationManager.ConnectionStrings["Logistic2007DB"]?.ConnectionString;
             }
             catch (Exception ex)
             {

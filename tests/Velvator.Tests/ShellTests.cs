@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -82,12 +83,22 @@ namespace Velvator.Tests
         }
 
         [Fact]
-        public void StartupErrorIsReportedWithoutNavigationAndCompletionLeadsTheHomeGateToDatabaseSetup()
+        public void StartGoesPastMissingLogistic2007SettingsToTheDatabaseCheckAndTheHomeGate()
         {
             var bootstrapper = new HeadlessBootstrapper();
             bootstrapper.Run();
             DispatcherHelper.Initialize();
-            ApplicationContext.Current.DBInitialized = false;
+            ApplicationContext.Current.DBInitialized = true;
+            ApplicationContext.Current.VelvatorDBInitialized = true;
+            ApplicationContext.Current.Logistic2007ConnString = null;
+            // A new machine: neither DBSetup.xml nor the "Velvator CM" key, the program's database
+            // not yet set up, the Logistic 2007 database saved by its setup screen.
+            var strings = ConfigurationManager.ConnectionStrings;
+            typeof(ConfigurationElementCollection).GetField("bReadOnly", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(strings, false);
+            strings.Remove("VelvatorDatabase");
+            strings.Add(new ConnectionStringSettings("VelvatorDatabase", "", "System.Data.SqlClient"));
+            strings.Remove("Logistic2007DB");
+            strings.Add(new ConnectionStringSettings("Logistic2007DB", "Data Source=127.0.0.1,1;Initial Catalog=LM2007;Connect Timeout=1", "System.Data.SqlClient"));
             var shown = new List<object>();
             var regionManager = ServiceLocator.Current.GetInstance<IRegionManager>();
             regionManager.Regions[RegionNames.MainContentRegion] = new Region(view => shown.Add(view));
@@ -100,11 +111,14 @@ namespace Velvator.Tests
             var initializer = new AppInitializer();
             initializer.InitializationCompleted = message => completed.Set();
 
-            // No old-database settings can be found here, so the first step fails.
             initializer.StartInitialization();
             Assert.True(completed.WaitOne(TimeSpan.FromSeconds(30)));
 
-            Assert.StartsWith("Greška pri čitanju ConnString-a!", messages.First());
+            // The saved connection is taken, and both database checks run and find no database.
+            Assert.Equal("Data Source=127.0.0.1,1;Initial Catalog=LM2007;Connect Timeout=1", ApplicationContext.Current.Logistic2007ConnString);
+            Assert.False(ApplicationContext.Current.DBInitialized);
+            Assert.False(ApplicationContext.Current.VelvatorDBInitialized);
+            Assert.DoesNotContain(messages, m => m.StartsWith("Greška pri čitanju ConnString-a!"));
             Assert.Equal("COMPLETED", messages.Last());
             // Only the completion navigates: with no database the home gate shows its setup.
             Assert.Same(bootstrapper.DBSetupView, Assert.Single(shown));
