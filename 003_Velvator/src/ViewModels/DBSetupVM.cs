@@ -295,7 +295,7 @@ namespace Velvator.ViewModels
                 SetupMasterConnString();
 
                 // Both checks are queued and finish after Save returns. CheckDatabase refreshes
-                // command state itself when it succeeds.
+                // command state itself when it succeeds, CheckAdminDB always.
                 CheckDatabase();
                 CheckAdminDB();
 
@@ -397,6 +397,7 @@ namespace Velvator.ViewModels
                     }
                     else { CanAttach = true; }
                 }
+                RefreshCommandsCanExecute();
             }));
         }
         private void LoadDBFileLocations()
