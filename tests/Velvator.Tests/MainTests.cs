@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
+using System.Configuration;
+using System.Reflection;
 using GalaSoft.MvvmLight;
 using Microsoft.Practices.Prism.Events;
 using Velvator.Authentication;
@@ -15,18 +17,17 @@ namespace Velvator.Tests
     public class MainTests
     {
         /// <summary>
-        /// Accepts one user name and password, fails on "kvar" as a database error would.
+        /// Accepts one user name and password, fails on "kvar" as a database error would; the
+        /// logout is the program's own.
         /// </summary>
-        private class OneUserService : IAuthenticationService
+        private class OneUserService : AuthenticationService, IAuthenticationService
         {
-            public Action<IUser> LoginCompleted { get; set; }
-
-            public bool Login(ILoginParameters parameters)
+            public new bool Login(ILoginParameters parameters)
             {
                 return Login(parameters.UserName, parameters.Password);
             }
 
-            public bool Login(string userName, string password)
+            public new bool Login(string userName, string password)
             {
                 if (userName == "kvar")
                 {
@@ -37,11 +38,6 @@ namespace Velvator.Tests
                     return false;
                 }
                 LoginCompleted(new AuthenticatedUser { UserName = "marko", FirstName = "Marko", LastName = "Marković", Roles = new[] { "0000" } });
-                return true;
-            }
-
-            public bool Logout(string username)
-            {
                 return true;
             }
         }
@@ -62,7 +58,7 @@ namespace Velvator.Tests
         }
 
         [Fact]
-        public void LoginTellsTheShellItsOutcomeAndSignsTheUserIn()
+        public void LoginTellsTheShellItsOutcomeAndSignsTheUserInAndLogoutSignsTheUserOut()
         {
             var aggregator = new EventAggregator();
             var outcomes = new List<string>();
@@ -87,6 +83,15 @@ namespace Velvator.Tests
             Assert.Equal("", login.Message);
             Assert.True(ApplicationContext.Current.User.IsAuthenticated);
             Assert.Equal("Marko Marković", ApplicationContext.Current.User.FullName);
+
+            // The program's database is not set up here: the logout's update fails after the
+            // session has ended.
+            var strings = ConfigurationManager.ConnectionStrings;
+            typeof(ConfigurationElementCollection).GetField("bReadOnly", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(strings, false);
+            strings.Remove("VelvatorDatabase");
+            strings.Add(new ConnectionStringSettings("VelvatorDatabase", "", "System.Data.SqlClient"));
+            Assert.ThrowsAny<Exception>(() => ApplicationContext.Current.Authentication.Logout("marko"));
+            Assert.False(ApplicationContext.Current.User.IsAuthenticated);
         }
     }
 }

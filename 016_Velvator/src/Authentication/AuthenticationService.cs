@@ -10,7 +10,8 @@ namespace Velvator.Authentication
 {
     /// <summary>
     /// The program's sign-in service over the user accounts of the database. A successful login
-    /// hands the signed-in user to LoginCompleted, which ApplicationContext wires to its User.
+    /// hands the signed-in user to LoginCompleted, which ApplicationContext wires to its User; a
+    /// logout hands it a user without a name, who is not authenticated.
     /// </summary>
     [Export(typeof(IAuthenticationService))]
     [PartCreationPolicy(CreationPolicy.Shared)]
@@ -56,6 +57,11 @@ namespace Velvator.Authentication
 
         public bool Logout(string username)
         {
+            if (LoginCompleted != null)
+            {
+                LoginCompleted(new AuthenticatedUser());
+            }
+
             using (AuthenticationRepository repository = new AuthenticationRepository())
             {
                 return repository.Logout(username);
