@@ -4,10 +4,13 @@ using System.Linq;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Configuration;
+using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization;
 using GalaSoft.MvvmLight;
 using Microsoft.Practices.Prism.Events;
 using Velvator.Authentication;
+using Velvator.Model;
 using Velvator.Shared;
 using Velvator.ViewModels;
 using Xunit;
@@ -92,6 +95,30 @@ namespace Velvator.Tests
             strings.Add(new ConnectionStringSettings("VelvatorDatabase", "", "System.Data.SqlClient"));
             Assert.ThrowsAny<Exception>(() => ApplicationContext.Current.Authentication.Logout("marko"));
             Assert.False(ApplicationContext.Current.User.IsAuthenticated);
+        }
+
+        [Fact]
+        public void CodeListImportReadsAGuaranteeTypeListKeepingOnlyItsValidRecords()
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, "<GuaranteeTypes>"
+                + "<GuaranteeType>0</GuaranteeType><Description>Oslobođenje</Description><Regime>T</Regime><ValidFrom>2001-01-01</ValidFrom><ValidTo>2999-01-01</ValidTo>"
+                + "<GuaranteeType>1</GuaranteeType><Description>Istekla</Description><ValidFrom>2001-01-01</ValidFrom><ValidTo>2002-01-01</ValidTo>"
+                + "<GuaranteeType>0</GuaranteeType><Description>Ponovljena</Description><ValidFrom>2001-01-01</ValidFrom><ValidTo>2999-01-01</ValidTo>"
+                + "</GuaranteeTypes>");
+            try
+            {
+                // The reading part of "Uvoz šifarnika", past the file dialog; the window is not built.
+                var types = (List<GuaranteeType>)typeof(SettingsVM).GetMethod("LoadGuaranteeTypes", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(FormatterServices.GetUninitializedObject(typeof(SettingsVM)), new object[] { path });
+
+                GuaranteeType type = Assert.Single(types);
+                Assert.Equal(new[] { "0", "Oslobođenje", "T" }, new[] { type.Code, type.Descr, type.Regime });
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }

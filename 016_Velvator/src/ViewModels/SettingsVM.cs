@@ -167,16 +167,56 @@ namespace Velvator.ViewModels
             Application.Current.Shutdown();
 
         }
+        /// <summary>
+        /// Reads the customs-office-role list and the guarantee-type list from the files the user
+        /// picks; a cancelled pick skips that list.
+        /// </summary>
         private void ImportCodeList()
         {
+            try
+            {
+                var openFileDialog = new Microsoft.Win32.OpenFileDialog();
+                openFileDialog.Filter = "xml fajlovi (*.xml)|*.xml|Svi fajlovi (*.*)|*.*";
+                openFileDialog.Title = "Izaberite šifarnik carinarnica sa ulogama";
+                if (openFileDialog.ShowDialog() == true)
+                {
+                    List<COCORole> list = LoadCustomsOfficeRoles(openFileDialog.FileName);
+                    // An empty result writes nothing, so existing stored roles are left untouched.
+                    if (list.Count > 0)
+                    {
+                        using (CodeListRepository clr = new CodeListRepository())
+                        {
+                            clr.SaveCOCORoles(list);
+                        }
+                    }
+                }
+                openFileDialog.FileName = "";
+                openFileDialog.Title = "Izaberite šifarnik vrsta garancija";
+                if (openFileDialog.ShowDialog() == true)
+                {
+                    List<GuaranteeType> list = LoadGuaranteeTypes(openFileDialog.FileName);
+                    if (list.Count > 0)
+                    {
+                        using (CodeListRepository clr = new CodeListRepository())
+                        {
+                            clr.SaveGuaranteeTypes(list);
+                        }
+                    }
+                }
+                MessageBox.Show("Uvoz šifarnika je završen!", "Info", MessageBoxButton.OK, MessageBoxImage.Information);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Greška", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
-        private void LoadCustomsOfficeRoles() 
+        private List<COCORole> LoadCustomsOfficeRoles(string path) 
         { 
             List<COCORole> newlist = new List<COCORole>(); 
             COCORole newItem = new COCORole();
             // The whole file is loaded into memory. A missing file or malformed XML throws out of
-            // this method, because nothing here catches it.
-            XDocument myDoc = XDocument.Load("D:\\\\Deljeni\\\\NCTS\\\\Sifarnici\\\\CustomsOfficeWithRole.xml");
+            // this method to ImportCodeList, which shows the message.
+            XDocument myDoc = XDocument.Load(path);
             // This walks the children of the root element. A document with no root makes
             // FirstOrDefault return null and throws.
             foreach (XElement element in myDoc.Elements().FirstOrDefault().Elements())
@@ -210,15 +250,7 @@ namespace Velvator.ViewModels
                                   where i.ValidFrom < DateTime.Now
                                   & i.ValidTo > DateTime.Now
                                   select i).ToList();
-
-            // An empty result writes nothing, so existing stored roles are left untouched.
-            if (list.Count > 0)
-	        {
-                using (CodeListRepository clr = new CodeListRepository())
-                {
-                    clr.SaveCOCORoles(list);
-                }
-	        }
+            return list;
         }
         /// <summary>
         /// Each call fills at most one field of the record. Elements with any other name are
@@ -248,11 +280,60 @@ namespace Velvator.ViewModels
             }
         }
 
-        private void LoadGuaranteeTypes()
+        /// <summary>
+        /// The same flat form as the customs-office-role list: each GUARANTEETYPE element starts a
+        /// record, and the siblings up to the next one hold its fields.
+        /// </summary>
+        private List<GuaranteeType> LoadGuaranteeTypes(string path)
         {
+            List<GuaranteeType> newlist = new List<GuaranteeType>();
+            GuaranteeType newItem = new GuaranteeType();
+            XDocument myDoc = XDocument.Load(path);
+            foreach (XElement element in myDoc.Elements().FirstOrDefault().Elements())
+            {
+                if (element.Name.ToString().ToUpper() == "GUARANTEETYPE")
+                {
+                    newItem = new GuaranteeType() { Code = element.Value.ToString() };
+
+                    System.Xml.Linq.XNode nextnode = element.NextNode;
+                    while (nextnode != null && (nextnode as XElement).Name.ToString().ToUpper() != "GUARANTEETYPE")
+                    {
+                        AddNextGTypeNodeValue(nextnode, newItem);
+                        nextnode = nextnode.NextNode;
+                    }
+                    // Kept while currently valid and its code is not already in the list.
+                    if (newItem.ValidFrom < DateTime.Now & newItem.ValidTo > DateTime.Now
+                        & !newlist.Any(i => i.Code == newItem.Code))
+                    {
+                        newlist.Add(newItem);
+                    }
+                }
+            }
+            return newlist;
         }
         private void AddNextGTypeNodeValue(System.Xml.Linq.XNode nextnode, GuaranteeType cl)
         {
+            XElement el = nextnode as XElement;
+            if (el.Name.ToString().ToUpper() == "VALIDFROM")
+            {
+                DateTime vFrom;
+                DateTime.TryParse(el.Value.ToString(), out vFrom);
+                cl.ValidFrom = vFrom;
+            }
+            if (el.Name.ToString().ToUpper() == "VALIDTO")
+            {
+                DateTime vTo;
+                DateTime.TryParse(el.Value.ToString(), out vTo);
+                cl.ValidTo = vTo;
+            }
+            if (el.Name.ToString().ToUpper() == "DESCRIPTION")
+            {
+                cl.Descr = el.Value.ToString();
+            }
+            if (el.Name.ToString().ToUpper() == "REGIME")
+            {
+                cl.Regime = el.Value.ToString();
+            }
         }
         
 
