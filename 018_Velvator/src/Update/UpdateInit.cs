@@ -251,6 +251,12 @@ namespace Velvator.Update
 
         private void _backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // An exception that escaped the update sends no end message: it is reported as an
+            // abort instead.
+            if (e.Error != null)
+            {
+                Abort(e.Error.Message);
+            }
         }
 
         private void _backgroundWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
