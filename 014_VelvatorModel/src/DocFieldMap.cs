@@ -24,7 +24,7 @@ namespace Velvator.Model
                 .IsRequired();
 
             // Table & Column Mappings
-            this.ToTable("DocField");
+            this.ToTable("DocFields");
             this.Property(t => t.FieldID).HasColumnName("FieldID");
             this.Property(t => t.DocID).HasColumnName("DocID");
             this.Property(t => t.FieldName).HasColumnName("FieldName");

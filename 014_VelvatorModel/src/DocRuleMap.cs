@@ -18,7 +18,7 @@ namespace Velvator.Model
                 .IsRequired();
 
             // Table & Column Mappings
-            this.ToTable("DocRule");
+            this.ToTable("DocRules");
             this.Property(t => t.RuleCode).HasColumnName("RuleCode");
             this.Property(t => t.RuleDomain).HasColumnName("RuleDomain");
             this.Property(t => t.RuleDescrOrig).HasColumnName("RuleDescrOrig");

@@ -18,7 +18,7 @@ namespace Velvator.Model
                 .IsRequired();
 
             // Table & Column Mappings
-            this.ToTable("SensitiveGoods");
+            this.ToTable("SensitiveGood");
             this.Property(t => t.Tariff).HasColumnName("Tariff");
             this.Property(t => t.Descr).HasColumnName("Descr");
             this.Property(t => t.Code).HasColumnName("SGCode");
