@@ -3,9 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
+using System.Configuration;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using GalaSoft.MvvmLight;
 using Microsoft.Practices.Prism.Events;
 using Velvator.Authentication;
+using Velvator.Model;
 using Velvator.Shared;
 using Velvator.ViewModels;
 using Xunit;
@@ -15,18 +20,17 @@ namespace Velvator.Tests
     public class MainTests
     {
         /// <summary>
-        /// Accepts one user name and password, fails on "kvar" as a database error would.
+        /// Accepts one user name and password, fails on "kvar" as a database error would; the
+        /// logout is the program's own.
         /// </summary>
-        private class OneUserService : IAuthenticationService
+        private class OneUserService : AuthenticationService, IAuthenticationService
         {
-            public Action<IUser> LoginCompleted { get; set; }
-
-            public bool Login(ILoginParameters parameters)
+            public new bool Login(ILoginParameters parameters)
             {
                 return Login(parameters.UserName, parameters.Password);
             }
 
-            public bool Login(string userName, string password)
+            public new bool Login(string userName, string password)
             {
                 if (userName == "kvar")
                 {
@@ -37,11 +41,6 @@ namespace Velvator.Tests
                     return false;
                 }
                 LoginCompleted(new AuthenticatedUser { UserName = "marko", FirstName = "Marko", LastName = "Marković", Roles = new[] { "0000" } });
-                return true;
-            }
-
-            public bool Logout(string username)
-            {
                 return true;
             }
         }
@@ -62,7 +61,7 @@ namespace Velvator.Tests
         }
 
         [Fact]
-        public void LoginTellsTheShellItsOutcomeAndSignsTheUserIn()
+        public void LoginTellsTheShellItsOutcomeAndSignsTheUserInAndLogoutSignsTheUserOut()
         {
             var aggregator = new EventAggregator();
             var outcomes = new List<string>();
@@ -87,6 +86,39 @@ namespace Velvator.Tests
             Assert.Equal("", login.Message);
             Assert.True(ApplicationContext.Current.User.IsAuthenticated);
             Assert.Equal("Marko Marković", ApplicationContext.Current.User.FullName);
+
+            // The program's database is not set up here: the logout's update fails after the
+            // session has ended.
+            var strings = ConfigurationManager.ConnectionStrings;
+            typeof(ConfigurationElementCollection).GetField("bReadOnly", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(strings, false);
+            strings.Remove("VelvatorDatabase");
+            strings.Add(new ConnectionStringSettings("VelvatorDatabase", "", "System.Data.SqlClient"));
+            Assert.ThrowsAny<Exception>(() => ApplicationContext.Current.Authentication.Logout("marko"));
+            Assert.False(ApplicationContext.Current.User.IsAuthenticated);
+        }
+
+        [Fact]
+        public void CodeListImportReadsAGuaranteeTypeListKeepingOnlyItsValidRecords()
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, "<GuaranteeTypes>"
+                + "<GuaranteeType>0</GuaranteeType><Description>Oslobođenje</Description><Regime>T</Regime><ValidFrom>2001-01-01</ValidFrom><ValidTo>2999-01-01</ValidTo>"
+                + "<GuaranteeType>1</GuaranteeType><Description>Istekla</Description><ValidFrom>2001-01-01</ValidFrom><ValidTo>2002-01-01</ValidTo>"
+                + "<GuaranteeType>0</GuaranteeType><Description>Ponovljena</Description><ValidFrom>2001-01-01</ValidFrom><ValidTo>2999-01-01</ValidTo>"
+                + "</GuaranteeTypes>");
+            try
+            {
+                // The reading part of "Uvoz šifarnika", past the file dialog; the window is not built.
+                var types = (List<GuaranteeType>)typeof(SettingsVM).GetMethod("LoadGuaranteeTypes", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(FormatterServices.GetUninitializedObject(typeof(SettingsVM)), new object[] { path });
+
+                GuaranteeType type = Assert.Single(types);
+                Assert.Equal(new[] { "0", "Oslobođenje", "T" }, new[] { type.Code, type.Descr, type.Regime });
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }
