@@ -1,13 +1,19 @@
 namespace Velvator.Shared
 {
     /// <summary>
-    /// A document's status is the number of the last message type it reached: "ND026A" gives "026".
+    /// A declaration's status is the number of the NCTS message that set it: "ND013A" gives "013"
+    /// and back (as NCTSClient sets the statuses of the messages it receives).
     /// </summary>
     public static class DeclarationStatusNom
     {
         public static string GetStatusForType(string messageType)
         {
             return messageType.Substring(2, 3);
+        }
+
+        public static string GetTypeForStatus(string status)
+        {
+            return "ND" + status + "A";
         }
     }
 }
