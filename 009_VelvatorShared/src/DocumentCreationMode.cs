@@ -16,17 +16,6 @@ namespace Velvator.Shared
         /// <summary>
         /// A new declaration that takes its data from an existing one whose type changes.
         /// </summary>
-        DeclarationTypeChange,
-
-        // The names under which the declaration factory and its callers ask for the modes above.
-        NewCreation = New,
-        Normal = New,
-        CopyExisting = Copy,
-        LoadFromDatabase = Load,
-        Edit = Load,
-        Refresh = Load,
-        LoadFromZIP = Deserialize,
-        Import = Deserialize,
-        LoadFromND015 = DraftND015
+        DeclarationTypeChange
     }
 }

@@ -55,15 +55,16 @@ namespace Velvator.Model
         {
             switch (_creationMode)
             {
-                case DocumentCreationMode.NewCreation:
+                case DocumentCreationMode.New:
                     return CreateNewDeclaration();
-                case DocumentCreationMode.CopyExisting:
+                case DocumentCreationMode.Copy:
+                case DocumentCreationMode.DeclarationTypeChange:
                     return CopyDeclaration();
-                case DocumentCreationMode.LoadFromDatabase:
+                case DocumentCreationMode.Load:
                     return LoadDeclaration();
-                case DocumentCreationMode.LoadFromZIP:
+                case DocumentCreationMode.Deserialize:
                     return DeserializeDeclaration();
-                case DocumentCreationMode.LoadFromND015:
+                case DocumentCreationMode.DraftND015:
                     return CreateNewDeclarationFromND015();
 
                 default:
@@ -75,9 +76,9 @@ namespace Velvator.Model
         {
             switch (_creationMode)
             {
-                case DocumentCreationMode.NewCreation:
+                case DocumentCreationMode.New:
                     // Declarations built from export declarations are supported only in the
-                    // NewCreation mode.
+                    // New mode.
                     return CreateDeclarationFromJCI(jcis, singleItem);
                 default:
                     throw new Exception("Način kreiranja deklaracije nije podržan!");

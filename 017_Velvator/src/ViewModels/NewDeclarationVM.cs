@@ -129,7 +129,7 @@ namespace Velvator.ViewModels
         {
             // Import is possible only for a new declaration, not for a type change.
             // SelectImportDataCommand uses this as its CanExecute.
-            get { return _declarationFactory.GetCreationMode() == DocumentCreationMode.Normal; }
+            get { return _declarationFactory.GetCreationMode() == DocumentCreationMode.New; }
         }
 
 		private List<Deklaracija> _selectedJCIs;
@@ -816,7 +816,7 @@ namespace Velvator.ViewModels
                 // gray-list checks below and never blocks.
                 if (item != null && item.StatusID == 2)   // Crna lista
                 {
-                    _validationErrors.Add(propertyName, new List<string>());
+                    if (!_validationErrors.ContainsKey(propertyName)) _validationErrors.Add(propertyName, new List<string>());
                     _validationErrors[propertyName].Add("Partner je na crnoj listi!\r\nNapomena: " + item.Remark);
                 }
 			}

@@ -935,7 +935,7 @@ namespace Velvator.ViewModels
                     if (activeVM == null)
                     {
                         activeVM = new TDeclarationVM();
-                        DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.Edit, CurrentDeclaration.DID);
+                        DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.Load, CurrentDeclaration.DID);
                         activeVM.SetDeclaration(declf.CreateDeclaration());
                         // The new editor is registered with the tracer before its view is shown,
                         // so a later Edit for the same DID finds it.
@@ -1210,7 +1210,7 @@ namespace Velvator.ViewModels
                     {
                         TDeclarationVM newVM = new TDeclarationVM();
                         // Import mode reads a file in the format written by ExportDeclaration.
-                        DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.Import, path);
+                        DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.Deserialize, path);
                         newVM.SetDeclaration(declf.CreateDeclaration());
                         DeclarationTracer.Current.Add(newVM);
                         _uiService.ShowView<TDeclarationVM>("TDeclarationView", newVM, ViewPosition.OwnerCenter, ViewLayout.ShellTab, 940, 100);

@@ -409,7 +409,7 @@ namespace Velvator.ViewModels
 
             // The factory is created while the old repository is still alive, since it reads the
             // current DID first.
-            var factory = new DeclarationFactory(DocumentCreationMode.Refresh, TDeclaration.DID);
+            var factory = new DeclarationFactory(DocumentCreationMode.Load, TDeclaration.DID);
 
             // The old repository is disposed and replaced so the reload does not reuse entities
             // already tracked by the previous one.
