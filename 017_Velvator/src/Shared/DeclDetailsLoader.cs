@@ -6,7 +6,7 @@ namespace Velvator.Shared
 {
     /// <summary>
     /// Loads one declaration in full for the details panel of the declaration list and hands it
-    /// to DetailsLoaded.
+    /// to DetailsLoaded (null when it no longer exists), which ends the panel's loading state.
     /// </summary>
     public class DeclDetailsLoader : IDisposable
     {
@@ -17,7 +17,7 @@ namespace Velvator.Shared
         public void Load(int did)
         {
             Declaration declaration = _repository.GetDeclarationFull(did);
-            if (declaration != null && DetailsLoaded != null)
+            if (DetailsLoaded != null)
             {
                 DetailsLoaded(declaration);
             }

@@ -125,6 +125,8 @@ namespace Velvator.ViewModels
         {
             SaveCommand = new RelayCommand(Save);
             CancelCommand = new RelayCommand(Cancel);
+            ShowCodeListCommand = new RelayCommand<string>(ShowCodeList);
+            FieldKeyDownCommand = new RelayCommand<KeyEventArgsConverted>(FieldKeyDown);
         }
 
         private void Save()

@@ -833,10 +833,6 @@ namespace Velvator.ViewModels
                     {
                         Declarations = new QueryableCollectionView(_repository.GetDeclarations(null, filterCondition));
                     }
-                    // The handler is attached to each new view, because every reload creates a new
-                    // QueryableCollectionView.
-                    Declarations.CurrentChanged += Declarations_CurrentChanged;
-
                     // If the list is empty or shrank below the saved index, the last row is
                     // selected instead. Otherwise the saved index is reused, which can point to a
                     // different declaration after the reload.
@@ -849,9 +845,11 @@ namespace Velvator.ViewModels
                         Declarations.MoveCurrentToPosition(currentIndex);
                     }
 
-                    // The title is set here as well as in the CurrentChanged handler, because the
-                    // count changes even when the current position does not.
-                    SetupDocumentListTitle();
+                    // The handler is attached to each new view, because every reload creates a new
+                    // QueryableCollectionView. It runs once here, because a new view already stands
+                    // on its first row and moving to the same position raises nothing.
+                    Declarations.CurrentChanged += Declarations_CurrentChanged;
+                    Declarations_CurrentChanged(Declarations, EventArgs.Empty);
                 }
                 catch (Exception exc)
                 {
@@ -895,6 +893,9 @@ namespace Velvator.ViewModels
             LoadDeclarationDetails();
 
             SetupDocumentListTitle();
+            RaisePropertyChanged("CurrentDocTitle");
+            PrintDeclarationCommand.RaiseCanExecuteChanged();
+            PrintND045AConfirmationCommand.RaiseCanExecuteChanged();
         }
 
         private void SetupDocumentListTitle()
