@@ -89,7 +89,7 @@ namespace Velvator.Tests
                 new XmlSerializer(typeof(Declaration), Declaration.GetSerializerOverrides()).Serialize(writer, decl);
                 path = TempFile(writer.ToString());
             }
-            Declaration read = new DeclarationFactory(DocumentCreationMode.Import, path).CreateDeclaration();
+            Declaration read = new DeclarationFactory(DocumentCreationMode.Deserialize, path).CreateDeclaration();
             File.Delete(path);
 
             Assert.Equal(new object[] { "24123000252", "T1", "Velvet doo", "RS001", "HR002" },

@@ -1118,8 +1118,11 @@ namespace Velvator.ECCGW
                     GMSAccessCode soughtCode = acr.GMSAccessCodes.FirstOrDefault(ac => ac.AccessCode == acceptedCode.Element("AccessCode").Value);
                     if (soughtCode != null)
                     {
+                        // The code is accepted by customs.
+                        soughtCode.StatusID = 1;
                     }
                 }
+                acrRepository.Save();
             }
         }
         #endregion

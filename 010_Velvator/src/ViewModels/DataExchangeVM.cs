@@ -222,11 +222,11 @@ namespace Velvator.ViewModels
         /// <param name="e">Kod dogadjaja. Unutar BP. Sallje poruku da se radi sa tim kodom</param>
         void DataExchangeStatusChanged(DataExchangeArgs e)
         {
-            // The client publishes from the exchange's worker thread; the collection and the log
-            // are bound to the view, so they change on the UI thread.
+            // The client publishes on the manager's worker thread: the list and the log change on
+            // the UI thread, in the order the events come.
             if (!DispatcherHelper.UIDispatcher.CheckAccess())
             {
-                DispatcherHelper.UIDispatcher.BeginInvoke(new Action(() => DataExchangeStatusChanged(e)));
+                DispatcherHelper.UIDispatcher.Invoke((Delegate)new Action(() => DataExchangeStatusChanged(e)));
                 return;
             }
             // Event codes are matched as exact, case-sensitive strings; unknown codes are only

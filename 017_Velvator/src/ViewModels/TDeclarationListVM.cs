@@ -835,10 +835,6 @@ namespace Velvator.ViewModels
                     {
                         Declarations = new QueryableCollectionView(_repository.GetDeclarations(null, filterCondition));
                     }
-                    // The handler is attached to each new view, because every reload creates a new
-                    // QueryableCollectionView.
-                    Declarations.CurrentChanged += Declarations_CurrentChanged;
-
                     // If the list is empty or shrank below the saved index, the last row is
                     // selected instead. Otherwise the saved index is reused, which can point to a
                     // different declaration after the reload.
@@ -851,9 +847,11 @@ namespace Velvator.ViewModels
                         Declarations.MoveCurrentToPosition(currentIndex);
                     }
 
-                    // The title is set here as well as in the CurrentChanged handler, because the
-                    // count changes even when the current position does not.
-                    SetupDocumentListTitle();
+                    // The handler is attached to each new view, because every reload creates a new
+                    // QueryableCollectionView. It runs once here, because a new view already stands
+                    // on its first row and moving to the same position raises nothing.
+                    Declarations.CurrentChanged += Declarations_CurrentChanged;
+                    Declarations_CurrentChanged(Declarations, EventArgs.Empty);
                 }
                 catch (Exception exc)
                 {
@@ -897,6 +895,9 @@ namespace Velvator.ViewModels
             LoadDeclarationDetails();
 
             SetupDocumentListTitle();
+            RaisePropertyChanged("CurrentDocTitle");
+            PrintDeclarationCommand.RaiseCanExecuteChanged();
+            PrintND045AConfirmationCommand.RaiseCanExecuteChanged();
         }
 
         private void SetupDocumentListTitle()
@@ -937,7 +938,7 @@ namespace Velvator.ViewModels
                     if (activeVM == null)
                     {
                         activeVM = new TDeclarationVM();
-                        DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.Edit, CurrentDeclaration.DID);
+                        DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.Load, CurrentDeclaration.DID);
                         activeVM.SetDeclaration(declf.CreateDeclaration());
                         // The new editor is registered with the tracer before its view is shown,
                         // so a later Edit for the same DID finds it.
@@ -1212,7 +1213,7 @@ namespace Velvator.ViewModels
                     {
                         TDeclarationVM newVM = new TDeclarationVM();
                         // Import mode reads a file in the format written by ExportDeclaration.
-                        DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.Import, path);
+                        DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.Deserialize, path);
                         newVM.SetDeclaration(declf.CreateDeclaration());
                         DeclarationTracer.Current.Add(newVM);
                         _uiService.ShowView<TDeclarationVM>("TDeclarationView", newVM, ViewPosition.OwnerCenter, ViewLayout.ShellTab, 940, 100);
