@@ -1341,10 +1341,12 @@ namespace Velvator.ViewModels
                             MessageBox.Show("Neispravan status!\r\nNe postoji poruka odgovarajućeg tipa i statusa (015/0).", "Upozorenje", MessageBoxButton.OK, MessageBoxImage.Warning);
                             return;
                         }
+                        // A withdrawn declaration (ND015A) goes back to a new one's status.
+                        if (message.MessageType == NCTSMessageTypes.ND015A) status = "000";
                         messageRepository.DeleteMessage(message);
                         // After deletion, the status is taken from the newest remote message that
                         // was sent, identified by the highest MessageID. If there is none, the
-                        // ND013A status is kept.
+                        // fallback status is kept.
                         NCTSMessage message2 = messageRepository.AllIncluding().OrderByDescending(m => m.MessageID).FirstOrDefault(m => m.DID == CurrentDeclaration.DID
                             && m.MessageStatus == (byte)NCTSMessageStatus.MSG_SENT
                             && m.MessageSource == NCTSMessageSources.SOURCE_REMOTE);
