@@ -813,19 +813,22 @@ namespace Velvator.ViewModels
                     if (filterCondition == null)
                     {
                         Expression<Func<vDeclaration, bool>> filter = null;
+                        // The last day of the period counts to its end, also when a date picker
+                        // set it to midnight.
+                        DateTime dateTo = DateTo.Date.AddDays(1);
                         // With no status selected, only statuses 009, 025 and 045 are limited to
                         // the date range. Declarations in every other status are listed no matter
                         // their date.
                         if (_selectedStatuses.Count == 0)
                         {
                             List<string> statuses = new List<string>() { "009", "025", "045" };
-                            filter = d => ((d.DeclDate >= DateFrom && d.DeclDate <= DateTo) || !statuses.Contains(d.StatusID));
+                            filter = d => ((d.DeclDate >= DateFrom && d.DeclDate < dateTo) || !statuses.Contains(d.StatusID));
                         }
                         else
                         {
                             // With statuses selected, both rules apply: the status must match and
                             // the date must be within the range.
-                            filter = d => (_selectedStatuses.Contains(d.StatusID) && (d.DeclDate >= DateFrom && d.DeclDate <= DateTo));
+                            filter = d => (_selectedStatuses.Contains(d.StatusID) && (d.DeclDate >= DateFrom && d.DeclDate < dateTo));
                         }
                         Declarations = new QueryableCollectionView(_repository.GetDeclarations(filter));
                     }
