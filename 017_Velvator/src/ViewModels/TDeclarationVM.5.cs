@@ -263,12 +263,19 @@ namespace Velvator.ViewModels
         /// </summary>
         private void ShowGoodsItems()
         {
-            var hcVM = new DeclHouseConsignmentsVM(TDeclaration, _repository);
-            hcVM.ItemDeleted = () => ResetGoodsItems(0);
-            hcVM.ItemReordered = () => ResetGoodsItems(0);
-            hcVM.LoadData();
-            _uiService.ShowDialogView("DeclHouseConsignmentsView", hcVM, ViewPosition.CenterOnParentView, ViewLayout.FixedSize, this.ViewID, 1000, 600);
-            ResetGoodsItems(0);
+            try
+            {
+                var hcVM = new DeclHouseConsignmentsVM(TDeclaration, _repository);
+                hcVM.ItemDeleted = () => ResetGoodsItems(0);
+                hcVM.ItemReordered = () => ResetGoodsItems(0);
+                hcVM.LoadData();
+                _uiService.ShowDialogView("DeclHouseConsignmentsView", hcVM, ViewPosition.CenterOnParentView, ViewLayout.FixedSize, this.ViewID, 1000, 600);
+                ResetGoodsItems(0);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.GetInnerExceptionMessage(), "Greška", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
         #endregion
 
