@@ -624,15 +624,22 @@ namespace Velvator.ViewModels
         {
             var guarantee = DeclGuarantees == null ? null : DeclGuarantees.CurrentItem as DeclGuarantee;
             if (guarantee == null) return;
-            var dialogVM = new NCTSGuaranteeSelectionVM();
-            dialogVM.LoadData();
-            dialogVM.GuaranteeSelected = (grn, descr) =>
+            try
             {
-                if (guarantee.DeclGuaranteeReferences.Count == 0)
-                    guarantee.DeclGuaranteeReferences.Add(new DeclGuaranteeReference { DGID = guarantee.DGID, SequenceNumber = 1 });
-                guarantee.DeclGuaranteeReferences.First().GRN = grn;
-            };
-            _uiService.ShowDialogView(ViewNames.NCTSGuaranteeSelectionView, dialogVM, ViewPosition.CenterOnParentView, ViewLayout.FixedSize, this.ViewID, 700, 400);
+                var dialogVM = new NCTSGuaranteeSelectionVM();
+                dialogVM.LoadData();
+                dialogVM.GuaranteeSelected = (grn, descr) =>
+                {
+                    if (guarantee.DeclGuaranteeReferences.Count == 0)
+                        guarantee.DeclGuaranteeReferences.Add(new DeclGuaranteeReference { DGID = guarantee.DGID, SequenceNumber = 1 });
+                    guarantee.DeclGuaranteeReferences.First().GRN = grn;
+                };
+                _uiService.ShowDialogView(ViewNames.NCTSGuaranteeSelectionView, dialogVM, ViewPosition.CenterOnParentView, ViewLayout.FixedSize, this.ViewID, 700, 400);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Greška", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
 
         private void ShowAuthorizedPlaces(string codelistKey)
