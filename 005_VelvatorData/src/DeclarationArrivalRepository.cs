@@ -184,6 +184,14 @@ namespace Velvator.Data
             }
         }
 
+        public void DeleteIncident(DeclarationArrivalIncident incident)
+        {
+            // Saves immediately, as DeleteAuthorisation does; the incident's loaded transport
+            // equipment goes with it.
+            _context.DeclarationArrivalIncidents.Remove(incident);
+            _context.SaveChanges();
+        }
+
         public void DeleteAuthorisation(DAAuthorisation dAAuthorisation)
         {
             // Saves immediately, so any other pending changes in the context are written too.

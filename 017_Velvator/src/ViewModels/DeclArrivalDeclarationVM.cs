@@ -1,3 +1,4 @@
+using Velvator.Data;
 using Velvator.Model;
 using Velvator.Shared;
 
@@ -18,9 +19,26 @@ namespace Velvator.ViewModels
             set { _viewName = value; RaisePropertyChanged("ViewName"); }
         }
 
+        /// <summary>
+        /// The MRN of the arrival notice; the declaration is read for it when first shown.
+        /// </summary>
+        public string MRN { get; set; }
+
         public Declaration Declaration
         {
-            get { return _declaration; }
+            get
+            {
+                if (_declaration == null && !string.IsNullOrEmpty(MRN))
+                {
+                    using (var repository = new DeclarationRepository())
+                    {
+                        Declaration declaration = repository.GetDeclarationForMRN(MRN);
+                        if (declaration != null)
+                            _declaration = repository.GetDeclarationFull(declaration.DID);
+                    }
+                }
+                return _declaration;
+            }
             set { _declaration = value; RaisePropertyChanged("Declaration"); }
         }
     }

@@ -137,7 +137,7 @@ namespace Velvator.ViewModels
 
                 // Setting the period moves DateFrom back from the current DateTo and reloads at
                 // once. With a period of 7 and DateTo 23:59:59 on the 10th, DateFrom becomes
-                // 23:59:59 on the 3rd, not midnight.
+                // midnight on the 3rd.
                 SetUpPeriod();
             }
         }
@@ -215,7 +215,7 @@ namespace Velvator.ViewModels
 
         private void SetUpPeriod()
         {
-            DateFrom = DateTo.AddDays(-DatePeriod);
+            DateFrom = DateTo.AddDays(-DatePeriod).Date;
             LoadDataInternal();
         }
 
@@ -252,10 +252,9 @@ namespace Velvator.ViewModels
                 // every view gets its own subscription.
                 ArrivalNotices.CurrentChanged += ArrivalNotices_CurrentChanged;
 
-                // A saved position greater than the new count falls back to the last item. A
-                // position exactly equal to the count is passed to MoveCurrentToPosition, which
-                // places the view after its last item and leaves no current item.
-                if (ArrivalNotices.Count == 0 || prevIndex > ArrivalNotices.Count)
+                // A saved position past the last item (e.g. after the last row was deleted) falls
+                // back to the last item.
+                if (ArrivalNotices.Count == 0 || prevIndex >= ArrivalNotices.Count)
                 {
                     ArrivalNotices.MoveCurrentToLast();
                 }

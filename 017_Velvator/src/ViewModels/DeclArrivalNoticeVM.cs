@@ -76,11 +76,11 @@ namespace Velvator.ViewModels
         /// This is null when the view has no current item. DAEvents must already be built, which
         /// happens in LoadArrivalNotice, before this is read.
         /// </summary>
-        public DAEvent CurrentEvent
+        public DeclarationArrivalIncident CurrentEvent
         {
             get
             {
-                return DAEvents.CurrentItem as DAEvent;
+                return DAEvents.CurrentItem as DeclarationArrivalIncident;
             }
         }
 
@@ -206,7 +206,7 @@ namespace Velvator.ViewModels
             {
                 ArrivalNotice.SimpProcID = value;
                 RaisePropertyChanged("SimpProcID");
-                RaisePropertyChanged("CustomsSubplaceDesination");
+                RaisePropertyChanged("CustomsSubplaceDestination");
             }
         }
 
@@ -368,50 +368,48 @@ namespace Velvator.ViewModels
         /// </summary>
         public string EventPlace
         {
-            get { return (CurrentEvent == null) ? "" : CurrentEvent.Place; }
+            get { return (CurrentEvent == null) ? "" : CurrentEvent.LocationCity; }
             set
             {
-                CurrentEvent.Place = value;
+                CurrentEvent.LocationCity = value;
                 RaisePropertyChanged("EventPlace");
             }
         }
 
         public string EventCountry
         {
-            get { return (CurrentEvent == null) ? "" : CurrentEvent.Country; }
+            get { return (CurrentEvent == null) ? "" : CurrentEvent.LocationCountry; }
             set
             {
-                CurrentEvent.Country = value;
+                CurrentEvent.LocationCountry = value;
                 RaisePropertyChanged("EventCountry");
             }
         }
 
         public bool? EventAReg
         {
-            get { return (CurrentEvent == null) ? null : CurrentEvent.AReg; }
+            get { return (CurrentEvent == null) ? null : (bool?)null; }
             set
             {
-                CurrentEvent.AReg = value;
                 RaisePropertyChanged("EventAReg");
             }
         }
 
         public bool? EventFlag
         {
-            get { return (CurrentEvent == null) ? null : CurrentEvent.Flag; }
+            get { return (CurrentEvent == null) ? null : (bool?)null; }
             set
             {
-                CurrentEvent.Flag = value;
                 RaisePropertyChanged("EventFlag");
             }
         }
 
         public string EventInformation
         {
-            get { return (CurrentEvent == null) ? "" : CurrentEvent.Information; }
+            get { return (CurrentEvent == null) ? "" : CurrentEvent.IncidentText; }
             set
             {
-                CurrentEvent.Information = value;
+                CurrentEvent.IncidentText = value;
                 RaisePropertyChanged("EventInformation");
             }
         }
@@ -420,13 +418,13 @@ namespace Velvator.ViewModels
         {
             // When an event is current, reading needs EndDate to hold a value. Input is parsed the
             // same way as ArrNotificationDate.
-            get { return (CurrentEvent == null) ? "" : CurrentEvent.EndDate.Value.Date.ToString("dd.MM.yyyy"); }
+            get { return (CurrentEvent == null) ? "" : CurrentEvent.EndorsementDate.Value.Date.ToString("dd.MM.yyyy"); }
             set
             {
                 DateTime dt;
                 if (DateTime.TryParse(value + " 00:00", out dt))
                 {
-                    CurrentEvent.EndDate = dt;
+                    CurrentEvent.EndorsementDate = dt;
                     RaisePropertyChanged("EventEndDate");
                 }
             }
@@ -434,67 +432,66 @@ namespace Velvator.ViewModels
         
         public string EventEndAuthority
         {
-            get { return (CurrentEvent == null) ? "" : CurrentEvent.EndAuthority; }
+            get { return (CurrentEvent == null) ? "" : CurrentEvent.EndorsementAuth; }
             set
             {
-                CurrentEvent.EndAuthority = value;
+                CurrentEvent.EndorsementAuth = value;
                 RaisePropertyChanged("EventEndAuthority");
             }
         }
         
         public string EventEndPlace
         {
-            get { return (CurrentEvent == null) ? "" : CurrentEvent.EndPlace; }
+            get { return (CurrentEvent == null) ? "" : CurrentEvent.EndorsementPlace; }
             set
             {
-                CurrentEvent.EndPlace = value;
+                CurrentEvent.EndorsementPlace = value;
                 RaisePropertyChanged("EventEndPlace");
             }
         }
         public string EventEndCountry
         {
-            get { return (CurrentEvent == null) ? "" : CurrentEvent.EndCountry; }
+            get { return (CurrentEvent == null) ? "" : CurrentEvent.EndorsementCountry; }
             set
             {
-                CurrentEvent.EndCountry = value;
+                CurrentEvent.EndorsementCountry = value;
                 RaisePropertyChanged("EventEndCountry");
             }
         }
 
         public int? SealNumber
         {
-            get { return (CurrentEvent == null) ? 0 : CurrentEvent.SealNumber; }
+            get { return (CurrentEvent == null) ? 0 : (int?)null; }
             set
             {
-                CurrentEvent.SealNumber = value;
                 RaisePropertyChanged("SealNumber");
             }
         }
 
         public string TSIdentityMeans
         {
-            get { return (CurrentEvent == null) ? "" : CurrentEvent.TSIdentityMeans; }
+            get { return (CurrentEvent == null) ? "" : CurrentEvent.TSTransportID; }
             set
             {
-                CurrentEvent.TSIdentityMeans = value;
+                CurrentEvent.TSTransportID = value;
                 RaisePropertyChanged("TSIdentityMeans");
             }
         }
         public string TSNationalityMeans
         {
-            get { return (CurrentEvent == null) ? "" : CurrentEvent.TSNationalityMeans; }
+            get { return (CurrentEvent == null) ? "" : CurrentEvent.TSNationality; }
             set
             {
-                CurrentEvent.TSNationalityMeans = value;
+                CurrentEvent.TSNationality = value;
                 RaisePropertyChanged("TSNationalityMeans");
             }
         }
         public int? TSNewTransportMode
         {
-            get { return (CurrentEvent == null) ? 0 : CurrentEvent.TSNewTransportMode; }
+            get { int mode; return (CurrentEvent == null) ? 0 : (int.TryParse(CurrentEvent.TSTransportType, out mode) ? mode : (int?)null); }
             set
             {
-                CurrentEvent.TSNewTransportMode = value;
+                CurrentEvent.TSTransportType = (value == null) ? null : value.ToString();
                 RaisePropertyChanged("TSNewTransportMode");
             }
         }
@@ -502,13 +499,12 @@ namespace Velvator.ViewModels
         public string TSEndDate
         {
             // Same rule as EventEndDate: TSEndDate must hold a value while an event is current.
-            get { return (CurrentEvent == null) ? "" : CurrentEvent.TSEndDate.Value.Date.ToString("dd.MM.yyyy"); }
+            get { return (CurrentEvent == null) ? "" : ""; }
             set
             {
                 DateTime dt;
                 if (DateTime.TryParse(value + " 00:00", out dt))
                 {
-                    CurrentEvent.TSEndDate = dt;
                     RaisePropertyChanged("TSEndDate");
                 }
             }
@@ -516,29 +512,26 @@ namespace Velvator.ViewModels
         
         public string TSEndAuthority
         {
-            get { return (CurrentEvent == null) ? "" : CurrentEvent.TSEndAuthority; }
+            get { return (CurrentEvent == null) ? "" : ""; }
             set
             {
-                CurrentEvent.TSEndAuthority = value;
                 RaisePropertyChanged("TSEndAuthority");
             }
         }
         
         public string TSEndPlace
         {
-            get { return (CurrentEvent == null) ? "" : CurrentEvent.TSEndPlace; }
+            get { return (CurrentEvent == null) ? "" : ""; }
             set
             {
-                CurrentEvent.TSEndPlace = value;
                 RaisePropertyChanged("TSEndPlace");
             }
         }
         public string TSEndCountry
         {
-            get { return (CurrentEvent == null) ? "" : CurrentEvent.TSEndCountry; }
+            get { return (CurrentEvent == null) ? "" : ""; }
             set
             {
-                CurrentEvent.TSEndCountry = value;
                 RaisePropertyChanged("TSEndCountry");
             }
         }
@@ -686,8 +679,8 @@ namespace Velvator.ViewModels
             if (CurrentEvent == null)
                 return;
 
-            CurrentEventSeals = new ListCollectionView(CurrentEvent.DASeals);
-            CurrentEventContainers = new ListCollectionView(CurrentEvent.DAContainers);
+            CurrentEventSeals = new ListCollectionView(CurrentEvent.DAIncidentTransportEquips.SelectMany(e => e.DAIncidentSeals).ToList());
+            CurrentEventContainers = new ListCollectionView(CurrentEvent.DAIncidentTransportEquips);
         }
 
         /// <summary>
@@ -1034,7 +1027,18 @@ namespace Velvator.ViewModels
 
         private void DeleteEvent()
         {
-            
+            try
+            {
+                _repository.DeleteIncident(CurrentEvent);
+                DAEvents.Refresh();
+                SetupEventLists();
+                RefreshAllFields();
+                RefreshCommandsCanExecute();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.GetInnerExceptionMessage(), "Greška", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
 
         private void ShowFirstEvent()

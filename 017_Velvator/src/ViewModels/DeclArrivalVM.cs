@@ -275,7 +275,7 @@ namespace Velvator.ViewModels
                                                                     d.ViewName == "ArrivalDeclSecurityView");
             if (doc == null)
             {
-                doc = new DeclArrivalDeclarationVM();
+                doc = new DeclArrivalDeclarationVM { MRN = MRN };
                 Documents.Add(doc);
             }
 
@@ -298,7 +298,7 @@ namespace Velvator.ViewModels
                                                                     d.ViewName == "ArrivalDeclSecurityView");
             if (doc == null)
             {
-                doc = new DeclArrivalDeclarationVM();
+                doc = new DeclArrivalDeclarationVM { MRN = MRN };
                 Documents.Add(doc);
             }
 
@@ -316,7 +316,7 @@ namespace Velvator.ViewModels
                                                                     d.ViewName == "ArrivalDeclSecurityView");
             if (doc == null)
             {
-                doc = new DeclArrivalDeclarationVM();
+                doc = new DeclArrivalDeclarationVM { MRN = MRN };
                 Documents.Add(doc);
             }
 
@@ -416,6 +416,7 @@ namespace Velvator.ViewModels
 
                 doc.LoadDeclarationUnload(arrivalnoticeVM.ArrivalNotice.DAID);
                 Documents.Add(doc);
+                RefreshCommandsCanExecute();
 
                 IsUnloadVisible = true;
                 ShowUnload();
@@ -479,6 +480,7 @@ namespace Velvator.ViewModels
             // Adding this document makes CanAddUnload false, which disables UnloadCommand for the
             // rest of the case.
             Documents.Add(doc);
+            RefreshCommandsCanExecute();
 
             IsUnloadVisible = true;
             ShowUnload();
