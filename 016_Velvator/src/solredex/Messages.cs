@@ -1,7 +1,7 @@
 namespace Velvator.solredex {
     // The request and response messages that the SELSANIXSoap contract names, beside
-    // ActivateNCTS2Request in Reference.cs. Nothing in the program calls the service, so their
-    // bodies are unknown and the messages carry none.
+    // ActivateNCTS2Request in Reference.cs. Only the arrival authorisation (NCTS) calls the
+    // service: its messages carry the bodies that the call gives and reads; the others carry none.
 
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class TestServiceRequest {
@@ -77,10 +77,48 @@ namespace Velvator.solredex {
 
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class AuthorizeNCTSArrivalNoticeRequest {
+
+        [System.ServiceModel.MessageBodyMemberAttribute(Name="AuthorizeNCTSArrivalNotice", Namespace="http://tempuri.org/", Order=0)]
+        public Velvator.solredex.AuthorizeNCTSArrivalNoticeRequestBody Body;
+
+        public AuthorizeNCTSArrivalNoticeRequest() {
+        }
+
+        public AuthorizeNCTSArrivalNoticeRequest(Velvator.solredex.AuthorizeNCTSArrivalNoticeRequestBody Body) {
+            this.Body = Body;
+        }
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
+    public class AuthorizeNCTSArrivalNoticeRequestBody {
+
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public string mrn;
+
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=1)]
+        public string commAuthID;
+
+        public AuthorizeNCTSArrivalNoticeRequestBody() {
+        }
+
+        public AuthorizeNCTSArrivalNoticeRequestBody(string mrn, string commAuthID) {
+            this.mrn = mrn;
+            this.commAuthID = commAuthID;
+        }
     }
 
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class AuthorizeNCTSArrivalNoticeResponse {
+
+        [System.ServiceModel.MessageBodyMemberAttribute(Name="AuthorizeNCTSArrivalNoticeResponse", Namespace="http://tempuri.org/", Order=0)]
+        public Velvator.solredex.AuthorizeNCTSArrivalNoticeResponseBody Body;
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
+    public class AuthorizeNCTSArrivalNoticeResponseBody {
+
+        [System.Runtime.Serialization.DataMemberAttribute(Order=0)]
+        public int AuthorizeNCTSArrivalNoticeResult;
     }
 
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]

@@ -1,29 +1,28 @@
-using System.Linq;
-using Velvator.Data;
+using System.ServiceModel;
+using Velvator.solredex;
 
 namespace Velvator.Shared
 {
     /// <summary>
-    /// Whether the unloading of an arrival is authorised: 1 when the unloading permission (ND043A)
-    /// for the MRN's arrival notice was received for the given communication authorisation, 0
-    /// otherwise.
+    /// Asks the SELSANIX service (endpoint "solredex.SELSANIXSoap" of the program's configuration)
+    /// whether the arrival notice of the MRN may be sent for the communication authorisation: 1
+    /// when it may, any other value gives the service's reason.
     /// </summary>
     public class ArrivalAuthorizationService
     {
         public int AuthorizeArrivalNoticeMessage(string mrn, string communicationAuthorizationID)
         {
-            using (var arrivals = new DeclarationArrivalRepository())
-            using (var messages = new NCTSMessageRepository())
+            var factory = new ChannelFactory<SELSANIXSoap>("solredex.SELSANIXSoap");
+            try
             {
-                var arrival = arrivals.GetDeclarationArrivalForMRN(mrn);
-                if (arrival == null)
-                {
-                    return 0;
-                }
-                bool authorised = messages.AllIncluding(m => m.MessageParticipants).Any(m => m.DAID == arrival.DAID
-                    && m.MessageType == "ND043A" && m.OperationType == "RECEIVE"
-                    && m.MessageParticipants.Any(p => p.CommAuthID == communicationAuthorizationID));
-                return authorised ? 1 : 0;
+                SELSANIXSoap service = factory.CreateChannel();
+                var response = service.AuthorizeNCTSArrivalNotice(new AuthorizeNCTSArrivalNoticeRequest(
+                    new AuthorizeNCTSArrivalNoticeRequestBody(mrn, communicationAuthorizationID)));
+                return response.Body.AuthorizeNCTSArrivalNoticeResult;
+            }
+            finally
+            {
+                factory.Abort();
             }
         }
     }
