@@ -6,6 +6,7 @@ using Velvator.Model;
 using Velvator.ReferenceData;
 using Velvator.Shared;
 using CommonServiceLocator;
+using Microsoft.Practices.Prism.Events;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
@@ -46,7 +47,7 @@ namespace Velvator.ViewModels
 
         /// <summary>
         /// The commands are created first, then the view service is resolved through the service
-        /// locator. Data exchange starts enabled.
+        /// locator. Data exchange starts enabled and follows the exchange's START and END.
         /// </summary>
         public NonArrivalInfoVM()
             : base()
@@ -55,6 +56,7 @@ namespace Velvator.ViewModels
 
             _uiService = ServiceLocator.Current.GetInstance<IUIViewService>();
             IsDataExchangeEnabled = true;
+            ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<NCTSExchangeProgressEvent>().Subscribe(NCTSExchangeProgressChanged);
         }
 
         #endregion
@@ -77,6 +79,7 @@ namespace Velvator.ViewModels
             CancelUnsentMessageCommand = new RelayCommand(DeleteUnsentMessage);
             ShowCodeListCommand = new RelayCommand<string>(ShowCodeList);
             ShowPartnersCommand = new RelayCommand<string>(ShowPartners);
+            FieldKeyDownCommand = new RelayCommand<KeyEventArgsConverted>(FieldKeyDown);
 
             NCTSExchangeDataCommand = new RelayCommand(NCTSExchangeData);
         }
