@@ -66,9 +66,8 @@ namespace Velvator.Views
 
         private void GridMoveToNext()
         {
-            // Count is one past the last index, so on the last row this still calls
-            // MoveCurrentToNext, and the position can go past the end.
-            if (gridJCIs.Items.CurrentPosition < gridJCIs.Items.Count)
+            // Stops at the last row, so Down on it does not move the current item past the end.
+            if (gridJCIs.Items.CurrentPosition < gridJCIs.Items.Count - 1)
                 gridJCIs.Items.MoveCurrentToNext();
 
         }
