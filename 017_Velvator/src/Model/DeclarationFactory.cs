@@ -55,15 +55,16 @@ namespace Velvator.Model
         {
             switch (_creationMode)
             {
-                case DocumentCreationMode.NewCreation:
+                case DocumentCreationMode.New:
                     return CreateNewDeclaration();
-                case DocumentCreationMode.CopyExisting:
+                case DocumentCreationMode.Copy:
+                case DocumentCreationMode.DeclarationTypeChange:
                     return CopyDeclaration();
-                case DocumentCreationMode.LoadFromDatabase:
+                case DocumentCreationMode.Load:
                     return LoadDeclaration();
-                case DocumentCreationMode.LoadFromZIP:
+                case DocumentCreationMode.Deserialize:
                     return DeserializeDeclaration();
-                case DocumentCreationMode.LoadFromND015:
+                case DocumentCreationMode.DraftND015:
                     return CreateNewDeclarationFromND015();
 
                 default:
@@ -75,9 +76,9 @@ namespace Velvator.Model
         {
             switch (_creationMode)
             {
-                case DocumentCreationMode.NewCreation:
+                case DocumentCreationMode.New:
                     // Declarations built from export declarations are supported only in the
-                    // NewCreation mode.
+                    // New mode.
                     return CreateDeclarationFromJCI(jcis, singleItem);
                 default:
                     throw new Exception("Način kreiranja deklaracije nije podržan!");
@@ -486,9 +487,9 @@ namespace Velvator.Model
                 declaration.ConsignorPostCode = "";
                 declaration.ConsignorID = singleJci.RUB2P1;
 
-                // When there is no register match, the country is "RS" for procedure kind 1. For
-                // any other kind, the TIN itself is written into the country field.
-                declaration.ConsignorCountry = singleJci.CustomsProcedureKind == 1 ? "RS" : singleJci.RUB2P1;
+                // When there is no register match, the country is "RS" for procedure kind 1 and is
+                // left to be entered for any other kind.
+                declaration.ConsignorCountry = singleJci.CustomsProcedureKind == 1 ? "RS" : "";
             }
 
             if (consignee != null)
@@ -507,7 +508,7 @@ namespace Velvator.Model
                 declaration.ConsigneePostCode = "";
                 declaration.ConsigneeCity = "";
                 declaration.ConsigneeID = singleJci.RUB8P1;
-                declaration.ConsigneeCountry = singleJci.CustomsProcedureKind == 1 ? "RS" : singleJci.RUB8P1;
+                declaration.ConsigneeCountry = singleJci.CustomsProcedureKind == 1 ? "RS" : "";
             }
 
             // A missing dispatch country falls back to "RS". The destination is taken as it
@@ -594,7 +595,7 @@ namespace Velvator.Model
                     item.ConsigneePostCode = "";
                     item.ConsigneeCity = "";
                     item.ConsigneeID = jci.RUB8P1;
-                    item.ConsigneeCountry = jci.CustomsProcedureKind == 1 ? "RS" : jci.RUB8P1;
+                    item.ConsigneeCountry = jci.CustomsProcedureKind == 1 ? "RS" : "";
                 }
 
                 item.CountryOfDispatch = string.IsNullOrEmpty(jci.RUB15P2) ? "RS" : jci.RUB15P2;

@@ -50,7 +50,7 @@ namespace Velvator.ViewModels
         /// Set only by the navigation event; an empty list means no status filter was chosen, which
         /// LoadDataInternal handles as its own case.
         /// </summary>
-        private List<string> _selectedStatuses;
+        private List<string> _selectedStatuses = new List<string>();
         /// <summary>
         /// Created on first use and then kept, so the filter dialog reopens with the user's
         /// previous filter values.
@@ -347,13 +347,12 @@ namespace Velvator.ViewModels
         }
 
         /// <summary>
-        /// DateTo stays fixed and DateFrom is moved back by DatePeriod days. With DateTo at day D
-        /// 23:59:59 and DatePeriod 7, DateFrom becomes D-7 at 23:59:59, so day D-7 itself is mostly
-        /// excluded.
+        /// DateTo stays fixed and DateFrom is moved back by DatePeriod days, from the start of that
+        /// day.
         /// </summary>
         private void SetUpPeriod()
         {
-            DateFrom = DateTo.AddDays(-DatePeriod);
+            DateFrom = DateTo.AddDays(-DatePeriod).Date;
             LoadDataInternal();
         }
 
@@ -834,14 +833,10 @@ namespace Velvator.ViewModels
                     {
                         Declarations = new QueryableCollectionView(_repository.GetDeclarations(null, filterCondition));
                     }
-                    // The handler is attached to each new view, because every reload creates a new
-                    // QueryableCollectionView.
-                    Declarations.CurrentChanged += Declarations_CurrentChanged;
-
                     // If the list is empty or shrank below the saved index, the last row is
                     // selected instead. Otherwise the saved index is reused, which can point to a
                     // different declaration after the reload.
-                    if (Declarations.Count == 0 || currentIndex > Declarations.Count)
+                    if (Declarations.Count == 0 || currentIndex >= Declarations.Count)
                     {
                         Declarations.MoveCurrentToLast();
                     }
@@ -850,9 +845,11 @@ namespace Velvator.ViewModels
                         Declarations.MoveCurrentToPosition(currentIndex);
                     }
 
-                    // The title is set here as well as in the CurrentChanged handler, because the
-                    // count changes even when the current position does not.
-                    SetupDocumentListTitle();
+                    // The handler is attached to each new view, because every reload creates a new
+                    // QueryableCollectionView. It runs once here, because a new view already stands
+                    // on its first row and moving to the same position raises nothing.
+                    Declarations.CurrentChanged += Declarations_CurrentChanged;
+                    Declarations_CurrentChanged(Declarations, EventArgs.Empty);
                 }
                 catch (Exception exc)
                 {
@@ -896,6 +893,9 @@ namespace Velvator.ViewModels
             LoadDeclarationDetails();
 
             SetupDocumentListTitle();
+            RaisePropertyChanged("CurrentDocTitle");
+            PrintDeclarationCommand.RaiseCanExecuteChanged();
+            PrintND045AConfirmationCommand.RaiseCanExecuteChanged();
         }
 
         private void SetupDocumentListTitle()
@@ -936,7 +936,7 @@ namespace Velvator.ViewModels
                     if (activeVM == null)
                     {
                         activeVM = new TDeclarationVM();
-                        DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.Edit, CurrentDeclaration.DID);
+                        DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.Load, CurrentDeclaration.DID);
                         activeVM.SetDeclaration(declf.CreateDeclaration());
                         // The new editor is registered with the tracer before its view is shown,
                         // so a later Edit for the same DID finds it.
@@ -1011,7 +1011,7 @@ namespace Velvator.ViewModels
                 Declarations.Remove(CurrentDeclaration);
                 // Same repositioning rule as after a reload: an empty list or an index past the
                 // end selects the last row.
-                if (Declarations.Count == 0 || currentIndex > Declarations.Count)
+                if (Declarations.Count == 0 || currentIndex >= Declarations.Count)
                 {
                     Declarations.MoveCurrentToLast();
                 }
@@ -1211,7 +1211,7 @@ namespace Velvator.ViewModels
                     {
                         TDeclarationVM newVM = new TDeclarationVM();
                         // Import mode reads a file in the format written by ExportDeclaration.
-                        DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.Import, path);
+                        DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.Deserialize, path);
                         newVM.SetDeclaration(declf.CreateDeclaration());
                         DeclarationTracer.Current.Add(newVM);
                         _uiService.ShowView<TDeclarationVM>("TDeclarationView", newVM, ViewPosition.OwnerCenter, ViewLayout.ShellTab, 940, 100);
