@@ -525,6 +525,7 @@ namespace Velvator.Model
         /// </summary>
         private void AddItemsForJCI(List<Deklaracija> jcis, Declaration declaration)
         {
+            var consignors = new List<string[]>();
 
             foreach (Deklaracija jci in jcis)
             {
@@ -568,15 +569,16 @@ namespace Velvator.Model
                     consignee = MasterDataCatalog.Current.PartnerModel.GetPartnerByTIN(jci.RUB8P1);
                 }
 
+                // The items have no consignor of their own: each JCI's exporter (name, street, post
+                // code, city, country, TIN) is kept to be moved up to the header below.
                 if (consignor != null)
                 {
+                    consignors.Add(new[] { consignor.Name, consignor.Address, consignor.PostCode, consignor.City, consignor.Country, consignor.TIN });
                 }
                 else
                 {
-
-
-                    // Without a register match, the country is "RS" for procedure kind 1. For any
-                    // other kind, the TIN string is used as the country.
+                    // Without a register match, the country is "RS" for procedure kind 1.
+                    consignors.Add(new[] { jci.RUB2P2, jci.RUB2P3, "", "", jci.CustomsProcedureKind == 1 ? "RS" : "", jci.RUB2P1 });
                 }
 
                 if (consignee != null)
@@ -632,6 +634,17 @@ namespace Velvator.Model
                 declaration.AddConsignmentItem(item);
             }
 
+
+            //proveri da li je izvoznik isti
+            if (!consignors.Any(c => c[5] != consignors[0][5] || c[0] != consignors[0][0]))//isti je
+            {
+                declaration.ConsignorName = consignors[0][0];
+                declaration.ConsignorStreet = consignors[0][1];
+                declaration.ConsignorPostCode = consignors[0][2];
+                declaration.ConsignorCity = consignors[0][3];
+                declaration.ConsignorCountry = consignors[0][4];
+                declaration.ConsignorID = consignors[0][5];
+            }
 
             //proveri da li je primalac isti
             if (!declaration.ConsignmentItems.Any(i => i.ConsigneeID != declaration.ConsignmentItems.FirstOrDefault().ConsigneeID
