@@ -694,6 +694,8 @@ namespace Velvator.ViewModels
             this.ArrivalNotice.EmpID = ApplicationContext.Current.User.EmpID;
 
             ArrivalNotice.MRN = "";
+            // Required by the arrival's map; the declarations are written in "RS" as well.
+            ArrivalNotice.NCTSDocLangCode = "RS";
             ArrivalNotice.CreateDT = DateTime.Now;
             ArrivalNotice.UpdateDT = DateTime.Now;
             ArrivalNotice.StatusDT = DateTime.Now;
@@ -1016,7 +1018,7 @@ namespace Velvator.ViewModels
 
         private void AddNewEvent()
         {
-            var evt = new DeclarationArrivalIncident();
+            var evt = new DeclarationArrivalIncident { SequenceNumber = this.ArrivalNotice.DeclarationArrivalIncidents.Count + 1 };
             // The event joins the entity collection before the save. It stays there even if the
             // save fails.
             this.ArrivalNotice.DeclarationArrivalIncidents.Add(evt);
