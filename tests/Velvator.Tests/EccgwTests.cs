@@ -61,7 +61,8 @@ namespace Velvator.Tests
         }
 
         /// <summary>
-        /// Builds the envelope of a message as every gateway client does before it signs it.
+        /// Builds the envelope of a message as every gateway client does before it signs it; its
+        /// exchange stops on an error, as NCTSClient's does when the database can't be reached.
         /// </summary>
         private class EnvelopeClient : ECCGWClientBase
         {
@@ -72,6 +73,7 @@ namespace Velvator.Tests
 
             public override void ExchangeData()
             {
+                throw new InvalidOperationException("Baza nije dostupna.");
             }
         }
 
@@ -172,6 +174,20 @@ namespace Velvator.Tests
 
             exchange.Publish(new DataExchangeArgs { EventCode = "START" });
             Assert.Equal(0, service.GetErrorsCount());
+        }
+
+        [Fact]
+        public void AnExchangeStoppedByAnErrorEndsWithThatErrorInsteadOfEnd()
+        {
+            var manager = new ECCGWManager(new EnvelopeClient());
+            string completion = null;
+            var completed = new System.Threading.ManualResetEvent(false);
+            manager.DataExchangeCompleted = message => { completion = message; completed.Set(); };
+
+            manager.StartDataExchange();
+
+            Assert.True(completed.WaitOne(TimeSpan.FromSeconds(30)));
+            Assert.Equal("Baza nije dostupna.", completion);
         }
 
         [Fact]

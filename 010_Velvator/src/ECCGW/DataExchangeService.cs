@@ -91,8 +91,15 @@ namespace Velvator.ECCGW
             }
         }
 
+        /// <summary>
+        /// A message other than "END" is the error that stopped the run.
+        /// </summary>
         private void ExchangeCompleted(string message)
         {
+            if (message != "END")
+            {
+                DataExchangeStatusChanged(new DataExchangeArgs { EventCode = "Error", EventName = "Prekid razmene", Parameters = message });
+            }
             IsConnected = _errorsCount == 0;
             ConnectionStatusChanged?.Invoke(this, EventArgs.Empty);
         }

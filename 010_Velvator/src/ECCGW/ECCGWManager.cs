@@ -1,6 +1,7 @@
 using Velvator.ECCGW;
 using System;
 using System.ComponentModel;
+using Velvator.Shared;
 namespace Velvator.ECCGW
 {
     /// <summary>
@@ -61,12 +62,12 @@ namespace Velvator.ECCGW
         }
 
         /// <summary>
-        /// Fires on the thread that started the worker and signals "END" even when ExchangeData
-        /// threw, since e.Error is not inspected.
+        /// Fires on the thread that started the worker: "END", or the error that stopped
+        /// ExchangeData before the client could end the exchange.
         /// </summary>
         void _backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (DataExchangeCompleted != null) DataExchangeCompleted("END");
+            if (DataExchangeCompleted != null) DataExchangeCompleted(e.Error == null ? "END" : e.Error.GetInnerExceptionMessage());
         }
     }
 }

@@ -325,11 +325,17 @@ namespace Velvator.ViewModels
         }
 
         /// <summary>
-        /// Called by the manager with "END" after the worker completes, and directly when
-        /// certificate selection fails. It acts only once IsExchangeFinished is set.
+        /// Called by the manager after the worker completes ("END", or the error that stopped the
+        /// client before its END), and directly when certificate selection fails. It acts only once
+        /// IsExchangeFinished is set.
         /// </summary>
         void ExchangeFinished(string message)
         {
+            if (message != "END")
+            {
+                DataExchangeStatusChanged(new DataExchangeArgs { EventCode = "Error", EventName = "Prekid razmene", Parameters = message });
+                DataExchangeStatusChanged(new DataExchangeArgs { EventCode = "END", EventName = "Kraj razmene" });
+            }
             if (IsExchangeFinished)
             {
                 if (ExchangeCompleted != null) ExchangeCompleted();
