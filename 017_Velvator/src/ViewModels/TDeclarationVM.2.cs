@@ -393,7 +393,7 @@ namespace Velvator.ViewModels
 
         public string DeclType { get { return this.TDeclaration != null ? this.TDeclaration.DeclarationType : ""; } set { this.TDeclaration.DeclarationType = value; RaisePropertyChanged("DeclType"); } }
 
-        public bool SimplProcDept { get { return this.TDeclaration != null && this.TDeclaration.SimplProcDept; } set { this.TDeclaration.SimplProcDept = value; RaisePropertyChanged("SimplProcDept"); } }
+        public bool SimplProcDept { get { return this.TDeclaration != null && this.TDeclaration.SimplProcDept; } set { this.TDeclaration.SimplProcDept = value; RaisePropertyChanged("SimplProcDept"); RaisePropertyChanged("IsSimplifiedLocked"); RaisePropertyChanged("IsAgreedLocationLocked"); } }
 
         /// <summary>
         /// CODept is raised because the simplified procedure ID affects what that field shows.
@@ -407,7 +407,7 @@ namespace Velvator.ViewModels
 
         public string RepType { get { return this.TDeclaration != null ? this.TDeclaration.RepType : ""; } set { this.TDeclaration.RepType = value; RaisePropertyChanged("RepType"); } }
 
-        public int Security { get { return this.TDeclaration != null ? this.TDeclaration.Security : 0; } set { this.TDeclaration.Security = value; RaisePropertyChanged("Security"); } }
+        public int Security { get { return this.TDeclaration != null ? this.TDeclaration.Security : 0; } set { this.TDeclaration.Security = value; RaisePropertyChanged("Security"); RaisePropertyChanged("IsSecurity"); RaisePropertyChanged("SecurityDescr"); } }
 
         public string SecurityDescr { get { return this.TDeclaration != null ? this.TDeclaration.Security == 1 ? "SIG" : "" : ""; } }
 
