@@ -546,9 +546,15 @@ namespace Velvator.ViewModels
         }
 
         /// <summary>
-        /// The key has the form "field#codelist"; the chosen code goes through the field's property.
+        /// The key has the form "field#codelist"; the chosen code goes through the field's property
+        /// (of the editor, or of the row given).
         /// </summary>
         private void ShowCodeList(string codelistKey)
+        {
+            ShowCodeList(codelistKey, this);
+        }
+
+        private void ShowCodeList(string codelistKey, object target)
         {
             try
             {
@@ -562,14 +568,14 @@ namespace Velvator.ViewModels
                 dialogVM.SetupCodeList(codelistFullName);
                 dialogVM.CodeSelected = (code, desc) =>
                 {
-                    PropertyInfo prop = GetType().GetProperty(ParsePropertyName(fieldID));
+                    PropertyInfo prop = target.GetType().GetProperty(ParsePropertyName(fieldID));
                     if (prop == null) return;
                     if (prop.PropertyType == typeof(int?) || prop.PropertyType == typeof(int))
-                        prop.SetValue(this, int.Parse(code), null);
+                        prop.SetValue(target, int.Parse(code), null);
                     else if (prop.PropertyType == typeof(decimal?) || prop.PropertyType == typeof(decimal))
-                        prop.SetValue(this, decimal.Parse(code), null);
+                        prop.SetValue(target, decimal.Parse(code), null);
                     else
-                        prop.SetValue(this, code, null);
+                        prop.SetValue(target, code, null);
                 };
                 _uiService.ShowDialogView("CodeListView", dialogVM, ViewPosition.CenterOnParentView, ViewLayout.FixedSize, this.ViewID);
             }
@@ -700,8 +706,8 @@ namespace Velvator.ViewModels
 
         private void PackageTypeKeyDown(KeyEventArgsConverted e)
         {
-            if (e != null && e.Key == Key.F2)
-                ShowCodeList(e.SenderFieldID);
+            if (e != null && e.Key == Key.F2 && CurrentItemPackages != null && CurrentItemPackages.CurrentItem != null)
+                ShowCodeList(e.SenderFieldID, CurrentItemPackages.CurrentItem);
         }
 
         /// <summary>
