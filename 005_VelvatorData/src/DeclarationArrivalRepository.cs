@@ -90,13 +90,13 @@ namespace Velvator.Data
         {
             var declaration = GetDeclarationArrivalFull(id);
 
-            // Deletion is allowed only in statuses 000, 917 and 057. Even then it is refused once
-            // any message other than RS917C or RS057C has been received.
-            if (declaration.StatusID == "000" || declaration.StatusID == "917" || declaration.StatusID == "057")
+            // Deletion is allowed only in statuses 000, 906 and 057. Even then it is refused once
+            // any message other than ND906A or RS057C has been received.
+            if (declaration.StatusID == "000" || declaration.StatusID == "906" || declaration.StatusID == "057")
             {
                 using (var messageContext = new MessageContext())
                 {
-                    if (messageContext.NCTSMessages.Any(m => m.DAID == declaration.DAID & m.OperationType == "RECEIVE" & m.MessageType != "RS917C" & m.MessageType != "RS057C"))
+                    if (messageContext.NCTSMessages.Any(m => m.DAID == declaration.DAID & m.OperationType == "RECEIVE" & m.MessageType != "ND906A" & m.MessageType != "RS057C"))
                     {
                         throw new WarningException("Neispravan status deklaracije. Brisanje nije moguće.");
                     }
@@ -153,7 +153,7 @@ namespace Velvator.Data
             // decides whether saving is allowed.
             var declaration = _context.DeclarationArrivals.Find(_context.DeclarationArrivals.Local.FirstOrDefault().DAID);
             // forceSave skips the status check.
-            if (declaration.StatusID != "000" & declaration.StatusID != "917" & declaration.StatusID != "057" && !forceSave)
+            if (declaration.StatusID != "000" & declaration.StatusID != "906" & declaration.StatusID != "057" && !forceSave)
             {
                 throw new Exception("Neispravan status dokumenta. Snimanje nije moguće.");
             }

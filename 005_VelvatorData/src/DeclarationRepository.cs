@@ -139,7 +139,7 @@ namespace Velvator.Data
         }
 
         /// <summary>
-        /// True when the declaration has a message from source "02" other than RS917C and RS056C.
+        /// True when the declaration has a message from source "02" other than ND906A and RS056C.
         /// </summary>
         public bool CheckRegistration(int did)
         {
@@ -147,7 +147,7 @@ namespace Velvator.Data
             using (MessageContext mcontext = new MessageContext())
             {
 
-                ret = mcontext.NCTSMessages.Any(m => m.DID == did && m.MessageType != "RS917C" && m.MessageType != "RS056C" && m.MessageSource == "02");
+                ret = mcontext.NCTSMessages.Any(m => m.DID == did && m.MessageType != "ND906A" && m.MessageType != "RS056C" && m.MessageSource == "02");
             }
 
             return ret;
@@ -159,21 +159,21 @@ namespace Velvator.Data
         }
 
         /// <summary>
-        /// Removes a declaration and all its stored messages; only statuses 000, 917, 056, 015 and
+        /// Removes a declaration and all its stored messages; only statuses 000, 906, 056, 015 and
         /// 013 may be deleted.
         /// </summary>
         public void Delete(int id)
         {
             Declaration declaration = GetDeclarationFull(id);
 
-            if (declaration.StatusID == "000" || declaration.StatusID == "917" || declaration.StatusID == "056" ||
+            if (declaration.StatusID == "000" || declaration.StatusID == "906" || declaration.StatusID == "056" ||
                 declaration.StatusID == "015" || declaration.StatusID == "013")
             {
                 using (MessageContext mcontext = new MessageContext())
                 {
                     // ukoliko postoje poruke koje je dobio, ne moze se brisati
                     if (mcontext.NCTSMessages.Any(m => m.DID == declaration.DID && m.OperationType == "RECEIVE"
-                        && m.MessageType != "RS917C"
+                        && m.MessageType != "ND906A"
                         && m.MessageType != "RS056C"
                         && m.MessageType != "RS015C"
                         && m.MessageType != "RS013C"
@@ -212,19 +212,19 @@ namespace Velvator.Data
 
         /// <summary>
         /// Deletes one house consignment and renumbers the rest from 1 upward in collection order;
-        /// only statuses 917, 000 and 013 are allowed.
+        /// only statuses 906, 000 and 013 are allowed.
         /// </summary>
         public void DeleteHouseConsignment(int declID, int itemID)
         {
             Declaration declaration = _context.Declarations.Find(declID);
 
-            if (declaration.StatusID != "917" && declaration.StatusID != "000" && declaration.StatusID != "013")
+            if (declaration.StatusID != "906" && declaration.StatusID != "000" && declaration.StatusID != "013")
             {
                 throw new WarningException("Neispravan status deklaracije. " +
                     "Brisanje nije moguće.");
             }
 
-            // With status 013, the latest message must be RS013C with MessageStatus 2; the lookup
+            // With status 013, the latest message must be ND013A with MessageStatus 2; the lookup
             // assumes at least one message exists.
             if (declaration.StatusID == "013")
             {
@@ -235,7 +235,7 @@ namespace Velvator.Data
                         .Where(m => m.DID == declaration.DID)
                         .OrderByDescending(m => m.MessageID).FirstOrDefault();
 
-                    if (nctsMessage.MessageType != "RS013C" || nctsMessage.MessageStatus != 2)
+                    if (nctsMessage.MessageType != "ND013A" || nctsMessage.MessageStatus != 2)
                     {
                         throw new Exception("Neispravan status deklaracije. " +
                                                 "Brisanje nije moguće.");
@@ -268,19 +268,19 @@ namespace Velvator.Data
 
         /// <summary>
         /// Deletes one consignment item and renumbers GoodsItemNo from 1 in the house consignment's
-        /// collection order; statuses 917, 056, 000 and 013 are allowed.
+        /// collection order; statuses 906, 056, 000 and 013 are allowed.
         /// </summary>
         public void DeleteConsignmentItem(int declID, int hCID, int dCIID)
         {
             Declaration declaration = _context.Declarations.Find(declID);
 
-            if (declaration.StatusID != "917" && declaration.StatusID != "056" && declaration.StatusID != "000" && declaration.StatusID != "013")
+            if (declaration.StatusID != "906" && declaration.StatusID != "056" && declaration.StatusID != "000" && declaration.StatusID != "013")
             {
                 throw new WarningException("Neispravan status deklaracije. " +
                     "Brisanje nije moguće.");
             }
 
-            // Same 013 rule as for house consignments: the latest message must be RS013C with
+            // Same 013 rule as for house consignments: the latest message must be ND013A with
             // MessageStatus 2.
             if (declaration.StatusID == "013")
             {
@@ -291,7 +291,7 @@ namespace Velvator.Data
                         .Where(m => m.DID == declaration.DID)
                         .OrderByDescending(m => m.MessageID).FirstOrDefault();
 
-                    if (nctsMessage.MessageType != "RS013C" || nctsMessage.MessageStatus != 2)
+                    if (nctsMessage.MessageType != "ND013A" || nctsMessage.MessageStatus != 2)
                     {
                         throw new Exception("Neispravan status deklaracije. " +
                                                 "Brisanje nije moguće.");
@@ -708,13 +708,13 @@ namespace Velvator.Data
             }
 
             // sanacija
-            if (currStatus != "917" && currStatus != "000" && currStatus != "013" && currStatus != "056" && !forceSave)
+            if (currStatus != "906" && currStatus != "000" && currStatus != "013" && currStatus != "056" && !forceSave)
             {
                 throw new WarningException("Neispravan status deklaracije. " +
                     "Snimanje nije moguće.");
             }
 
-            // With status 013, saving needs the latest message (highest MessageID) to be RS013C
+            // With status 013, saving needs the latest message (highest MessageID) to be ND013A
             // with MessageStatus 2; the lookup assumes at least one message exists.
             if (currStatus == "013")
             {
@@ -725,7 +725,7 @@ namespace Velvator.Data
                         .Where(m => m.DID == declaration.DID)
                         .OrderByDescending(m => m.MessageID).FirstOrDefault();
 
-                    if ((nctsMessage.MessageType != "RS013C" || nctsMessage.MessageStatus != 2) && !forceSave)
+                    if ((nctsMessage.MessageType != "ND013A" || nctsMessage.MessageStatus != 2) && !forceSave)
                     {
                         throw new Exception("Neispravan status deklaracije. " +
                                                 "Snimanje nije moguće.");

@@ -31,11 +31,11 @@ namespace Velvator.Data
 
         public void Save(bool forceSave = false)
         {
-            // Only the first notice tracked by this context is checked. Status 917 or 000 allows
+            // Only the first notice tracked by this context is checked. Status 906 or 000 allows
             // saving, and forceSave skips the check.
             var nai = _context.NonArrivalInfos.Local.FirstOrDefault();
 
-            if (!(nai.StatusID == "917" || nai.StatusID == "000") && !forceSave)
+            if (!(nai.StatusID == "906" || nai.StatusID == "000") && !forceSave)
             {
                 throw new Exception("Neispravan status deklaracije. Snimanje nije moguće.");
             }

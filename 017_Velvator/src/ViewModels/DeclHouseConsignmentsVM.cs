@@ -152,7 +152,7 @@ namespace Velvator.ViewModels
         /// </summary>
         public Boolean CanAddNewItem
         {
-            get { return Declaration.StatusID == "000" || Declaration.StatusID == "917" || Declaration.StatusID == "013"; }
+            get { return Declaration.StatusID == "000" || Declaration.StatusID == "906" || Declaration.StatusID == "013"; }
         }
 
         /// <summary>
@@ -160,7 +160,7 @@ namespace Velvator.ViewModels
         /// </summary>
         public Boolean CanDeleteItem
         {
-            get { return Declaration.StatusID == "000" || Declaration.StatusID == "917" || Declaration.StatusID == "013"; }
+            get { return Declaration.StatusID == "000" || Declaration.StatusID == "906" || Declaration.StatusID == "013"; }
         }
 
         #endregion
