@@ -301,6 +301,7 @@ namespace Velvator.ViewModels
                     // The status moves from "000" to "034" only after the message is saved. If
                     // saving the message throws, the request stays saved with status "000".
                     reqRepo.SetStatus(iD, "034");
+                    reqRepo.SetScenarioID(iD, scenarioID);
                 }
 
                 // Reload so the new status shows in the list.
