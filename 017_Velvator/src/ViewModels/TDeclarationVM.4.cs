@@ -387,9 +387,10 @@ namespace Velvator.ViewModels
             try
             {
                 var factory = new DeclarationFactory(DocumentCreationMode.Copy, TDeclaration.DID);
-                // When the copy dialog finishes, this view switches to the new declaration and
+                // When the copy dialog finishes, this view switches to the new declaration, on a
+                // new repository (its Save checks and numbers the first declaration it tracks), and
                 // reloads it from the store.
-                Action<Declaration> callBack = decl => { SetDeclaration(decl); RefreshData(); };
+                Action<Declaration> callBack = decl => { _repository.Dispose(); _repository = new DeclarationRepository(); SetDeclaration(decl); RefreshData(); };
                 var viewModel = new NewDeclarationVM(factory, callBack) {ViewTitle = "Kopija tranzitne deklaracije"};
                 _uiService.ShowDialogView<NewDeclarationVM>("NewDeclarationView", viewModel, ViewPosition.CenterOfOwner,
                     ViewLayout.Height100 | ViewLayout.Width100, ViewID);
