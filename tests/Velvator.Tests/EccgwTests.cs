@@ -95,32 +95,18 @@ namespace Velvator.Tests
             return new X509Certificate2(pfx, "test", X509KeyStorageFlags.Exportable);
         }
 
+        /// <summary>
+        /// The program's service locator over the given event aggregator, whose exchange events
+        /// are recorded.
+        /// </summary>
         private static List<DataExchangeArgs> RecordExchangeEvents(EventAggregator aggregator)
         {
             var events = new List<DataExchangeArgs>();
             aggregator.GetEvent<DataExchangeEvent>().Subscribe(events.Add);
-            ServiceLocator.SetLocatorProvider(() => new SingleServiceLocator(aggregator));
+            var container = new CompositionContainer();
+            container.ComposeExportedValue<IEventAggregator>(aggregator);
+            ServiceLocator.SetLocatorProvider(() => new MefServiceLocatorAdapter(container));
             return events;
-        }
-
-        private class SingleServiceLocator : ServiceLocatorImplBase
-        {
-            private readonly object _service;
-
-            public SingleServiceLocator(object service)
-            {
-                _service = service;
-            }
-
-            protected override object DoGetInstance(Type serviceType, string key)
-            {
-                return _service;
-            }
-
-            protected override IEnumerable<object> DoGetAllInstances(Type serviceType)
-            {
-                yield return _service;
-            }
         }
 
         [Fact]
