@@ -98,7 +98,7 @@ namespace Velvator.Tests
             GC.KeepAlive(info);
         }
 
-        private static Deklaracija Jci(string number, decimal mass, int packages, string description, string consignee)
+        internal static Deklaracija Jci(string number, decimal mass, int packages, string description, string consignee)
         {
             var jci = new Deklaracija
             {
@@ -109,7 +109,7 @@ namespace Velvator.Tests
             return jci;
         }
 
-        private static void SignIn()
+        internal static void SignIn()
         {
             typeof(ApplicationContext).GetField("_user", BindingFlags.NonPublic | BindingFlags.Instance)
                 .SetValue(ApplicationContext.Current, new AuthenticatedUser { EmpID = "17" });

@@ -2,12 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Configuration;
+using System.IO;
 using System.Data.Common;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
+using Velvator.Shared;
 using Velvator.Data;
 using Velvator.Model;
 using Xunit;
@@ -130,6 +132,36 @@ namespace Velvator.Tests
                 var context = (DbContext)typeof(DeclarationArrivalRepository)
                     .GetField("_context", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(repository);
                 Assert.Equal(EntityState.Added, context.Entry(notice).State);
+            }
+        }
+        [Fact]
+        public void DeclarationsMadeByTheFactoryNewFromND015AAndFromJCIsPassTheContextsValidation()
+        {
+            ArrivalTests.SignIn();
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, "<ND015A><Header><DeclarationType>T1</DeclarationType></Header><Principal/>" +
+                "<Itinerary><RoutingCountryCode>HR</RoutingCountryCode></Itinerary><CustomsOfficeDeparture/><CustomsOfficeDestination/>" +
+                "<Guarantee><Type>1</Type><GuaranteeReference><GRN>24RS1</GRN></GuaranteeReference></Guarantee>" +
+                "<GoodsItem><Document><Type>N380</Type></Document><Packages><Kind>CT</Kind></Packages></GoodsItem></ND015A>");
+            var declarations = new[]
+            {
+                new DeclarationFactory(DocumentCreationMode.New).CreateDeclaration(),
+                new DeclarationFactory(DocumentCreationMode.DraftND015, path).CreateDeclaration(),
+                new DeclarationFactory(DocumentCreationMode.New).CreateDeclaration(new List<Deklaracija> { ArrivalTests.Jci("A1", 10, 1, "Čaše", "Kupac") }, false)
+            };
+            File.Delete(path);
+
+            foreach (Declaration declaration in declarations)
+            {
+                // As the editor adds a new declaration before its first save.
+                using (var repository = new DeclarationRepository())
+                {
+                    repository.AddNewDelaration(declaration);
+                    var context = (DbContext)typeof(DeclarationRepository)
+                        .GetField("_context", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(repository);
+                    Assert.Empty(context.GetValidationErrors().SelectMany(r => r.ValidationErrors
+                        .Select(e => r.Entry.Entity.GetType().Name + "." + e.PropertyName)));
+                }
             }
         }
     }

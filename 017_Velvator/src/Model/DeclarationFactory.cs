@@ -104,6 +104,10 @@ namespace Velvator.Model
             decl.DeclDate = DateTime.Now;
             decl.DeclPlace = ApplicationContext.Current.OrgUnitData.OUPlace;
             decl.DeclarationType = "";
+            decl.AdditionalDeclarationType = "A";
+            decl.RepType = "";
+            decl.HolderCity = "";
+            decl.HolderCountry = "";
             decl.SimplProcDept = false;
             decl.Security = 0;
             decl.NCTSDocLangCode = "RS";
@@ -165,6 +169,10 @@ namespace Velvator.Model
             decl.DeclDate = DateTime.Now;
             decl.DeclPlace = ApplicationContext.Current.OrgUnitData.OUPlace;
             decl.DeclarationType = "";
+            decl.AdditionalDeclarationType = "A";
+            decl.RepType = "";
+            decl.HolderCity = "";
+            decl.HolderCountry = "";
             decl.SimplProcDept = false;
             decl.Security = 0;
             decl.NCTSDocLangCode = "RS";
@@ -346,6 +354,10 @@ namespace Velvator.Model
             decl.DeclDate = DateTime.Now;
             decl.DeclPlace = ApplicationContext.Current.OrgUnitData.OUPlace;
             decl.DeclarationType = "";
+            decl.AdditionalDeclarationType = "A";
+            decl.RepType = "";
+            decl.HolderCity = "";
+            decl.HolderCountry = "";
             decl.SimplProcDept = false;
             decl.Security = 0;
             decl.NCTSDocLangCode = "RS";

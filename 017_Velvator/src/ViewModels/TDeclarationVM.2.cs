@@ -474,18 +474,18 @@ namespace Velvator.ViewModels
 
         public string CountryDestDescr { get { var country = Velvator.ReferenceData.ReferenceDataCatalog.Current.Countries.FirstOrDefault(c => c.Code == this.CountryDestination); return country != null ? country.Descr : ""; } }
 
-        public string IdentMeanDept { get { return this.TDeclaration != null ? DepartureTransport.IDNo : ""; } set { DepartureTransport.IDNo = value; RaisePropertyChanged("IdentMeanDept"); } }
+        public string IdentMeanDept { get { return this.TDeclaration != null && DepartureTransport != null ? DepartureTransport.IDNo : ""; } set { WrittenDepartureTransport.IDNo = value; RaisePropertyChanged("IdentMeanDept"); } }
 
 
-        public string NationalityMeansDeparture { get { return this.TDeclaration != null ? DepartureTransport.Nationality : ""; } set { DepartureTransport.Nationality = value; RaisePropertyChanged("NationalityMeansDeparture"); } }
+        public string NationalityMeansDeparture { get { return this.TDeclaration != null && DepartureTransport != null ? DepartureTransport.Nationality : ""; } set { WrittenDepartureTransport.Nationality = value; RaisePropertyChanged("NationalityMeansDeparture"); } }
 
 
         public bool? Container { get { return this.TDeclaration != null ? this.TDeclaration.Container : false; } set { this.TDeclaration.Container = value; RaisePropertyChanged("Container"); } }
 
 
-        public string IdentityMeansBorder { get { return this.TDeclaration != null ? ActiveBorderTransport.IDNo : ""; } set { ActiveBorderTransport.IDNo = value; RaisePropertyChanged("IdentityMeansBorder"); } }
+        public string IdentityMeansBorder { get { return this.TDeclaration != null && ActiveBorderTransport != null ? ActiveBorderTransport.IDNo : ""; } set { WrittenActiveBorderTransport.IDNo = value; RaisePropertyChanged("IdentityMeansBorder"); } }
 
-        public string NationalityMeansBorder { get { return this.TDeclaration != null ? ActiveBorderTransport.Nationality : ""; } set { ActiveBorderTransport.Nationality = value; RaisePropertyChanged("NationalityMeansBorder"); } }
+        public string NationalityMeansBorder { get { return this.TDeclaration != null && ActiveBorderTransport != null ? ActiveBorderTransport.Nationality : ""; } set { WrittenActiveBorderTransport.Nationality = value; RaisePropertyChanged("NationalityMeansBorder"); } }
 
         /// <summary>
         /// A null inland mode is stored as 0. The border mode and type setters pass null through
@@ -507,7 +507,7 @@ namespace Velvator.ViewModels
 
         public string TranspTypeBorderDescr { get { var trafficType = Velvator.ReferenceData.ReferenceDataCatalog.Current.TrafficTypes.FirstOrDefault(c => c.Code == this.TransportTypeBorder.ToString()); return trafficType != null ? trafficType.Descr : ""; } }
 
-        public string ConvRefNo { get { return this.TDeclaration != null ? ActiveBorderTransport.RefNo : ""; } set { ActiveBorderTransport.RefNo = value; RaisePropertyChanged("ConvRefNo"); } }
+        public string ConvRefNo { get { return this.TDeclaration != null && ActiveBorderTransport != null ? ActiveBorderTransport.RefNo : ""; } set { WrittenActiveBorderTransport.RefNo = value; RaisePropertyChanged("ConvRefNo"); } }
 
         public string LoadingPlace { get { return this.TDeclaration != null ? this.TDeclaration.LoadingPlace : ""; } set { this.TDeclaration.LoadingPlace = value; RaisePropertyChanged("LoadingPlace"); } }
 

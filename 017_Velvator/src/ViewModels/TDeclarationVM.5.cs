@@ -46,28 +46,45 @@ namespace Velvator.ViewModels
         }
 
         /// <summary>
-        /// The first means of transport at departure, made when a field of it is first written.
+        /// The first means of transport at departure, or null while the declaration has none.
         /// </summary>
         private DeclDepartureTransport DepartureTransport
         {
+            get { return TDeclaration.DeclDepartureTransports.OrderBy(t => t.SequenceNumber).FirstOrDefault(); }
+        }
+
+        /// <summary>
+        /// The first means of transport at departure, made with its required fields when a field
+        /// of it is first written.
+        /// </summary>
+        private DeclDepartureTransport WrittenDepartureTransport
+        {
             get
             {
-                if (TDeclaration.DeclDepartureTransports.Count == 0)
-                    TDeclaration.DeclDepartureTransports.Add(new DeclDepartureTransport { SequenceNumber = 1 });
-                return TDeclaration.DeclDepartureTransports.OrderBy(t => t.SequenceNumber).First();
+                if (DepartureTransport == null)
+                    TDeclaration.DeclDepartureTransports.Add(new DeclDepartureTransport { SequenceNumber = 1, IDNo = "", Nationality = "" });
+                return DepartureTransport;
             }
+        }
+
+        /// <summary>
+        /// The first active means of transport crossing the border, or null while there is none.
+        /// </summary>
+        private DeclActiveBorderTransMean ActiveBorderTransport
+        {
+            get { return TDeclaration.DeclActiveBorderTransMeans.OrderBy(t => t.SequenceNumber).FirstOrDefault(); }
         }
 
         /// <summary>
         /// The first active means of transport crossing the border, made when first written.
         /// </summary>
-        private DeclActiveBorderTransMean ActiveBorderTransport
+        private DeclActiveBorderTransMean WrittenActiveBorderTransport
         {
             get
             {
-                if (TDeclaration.DeclActiveBorderTransMeans.Count == 0)
+                if (ActiveBorderTransport == null)
                     TDeclaration.DeclActiveBorderTransMeans.Add(new DeclActiveBorderTransMean { SequenceNumber = 1 });
-                return TDeclaration.DeclActiveBorderTransMeans.OrderBy(t => t.SequenceNumber).First();
+                return ActiveBorderTransport;
             }
         }
 
