@@ -10,5 +10,6 @@ namespace Velvator.Shared
         public const string GMSContentRegion = "GMSContentRegion";
         public const string GMSNavigationRegion = "GMSNavigationRegion";
         public const string NCTSContentRegion = "NCTSContentRegion";
+        public const string NCTSNavigationRegion = "NCTSNavigationRegion";
     }
 }

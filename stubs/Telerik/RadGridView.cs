@@ -7,6 +7,7 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Data;
 using System.Windows.Markup;
 using Telerik.Windows.Data;
@@ -26,6 +27,16 @@ namespace Telerik.Windows.Controls
             CanUserDeleteRows = false;
             IsSynchronizedWithCurrentItem = true;
             _filterDescriptors.CollectionChanged += (s, e) => ApplyFilter();
+            // DataGrid's own Delete and F2 (begin edit) bindings mark the key handled even when
+            // they do nothing; mapped here to no command that lets the key go on, they reach the
+            // grid's KeyDown handlers, as the views' triggers expect.
+            InputBindings.Add(new KeyBinding(ApplicationCommands.NotACommand, Key.Delete, ModifierKeys.None));
+            InputBindings.Add(new KeyBinding(ApplicationCommands.NotACommand, Key.F2, ModifierKeys.None));
+            CommandBindings.Add(new CommandBinding(ApplicationCommands.NotACommand, null, (s, e) =>
+            {
+                e.ContinueRouting = true;
+                e.Handled = true;
+            }));
         }
 
         public new event EventHandler<SelectionChangeEventArgs> SelectionChanged

@@ -196,6 +196,7 @@ namespace Velvator.ViewModels
             {
                 ArrivalNotice.SimplifideProcedure = value;
                 RaisePropertyChanged("SimpProcDestination");
+                RefreshCommandsCanExecute();
             }
         }
 

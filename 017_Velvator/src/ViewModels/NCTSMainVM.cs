@@ -1,30 +1,43 @@
+using System;
 using System.ComponentModel.Composition;
-using CommonServiceLocator;
 using GalaSoft.MvvmLight;
+using Microsoft.Practices.Prism.Regions;
+using Velvator.Shared;
 
 namespace Velvator.ViewModels
 {
     /// <summary>
-    /// The NCTS main screen: the navigation tree beside NCTSContentRegion, where the tree's nodes
-    /// navigate to the declarations and arrivals lists.
+    /// The NCTS main screen: the navigation tree in NCTSNavigationRegion beside NCTSContentRegion,
+    /// where the tree's nodes navigate to the declarations and arrivals lists.
     /// </summary>
     [Export("NCTSMainVM", typeof(ViewModelBase))]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    public class NCTSMainVM : ViewModelBase
+    public class NCTSMainVM : ViewModelBase, INavigationAware
     {
-        private object _navigationView;
+        private readonly IRegionManager _regionManager;
+
+        [ImportingConstructor]
+        public NCTSMainVM(IRegionManager regionManager)
+        {
+            _regionManager = regionManager;
+        }
+
+        public bool IsNavigationTarget(NavigationContext navigationContext)
+        {
+            return navigationContext.Uri == new Uri("NCTSMainView", UriKind.Relative);
+        }
+
+        public void OnNavigatedFrom(NavigationContext navigationContext)
+        {
+        }
 
         /// <summary>
-        /// The navigation tree (the shared "TDeclNavigationView" with its view model).
+        /// Arriving on the main view navigates the tree into its region, so that its OnNavigatedTo
+        /// selects "NCTS - Otprema" on the first visit and the last node later.
         /// </summary>
-        public object NavigationView
+        public void OnNavigatedTo(NavigationContext navigationContext)
         {
-            get
-            {
-                if (_navigationView == null)
-                    _navigationView = ServiceLocator.Current.GetInstance<object>("TDeclNavigationView");
-                return _navigationView;
-            }
+            _regionManager.RequestNavigate(RegionNames.NCTSNavigationRegion, new Uri("TDeclNavigationView", UriKind.Relative), null);
         }
     }
 }

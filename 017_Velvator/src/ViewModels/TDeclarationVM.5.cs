@@ -19,6 +19,7 @@ using Velvator.NCTS;
 using Velvator.Printing;
 using Velvator.ReferenceData;
 using Velvator.Shared;
+using Telerik.Windows.Data;
 
 namespace Velvator.ViewModels
 {
@@ -845,11 +846,21 @@ namespace Velvator.ViewModels
             if (CanSave && TDeclaration.HasChanges())
                 Save(false);
             var list = (TDeclarationListVM)ServiceLocator.Current.GetInstance<ViewModelBase>("TDeclarationListVM");
-            vDeclaration row = list.Declarations == null ? null : list.Declarations.Cast<vDeclaration>().FirstOrDefault(d => d.DID == TDeclaration.DID);
+            if (list.Declarations == null)
+                list.Declarations = new QueryableCollectionView(new List<vDeclaration>());
+            vDeclaration row = list.Declarations.Cast<vDeclaration>().FirstOrDefault(d => d.DID == TDeclaration.DID);
             if (row == null)
             {
-                MessageBox.Show("Deklaracija nije u listi deklaracija!", "Upozorenje", MessageBoxButton.OK, MessageBoxImage.Warning);
-                return;
+                // The list shows another node, or was not reloaded after an import or a copy: the
+                // editor's own row is read by DID and added to it, so the command acts on it.
+                row = new DeclarationViewRepository().GetDeclarations(d => d.DID == TDeclaration.DID).Cast<vDeclaration>().FirstOrDefault();
+                if (row == null)
+                {
+                    MessageBox.Show("Deklaracija nije snimljena!", "Upozorenje", MessageBoxButton.OK, MessageBoxImage.Warning);
+                    return;
+                }
+                list.Declarations.AddNewItem(row);
+                list.Declarations.CommitNew();
             }
             list.CurrentDeclaration = row;
             command(list).Execute(null);
