@@ -177,6 +177,31 @@ namespace Velvator.Tests
         }
 
         [Fact]
+        public void GatewayClientBuiltWithoutACertificateIsRebuiltWithTheOneChosenLater()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            ApplicationContext.Current.GWParameters = new GWParameters { GWURL = "https://localhost/" };
+            // Mono's WCF finds the endpoint's contract by reading the types of every loaded assembly,
+            // which fails on the modules' WPF views; it is given the contract by its configuration name.
+            var configUtil = typeof(System.ServiceModel.ChannelFactory).Assembly.GetType("System.ServiceModel.Configuration.ConfigUtil");
+            var contracts = (System.Collections.IList)configUtil.GetField("cached_named_config_types", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var contract = Activator.CreateInstance(contracts.GetType().GetGenericArguments()[0]);
+            contract.GetType().GetProperty("Name").SetValue(contract, "ECCGateway.IGatewayService");
+            contract.GetType().GetProperty("Type").SetValue(contract, typeof(Velvator.ECCGW.ECCGateway.IGatewayService));
+            contract.GetType().GetProperty("Category").SetValue(contract, 1);
+            contracts.Add(contract);
+            XAdESSigner.Current.Certificate = null;
+            var startUpClient = ECCGWClientBase.GWService;
+
+            XAdESSigner.Current.Certificate = MakeTestCertificate(folder);
+            var client = ECCGWClientBase.GWService;
+
+            Assert.NotSame(startUpClient, client);
+            Assert.Same(XAdESSigner.Current.Certificate, client.ClientCredentials.ClientCertificate.Certificate);
+        }
+
+        [Fact]
         public void QueuedMessageIsWrappedInTheGatewayEnvelopeAndSignedWithTheSelectedCertificate()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));

@@ -35,7 +35,7 @@ namespace Velvator.ECCGW
 				{
 					_gwService = InitializeGW();
 				}
-				else if(!_gwService.ClientCredentials.ClientCertificate.Certificate.Equals(XAdESSigner.Current.Certificate)||
+				else if(!Equals(_gwService.ClientCredentials.ClientCertificate.Certificate, XAdESSigner.Current.Certificate)||
                     _gwService.Endpoint.Address.Uri.ToString() != ApplicationContext.Current.GWParameters.GWURL)
 				{
 					_gwService = InitializeGW();
