@@ -171,10 +171,6 @@ namespace Velvator.ViewModels
                 }
 
                 Requests = new ListCollectionView(_repository.GetRequests(filters));
-                // Each reload creates a new view, so the handler is attached to the new view only.
-                // Moving the current item below raises CurrentChanged, which loads the messages
-                // for the selected row.
-                Requests.CurrentChanged += Requests_CurrentChanged;
 
                 // If the list is empty, or the saved position lies at or beyond the new count, the last
                 // item is selected instead. On an empty view this leaves no current item.
@@ -186,6 +182,12 @@ namespace Velvator.ViewModels
                 {
                     Requests.MoveCurrentToPosition(currPos);
                 }
+
+                // Each reload creates a new view, so the handler is attached to the new view only.
+                // It runs once here, because a new view already stands on its first row and moving
+                // to the same position raises nothing.
+                Requests.CurrentChanged += Requests_CurrentChanged;
+                Requests_CurrentChanged(Requests, EventArgs.Empty);
             }
             catch (Exception ex)
             {
@@ -264,9 +266,12 @@ namespace Velvator.ViewModels
 
         private void LoadGMSMessages()
         {
-            // No message load is started without a selected request. The previously shown messages
-            // are left as they are.
-            if (CurrentRequest == null) return;
+            // No message load is started without a selected request, and no messages are shown.
+            if (CurrentRequest == null)
+            {
+                GMSMessages = null;
+                return;
+            }
 
             IsMessagesLoading = true;
 

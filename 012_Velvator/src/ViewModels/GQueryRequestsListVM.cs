@@ -232,8 +232,7 @@ namespace Velvator.ViewModels
                 if (this.Requests != null)
                     i = this.Requests.CurrentPosition;
 
-                // Each reload builds a new view, so the CurrentChanged handler below has to be
-                // attached again. An empty status selection (the tree's only node) shows every
+                // An empty status selection (the tree's only node) shows every
                 // status, as in the other GMS lists. The date filter includes both ends of the range.
                 Requests = new ListCollectionView(
                     _repository.GetRequests(r =>
@@ -241,9 +240,6 @@ namespace Velvator.ViewModels
                             && (r.StatusDT >= this.DateFrom && r.StatusDT <= this.DateTo)
                     )
                 );
-                // Changing the selected request reloads its messages. Moving the cursor just below
-                // raises this too, so a reload also refreshes the message list.
-                this.Requests.CurrentChanged += Requests_CurrentChanged;
 
                 // An empty result, or a saved position past the new end, moves the cursor to the
                 // last item. Otherwise the old position is restored. The null check guards the
@@ -255,6 +251,12 @@ namespace Velvator.ViewModels
                 {
                     this.Requests.MoveCurrentToPosition(i ?? 0);
                 }
+
+                // Each reload builds a new view, so the handler is attached again. Changing the
+                // selected request reloads its messages; it runs once here, because a new view
+                // already stands on its first row and moving to the same position raises nothing.
+                this.Requests.CurrentChanged += Requests_CurrentChanged;
+                Requests_CurrentChanged(this.Requests, EventArgs.Empty);
             }
             catch (Exception ex)
             {
@@ -385,13 +387,15 @@ namespace Velvator.ViewModels
         }
 
         /// <summary>
-        /// Nothing happens when no request is selected, and the message list keeps its last
-        /// contents.
+        /// With no request selected no messages are shown.
         /// </summary>
         private void LoadGMSMessages()
         {
             if (CurrentRequest == null)
+            {
+                GMSMessages = null;
                 return;
+            }
 
             IsMessagesLoading = true;
             using (var loader = new GQueryMessageLoader())
