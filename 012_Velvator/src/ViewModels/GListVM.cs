@@ -213,6 +213,20 @@ namespace Velvator.ViewModels
         {
             try
             {
+                if (CurrentGuarantee == null)
+                {
+                    MessageBox.Show("Niste označili garanciju!", "Upozorenje", MessageBoxButton.OK, MessageBoxImage.Warning);
+                    return;
+                }
+
+                // A new request for the current guarantee, saved in its dialog and sent from the
+                // request list, as the requests made there are.
+                var viewModel = new ACRequestVM();
+                viewModel.CreateNew();
+                viewModel.GRN = CurrentGuarantee.GRN;
+                viewModel.AccessCodePrimary = CurrentGuarantee.ACodePrim;
+                viewModel.ViewTitle = "Zahtev za pristupne kodove garancije";
+                _uiService.ShowDialogView("ACRequestView", viewModel, ViewPosition.CenterScreen, ViewLayout.Fixed, 0, 0);
             }
             catch (Exception ex)
             {
