@@ -130,7 +130,6 @@ namespace Velvator.ViewModels
         public RelayCommand ConfirmUpdateMessageCommand { get; set; }
         public RelayCommand CreateCancelationMessageCommand { get; set; }
         public RelayCommand CancelUnsentMessageCommand { get; set; }
-        public RelayCommand ReleaseRequestCommand { get; set; }
         public RelayCommand NCTSExchangeDataCommand { get; set; }
 
         public RelayCommand ShowNCTSLogCommand { get; set; }
@@ -174,7 +173,6 @@ namespace Velvator.ViewModels
             CreateCancelationMessageCommand = new RelayCommand(CancelDeclaration);
             CancelUnsentMessageCommand = new RelayCommand(DeleteUnsentMessage);
             ConfirmUpdateMessageCommand = new RelayCommand(ConfirmUpdateMessage);
-            ReleaseRequestCommand = new RelayCommand(RequestRelease);
             NCTSExchangeDataCommand = new RelayCommand(NCTSExchangeData);
             ShowNCTSLogCommand = new RelayCommand(ShowNCTSLog);
             SelectCertificateCommand = new RelayCommand(SelectCertificate);
@@ -1482,38 +1480,6 @@ namespace Velvator.ViewModels
             {
                 MessageBox.Show(exc.GetInnerExceptionMessage(), "Greška", MessageBoxButton.OK, MessageBoxImage.Error);
             }
-        }
-
-        /// <summary>
-        /// Records whether the release of the selected declaration is requested
-        /// (DeclarationRepository.SetReleaseRequest stores the answer with its date).
-        /// </summary>
-        private void RequestRelease()
-        {
-            if (CurrentDeclaration == null)
-            {
-                MessageBox.Show("Niste označili deklaraciju!", "Upozorenje", MessageBoxButton.OK, MessageBoxImage.Warning);
-                return;
-            }
-            int did = CurrentDeclaration.DID;
-            DeclReleaseRequestVM requestVM = new DeclReleaseRequestVM();
-            requestVM.ViewTitle = "Zahtev za puštanje: " + CurrentDeclaration.LRN;
-            requestVM.ConfirmedCallbackAction = (answer) =>
-            {
-                try
-                {
-                    using (var repository = new DeclarationRepository())
-                    {
-                        repository.SetReleaseRequest(did, answer);
-                    }
-                    LoadDataInternal();
-                }
-                catch (Exception exc)
-                {
-                    MessageBox.Show(exc.GetInnerExceptionMessage(), "Greška", MessageBoxButton.OK, MessageBoxImage.Error);
-                }
-            };
-            _uiService.ShowDialogView<DeclReleaseRequestVM>("DeclReleaseRequestView", requestVM, ViewPosition.OwnerCenter, ViewLayout.DialogModal, 0, 0);
         }
 
         private void CancelDeclaration()
