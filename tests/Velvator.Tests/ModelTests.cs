@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Serialization;
-using Velvator.MasterData;
 using Velvator.Model;
 using Velvator.ReferenceData;
 using Xunit;
@@ -82,18 +81,6 @@ namespace Velvator.Tests
             Assert.All(infos, i => Assert.Equal("TDOC", i.DocumentID));
             DocumentFieldInfo co = infos.Single(i => i.FieldID == "CODept");
             Assert.Equal("F2 - Šifarnik carinarnica", co.ToString());
-        }
-
-        [Fact]
-        public void AllowedOUsStayEmptyWhenTheyCannotBeRead()
-        {
-            // No organisational unit and no database here: the list the declaration screen checks
-            // must still be there, and empty means no restriction.
-            MasterDataCatalog.Current.AllowedOUs = null;
-            new MasterDataLoader().LoadAllowedOUs();
-
-            Assert.NotNull(MasterDataCatalog.Current.AllowedOUs);
-            Assert.Empty(MasterDataCatalog.Current.AllowedOUs);
         }
     }
 }

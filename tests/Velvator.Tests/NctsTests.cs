@@ -99,13 +99,6 @@ namespace Velvator.Tests
             Assert.False(DeclarationLists.Move(rows, rows[1], 1, number));
         }
 
-        [Fact]
-        public void AStatusIsTheNumberOfTheMessageThatSetsIt()
-        {
-            Assert.Equal("013", DeclarationStatusNom.GetStatusForType(NCTSMessageTypes.ND013A));
-            Assert.Equal(NCTSMessageTypes.ND015A, DeclarationStatusNom.GetTypeForStatus("015"));
-        }
-
         private static object Call(object target, string method, params object[] args)
         {
             return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);

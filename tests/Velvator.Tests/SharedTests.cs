@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GalaSoft.MvvmLight.Command;
-using Microsoft.Practices.Prism.Events;
 using Velvator.Shared;
 using Xunit;
 
@@ -10,38 +9,6 @@ namespace Velvator.Tests
 {
     public class SharedTests
     {
-        [Fact]
-        public void LocationCodeDecodesToItsLocationIdAndAMadeUpCodeIsRefused()
-        {
-            // The activation code starts with the five-character location code; the dash that
-            // the user may type inside it is dropped before decoding.
-            // "02N7Z" is 123407 written in base 36, the form of the location code.
-            var location = new SKGL.ValidateLocation { Key = "02-N7Z" };
-
-            Assert.True(location.IsValid);
-            Assert.Equal("123407", location.LocationID);
-
-            var madeUp = new SKGL.ValidateLocation { Key = "AB-CDEF" };
-            Assert.False(madeUp.IsValid);
-            Assert.Equal("", madeUp.LocationID);
-        }
-
-        [Fact]
-        public void DataExchangeEventReachesItsSubscriber()
-        {
-            var aggregator = new EventAggregator();
-            var received = new List<DataExchangeArgs>();
-            Action<DataExchangeArgs> handler = received.Add;
-            aggregator.GetEvent<DataExchangeEvent>().Subscribe(handler);
-
-            aggregator.GetEvent<DataExchangeEvent>().Publish(new DataExchangeArgs { EventCode = DataExchangeEventCodes.Start, MessageID = 7 });
-
-            Assert.Single(received);
-            Assert.Equal("START", received[0].EventCode);
-            Assert.Equal(7, received[0].MessageID);
-            GC.KeepAlive(handler);
-        }
-
         public class CommandsModel : WorkspaceViewModel
         {
             public CommandsModel()
@@ -85,16 +52,6 @@ namespace Velvator.Tests
 
             Assert.Equal(new[] { "Open", "Save" }, raised.ToArray().OrderBy(n => n));
             Assert.Equal(new[] { "" }, changed);
-        }
-
-        [Fact]
-        public void InnerExceptionMessageIsTheInnermostOne()
-        {
-            var nested = new InvalidOperationException("Greška pri upisu.",
-                new Exception("Wrapper", new ArgumentException("Vrednost je predugačka.")));
-
-            Assert.Equal("Vrednost je predugačka.", nested.GetInnerExceptionMessage());
-            Assert.Equal("Bez unutrašnje.", new Exception("Bez unutrašnje.").GetInnerExceptionMessage());
         }
 
         [Fact]

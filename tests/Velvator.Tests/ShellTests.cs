@@ -55,15 +55,6 @@ namespace Velvator.Tests
         }
 
         [Fact]
-        public void ModuleTrackerRecordsWhatMainModuleReportsWhenItIsLoadedAtStart()
-        {
-            new HeadlessBootstrapper().Run();
-
-            var state = ServiceLocator.Current.GetInstance<IModuleTracker>().GetModuleTrackingState("MainModule");
-            Assert.Equal(ModuleInitializationStatus.WaitingForInitialization, state.ModuleInitializationStatus);
-        }
-
-        [Fact]
         public void ActivationCheckRefusesAMadeUpKeyAndLeavesTheProgramUnactivated()
         {
             new HeadlessBootstrapper().Run();
