@@ -48,10 +48,6 @@ namespace Velvator.MasterData
             set { _Roles = value; }
         }
 
-        /// <summary>
-        /// Holds either a KomintentModel or a PartnerModel, whichever MasterDataLoader method ran
-        /// last.
-        /// </summary>
         private List<AllowedOU> _AllowedOUs;
         /// <summary>
         /// Positions allowed to the current organisational unit; empty means no restriction.
@@ -62,6 +58,10 @@ namespace Velvator.MasterData
             set { _AllowedOUs = value; }
         }
 
+        /// <summary>
+        /// Holds either a KomintentModel or a PartnerModel, whichever MasterDataLoader method ran
+        /// last.
+        /// </summary>
         private IPartnerModel _PartnerModel;
         public IPartnerModel PartnerModel
         {

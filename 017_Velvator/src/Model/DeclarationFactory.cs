@@ -763,8 +763,7 @@ namespace Velvator.Model
             decl.Security = 0;
             decl.RepType = jchead.Element("RepresentationType") != null ? jchead.Element("RepresentationType").Value :"";
             // The numbers are parsed with the current culture, and a malformed value throws a
-            // FormatException. The declared totals are taken as they are and are not recounted
-            // from the GoodsItem elements.
+            // FormatException.
             decl.CountryDispatch = jchead.Element("CountryDispatch") != null ? jchead.Element("CountryDispatch").Value : "";
             decl.CountryDestination = jchead.Element("CountryDestination") != null ? jchead.Element("CountryDestination").Value : "";
             // bool.Parse accepts only "True" or "False" in any letter case. The XML values "1" or
@@ -839,8 +838,8 @@ namespace Velvator.Model
                 decl.ConsigneeID = jcconsignee.Element("TIN") != null ? jcconsignee.Element("TIN").Value : "";
             }
 
-            // The header security parties can be overwritten later by the item-level
-            // ConsignorSecurity and ConsigneeSecurity blocks. The last item that has one wins.
+            // The security consignor and consignee have no place in the declaration: the header's
+            // ConsignorSecurity and ConsigneeSecurity blocks are not read.
             if (jcconsignor2 != null)
             {
             }
@@ -915,8 +914,7 @@ namespace Velvator.Model
                     item.ConsigneeID = jcconsigneeitem.Element("TIN") != null ? jcconsigneeitem.Element("TIN").Value : "";
                 }
 
-                // The item-level security parties are written onto the declaration header, not
-                // onto the item.
+                // Nor are the item's ConsignorSecurity and ConsigneeSecurity blocks.
                 if (jcconsignoritem2 != null)
                 {
                 }

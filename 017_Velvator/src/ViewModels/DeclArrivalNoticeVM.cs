@@ -264,7 +264,7 @@ namespace Velvator.ViewModels
 
         public string NationalityMeansArrival
         {
-            get { return (ArrivalNotice == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("NationalityMeansArrival");
@@ -273,7 +273,7 @@ namespace Velvator.ViewModels
 
         public string TDName
         {
-            get { return (ArrivalNotice == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("TDName");
@@ -281,7 +281,7 @@ namespace Velvator.ViewModels
         }
         public string TDStreet
         {
-            get { return (ArrivalNotice == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("TDStreet");
@@ -289,7 +289,7 @@ namespace Velvator.ViewModels
         }
         public string TDPostCode
         {
-            get { return (ArrivalNotice == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("TDPostCode");
@@ -297,7 +297,7 @@ namespace Velvator.ViewModels
         }
         public string TDCity
         {
-            get { return (ArrivalNotice == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("TDCity");
@@ -305,7 +305,7 @@ namespace Velvator.ViewModels
         }
         public string TDCountry
         {
-            get { return (ArrivalNotice == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("TDCountry");
@@ -498,8 +498,8 @@ namespace Velvator.ViewModels
         
         public string TSEndDate
         {
-            // Same rule as EventEndDate: TSEndDate must hold a value while an event is current.
-            get { return (CurrentEvent == null) ? "" : ""; }
+            // The transhipment's end has no place in the event: it shows empty and is not stored.
+            get { return ""; }
             set
             {
                 DateTime dt;
@@ -512,7 +512,7 @@ namespace Velvator.ViewModels
         
         public string TSEndAuthority
         {
-            get { return (CurrentEvent == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("TSEndAuthority");
@@ -521,7 +521,7 @@ namespace Velvator.ViewModels
         
         public string TSEndPlace
         {
-            get { return (CurrentEvent == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("TSEndPlace");
@@ -529,7 +529,7 @@ namespace Velvator.ViewModels
         }
         public string TSEndCountry
         {
-            get { return (CurrentEvent == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("TSEndCountry");

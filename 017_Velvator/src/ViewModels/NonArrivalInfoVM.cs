@@ -176,7 +176,7 @@ namespace Velvator.ViewModels
 
         public string RepType
         {
-            get { return NonArrivalInfo == null ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged(() => RepType);
@@ -245,7 +245,7 @@ namespace Velvator.ViewModels
 
         public string RepNamePerson
         {
-            get { return NonArrivalInfo == null ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged(() => RepNamePerson);
@@ -254,7 +254,7 @@ namespace Velvator.ViewModels
 
         public string RepCapacity
         {
-            get { return NonArrivalInfo == null ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged(() => RepCapacity);
@@ -264,7 +264,7 @@ namespace Velvator.ViewModels
 
         public string RepName
         {
-            get { return NonArrivalInfo == null ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged(() => RepName);
@@ -273,7 +273,7 @@ namespace Velvator.ViewModels
 
         public string RepStreet
         {
-            get { return NonArrivalInfo == null ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged(() => RepStreet);
@@ -282,7 +282,7 @@ namespace Velvator.ViewModels
 
         public string RepPostCode
         {
-            get { return NonArrivalInfo == null ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged(() => RepPostCode);
@@ -291,7 +291,7 @@ namespace Velvator.ViewModels
 
         public string RepCity
         {
-            get { return NonArrivalInfo == null ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged(() => RepCity);
@@ -300,7 +300,7 @@ namespace Velvator.ViewModels
 
         public string RepCountry
         {
-            get { return NonArrivalInfo == null ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged(() => RepCountry);
@@ -323,7 +323,7 @@ namespace Velvator.ViewModels
 
         public string RepTIN
         {
-            get { return NonArrivalInfo == null ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged(() => RepTIN);

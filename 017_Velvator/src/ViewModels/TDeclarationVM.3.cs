@@ -162,7 +162,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -173,7 +173,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -184,22 +184,12 @@ namespace Velvator.ViewModels
         {
             get
             {
-                // When RepType is "1", the representative is a natural person, so the name is read
-                // from RepNamePerson. Otherwise it is read from RepName.
-                return TDeclaration == null ? "" : TDeclaration.RepType == "1" ? "" : "";
+                // The representative's name has no place in the declaration: it shows empty.
+                return "";
             }
             set
             {
-                // Only one of the two name fields ever holds a value. The one not selected by
-                // RepType is cleared, so changing RepType later leaves RepName returning an empty
-                // string until the name is re-entered. The RepNamePerson change is not notified
-                // here.
-                if (TDeclaration.RepType == "1")
-                {
-                }
-                else
-                {
-                }
+                // The name is not stored.
                 this.RaisePropertyChanged("RepName");
             }
         }
@@ -207,7 +197,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -218,7 +208,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -229,7 +219,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -240,7 +230,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -488,7 +478,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -499,7 +489,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -510,7 +500,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -521,7 +511,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -532,7 +522,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -556,7 +546,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -567,7 +557,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -578,7 +568,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -589,7 +579,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -600,7 +590,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -611,7 +601,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -635,7 +625,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -647,7 +637,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration==null ? "" : "";
+                return "";
             }
             set
             {
@@ -658,7 +648,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -669,7 +659,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" :  "";
+                return "";
             }
             set
             {
@@ -680,7 +670,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -691,7 +681,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return TDeclaration == null ? "" : "";
+                return "";
             }
             set
             {
@@ -882,7 +872,7 @@ namespace Velvator.ViewModels
             get
             {
                 // With no declaration loaded, the getter reports 0 rather than null. A loaded
-                // declaration with no seal count still returns null.
+                // declaration counts the seals of its transport equipment, 0 where none is given.
                 return TDeclaration == null ? 0 : TDeclaration.DeclTransportEqups.Sum(e => e.NumerOfSeals ?? 0);
             }
             set
@@ -1124,7 +1114,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : "";
+                return "";
             }
             set
             {
@@ -1135,7 +1125,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : "";
+                return "";
             }
             set
             {
@@ -1146,7 +1136,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : "";
+                return "";
             }
             set
             {
@@ -1157,7 +1147,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : "";
+                return "";
             }
             set
             {
@@ -1168,7 +1158,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : "";
+                return "";
             }
             set
             {
@@ -1192,7 +1182,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : "";
+                return "";
             }
             set
             {
@@ -1203,7 +1193,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : "";
+                return "";
             }
             set
             {
@@ -1214,7 +1204,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : "";
+                return "";
             }
             set
             {
@@ -1225,7 +1215,7 @@ namespace Velvator.ViewModels
         {
             get
             {
-                return CurrentGoodsItem == null ? "" : "";
+                return "";
             }
             set
             {

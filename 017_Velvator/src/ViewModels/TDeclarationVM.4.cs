@@ -24,18 +24,18 @@ namespace Velvator.ViewModels
     {
         public string GIConsigneeSecCity
         {
-            get { return CurrentGoodsItem == null ? "" : ""; }
+            get { return ""; }
             set
             {
-                // Like every GI setter here, this assumes a current goods item exists; only the
-                // getters handle null.
+                // The item's security consignee has no place: the value is not stored. The other
+                // GI setters here assume a current goods item exists.
                 RaisePropertyChanged("GIConsigneeSecCity");
             }
         }
 
         public string GIConsigneeSecCountry
         {
-            get { return CurrentGoodsItem == null ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("GIConsigneeSecCountry");
@@ -59,7 +59,7 @@ namespace Velvator.ViewModels
 
         public string GIConsigneeSecTIN
         {
-            get { return CurrentGoodsItem == null ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("GIConsigneeSecTIN");
@@ -110,7 +110,7 @@ namespace Velvator.ViewModels
 
         public string GIRegNoWaste
         {
-            get { return CurrentGoodsItem == null ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("GIRegNoWaste");
@@ -119,7 +119,7 @@ namespace Velvator.ViewModels
 
         public string GIWasteMaterial
         {
-            get { return CurrentGoodsItem == null ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("GIWasteMaterial");
@@ -128,7 +128,7 @@ namespace Velvator.ViewModels
 
         public string GIWasteProcForm
         {
-            get { return CurrentGoodsItem == null ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("GIWasteProcForm");
@@ -216,7 +216,7 @@ namespace Velvator.ViewModels
 
         public string GIUNDG
         {
-            get { return CurrentGoodsItem == null ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("GIUNDG");
