@@ -265,7 +265,7 @@ namespace Velvator.ViewModels
 
         public string NationalityMeansArrival
         {
-            get { return (ArrivalNotice == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("NationalityMeansArrival");
@@ -274,7 +274,7 @@ namespace Velvator.ViewModels
 
         public string TDName
         {
-            get { return (ArrivalNotice == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("TDName");
@@ -282,7 +282,7 @@ namespace Velvator.ViewModels
         }
         public string TDStreet
         {
-            get { return (ArrivalNotice == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("TDStreet");
@@ -290,7 +290,7 @@ namespace Velvator.ViewModels
         }
         public string TDPostCode
         {
-            get { return (ArrivalNotice == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("TDPostCode");
@@ -298,7 +298,7 @@ namespace Velvator.ViewModels
         }
         public string TDCity
         {
-            get { return (ArrivalNotice == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("TDCity");
@@ -306,7 +306,7 @@ namespace Velvator.ViewModels
         }
         public string TDCountry
         {
-            get { return (ArrivalNotice == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("TDCountry");
@@ -499,8 +499,8 @@ namespace Velvator.ViewModels
         
         public string TSEndDate
         {
-            // Same rule as EventEndDate: TSEndDate must hold a value while an event is current.
-            get { return (CurrentEvent == null) ? "" : ""; }
+            // The transhipment's end has no place in the event: it shows empty and is not stored.
+            get { return ""; }
             set
             {
                 DateTime dt;
@@ -513,7 +513,7 @@ namespace Velvator.ViewModels
         
         public string TSEndAuthority
         {
-            get { return (CurrentEvent == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("TSEndAuthority");
@@ -522,7 +522,7 @@ namespace Velvator.ViewModels
         
         public string TSEndPlace
         {
-            get { return (CurrentEvent == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("TSEndPlace");
@@ -530,7 +530,7 @@ namespace Velvator.ViewModels
         }
         public string TSEndCountry
         {
-            get { return (CurrentEvent == null) ? "" : ""; }
+            get { return ""; }
             set
             {
                 RaisePropertyChanged("TSEndCountry");
