@@ -221,6 +221,8 @@ namespace Velvator.Tests
         [Fact]
         public void ExchangeListsTheOutgoingMessagesMarksTheAnsweredOnesAndEndsOnEnd()
         {
+            // The UI dispatcher is this test's thread, not one that an earlier test left.
+            DispatcherHelper.Reset();
             DispatcherHelper.Initialize();
             var aggregator = new EventAggregator();
             ServiceLocator.SetLocatorProvider(() => new Locator(aggregator));

@@ -78,6 +78,8 @@ namespace Velvator.Tests
         {
             var bootstrapper = new HeadlessBootstrapper();
             bootstrapper.Run();
+            // The UI dispatcher is this test's thread, not one that an earlier test left.
+            DispatcherHelper.Reset();
             DispatcherHelper.Initialize();
             ApplicationContext.Current.DBInitialized = true;
             ApplicationContext.Current.VelvatorDBInitialized = true;
