@@ -103,7 +103,7 @@ namespace Velvator.Tests
             var jci = new Deklaracija
             {
                 BrojDokumenta = number, RUBAP2 = "15001", RUB53P1 = "", RUB2P1 = " ", RUB2P2 = "Izvoznik d.o.o.",
-                RUB8P1 = " ", RUB8P2 = consignee, RUB15P2 = "", RUB17P1 = "DE", RUB22P2 = 100, RUB23P1 = 1, Postupak = 10
+                RUB8P1 = " ", RUB8P2 = consignee, RUB15P2 = "", RUB17P1 = "DE", RUB18P1 = "BG123", RUB18P2 = "", RUB18P3 = "RS", RUB22P2 = 100, RUB23P1 = 1, Postupak = 10
             };
             jci.DeklaracijaNaimenovanjes.Add(new DeklaracijaNaimenovanje { RUB31P1 = packages, RUB31P4 = description, RUB35P1 = mass, RUB42P1 = 1000, StopaCarine = 10, StopaPoreza = 20 });
             return jci;
@@ -130,6 +130,7 @@ namespace Velvator.Tests
             Assert.Equal(200, declaration.TotalGrossMass);
             Assert.Equal("RS015001", declaration.CODeparture);
             Assert.Equal("", declaration.CODestination);
+            Assert.Equal(new[] { "BG123", "RS" }, new[] { declaration.DeclDepartureTransports.Single().IDNo, declaration.DeclDepartureTransports[0].Nationality });
             // The parties and the countries are the same on both: they move up to the header.
             Assert.Equal("Izvoznik d.o.o.", declaration.ConsignorName);
             Assert.Equal("RS", declaration.ConsignorCountry);

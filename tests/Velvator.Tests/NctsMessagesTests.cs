@@ -115,6 +115,7 @@ namespace Velvator.Tests
             string path = TempFile(
                 "<Message><Data><ND015A>" +
                 "<Header><DeclarationType>T1</DeclarationType><CountryDispatch>RS</CountryDispatch><CountryDestination>HR</CountryDestination>" +
+                "<IdentityMeansDeparture>BG123</IdentityMeansDeparture><IdentityMeansBorder>NS456</IdentityMeansBorder>" +
                 "<TotalGrossMass>120.5</TotalGrossMass><DeclarationPlace>Niš</DeclarationPlace><SimplifiedProcedureDeparture>true</SimplifiedProcedureDeparture></Header>" +
                 "<Principal><Name>Velvet doo</Name><City>Beograd</City><TIN>RS100</TIN></Principal>" +
                 "<Consignee><Name>Kupac</Name><TIN>HR200</TIN></Consignee>" +
@@ -138,6 +139,7 @@ namespace Velvator.Tests
                 new[] { decl.HolderName, decl.HolderCity, decl.HolderID, decl.ConsigneeName, decl.ConsigneeID });
             Assert.Equal(new[] { "RS", "HR" }, decl.DeclCountryRoutings.Select(r => r.Country).ToArray());
             Assert.Equal(new[] { "RS001", "HR002" }, new[] { decl.CODeparture, decl.CODestination });
+            Assert.Equal(new[] { "BG123", "NS456" }, new[] { decl.DeclDepartureTransports.Single().IDNo, decl.DeclActiveBorderTransMeans.Single().IDNo });
             DeclGuaranteeReference reference = decl.DeclGuarantees.Single().DeclGuaranteeReferences.Single();
             Assert.Equal(new[] { "1", "24RS0000000000001", "1234" }, new[] { decl.DeclGuarantees[0].GuaranteeType, reference.GRN, reference.AccessCode });
             Assert.Equal(new[] { "Obuća", "Čarape" }, decl.ConsignmentItems.Select(i => i.DescriptionOfGoods).ToArray());

@@ -333,9 +333,9 @@ namespace Velvator.Model
 		#endregion
         #region CREATE FROM JCI
         /// <summary>
-        /// All values are filled with fixed defaults first, and the items are built next. CODept,
-        /// CODest, TotalItems and the means of transport are overwritten only after the items
-        /// exist, because TotalItems and TotalGrossMass are computed from them.
+        /// All values are filled with fixed defaults first, and the items are built next. The
+        /// offices, the means of transport and TotalGrossMass are set only after the items exist,
+        /// because TotalGrossMass is computed from them.
         /// </summary>
         private Declaration CreateDeclarationFromJCI(List<Deklaracija> jcis, bool singleItem)
         {
@@ -390,6 +390,12 @@ namespace Velvator.Model
             // The two parts are joined with "/", and a trailing "/" is removed when RUB18P2 is
             // empty. For example, "BG123" and "" give "BG123", while "BG123" and "AB45" give
             // "BG123/AB45".
+            decl.DeclDepartureTransports.Add(new DeclDepartureTransport
+            {
+                SequenceNumber = 1,
+                IDNo = (jcis.FirstOrDefault().RUB18P1 + "/" + jcis.FirstOrDefault().RUB18P2).TrimEnd('/'),
+                Nationality = jcis.FirstOrDefault().RUB18P3 ?? ""
+            });
             // The header gross mass is the sum of the item masses. In single-item mode, that is
             // the one merged item.
             decl.TotalGrossMass = decl.ConsignmentItems.Sum(i => i.GrossMass);
@@ -778,9 +784,22 @@ namespace Velvator.Model
             // FormatException.
             decl.CountryDispatch = jchead.Element("CountryDispatch") != null ? jchead.Element("CountryDispatch").Value : "";
             decl.CountryDestination = jchead.Element("CountryDestination") != null ? jchead.Element("CountryDestination").Value : "";
+            decl.DeclDepartureTransports.Add(new DeclDepartureTransport
+            {
+                SequenceNumber = 1,
+                IDNo = jchead.Element("IdentityMeansDeparture") != null ? jchead.Element("IdentityMeansDeparture").Value : "",
+                Nationality = jchead.Element("NationalityMeansDeparture") != null ? jchead.Element("NationalityMeansDeparture").Value : ""
+            });
             // bool.Parse accepts only "True" or "False" in any letter case. The XML values "1" or
             // "0" throw.
             decl.Container = jchead.Element("ContainerisedIndicator") != null ? bool.Parse(jchead.Element("ContainerisedIndicator").Value) : false;
+            decl.DeclActiveBorderTransMeans.Add(new DeclActiveBorderTransMean
+            {
+                SequenceNumber = 1,
+                IDNo = jchead.Element("IdentityMeansBorder") != null ? jchead.Element("IdentityMeansBorder").Value : "",
+                Nationality = jchead.Element("NationalityMeansBorder") != null ? jchead.Element("NationalityMeansBorder").Value : "",
+                RefNo = jchead.Element("ConveyanceRefNumber") != null ? jchead.Element("ConveyanceRefNumber").Value : ""
+            });
             decl.TranspModeInland = jchead.Element("TransportModeInland") != null ? int.Parse(jchead.Element("TransportModeInland").Value) : 0;
 
             // If the element is missing, TranspModeBorder keeps the value it had after
