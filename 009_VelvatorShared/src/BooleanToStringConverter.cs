@@ -84,11 +84,11 @@ namespace Velvator.Shared
                 string stringValue = value.ToString();
                 // Matching ignores case and accepts the full or short form; true forms are tested
                 // first, so they win if a string equals both.
-                if (stringValue.ToUpper() == TrueString.ToUpper() || stringValue.ToUpper() == ShortTrueString.ToUpper())
+                if (stringValue.ToUpper() == TrueString.ToUpper() || stringValue.ToUpper() == ShortTrueString?.ToUpper())
                 {
                     return true;
                 }
-                else if (stringValue.ToUpper() == FalseString.ToUpper() || stringValue.ToUpper() == ShortFalseString.ToUpper())
+                else if (stringValue.ToUpper() == FalseString.ToUpper() || stringValue.ToUpper() == ShortFalseString?.ToUpper())
                 {
                     return false;
                 }
