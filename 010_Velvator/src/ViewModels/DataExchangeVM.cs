@@ -148,13 +148,14 @@ namespace Velvator.ViewModels
             // dialog early.
             IsExchangeFinished = false;
             _eventAggregator.GetEvent<NCTSExchangeProgressEvent>().Publish(new DataExchangeArgs() { MessageCode = "START" });
-            // Subscribed on every start and removed only on the "END" event code; a start that
-            // fails certificate selection leaves the subscription in place.
+            // Subscribed on every start and removed on the "END" event code, or at once when
+            // certificate selection fails.
             _eventAggregator.GetEvent<DataExchangeEvent>().Subscribe(DataExchangeStatusChanged);
 
             // Without a usable certificate no exchange starts and the dialog is closed at once.
             if (!SelectCertificate())
             {
+                _eventAggregator.GetEvent<DataExchangeEvent>().Unsubscribe(DataExchangeStatusChanged);
                 IsExchangeFinished = true;
                 ExchangeFinished("END");
             }
@@ -238,7 +239,7 @@ namespace Velvator.ViewModels
 
                     break;
                 case "END":
-                    // Only here does the view model stop listening and mark the run finished;
+                    // Here the view model stops listening and marks the run finished;
                     // ExchangeFinished closes the dialog only after this.
                     _eventAggregator.GetEvent<DataExchangeEvent>().Unsubscribe(DataExchangeStatusChanged);
                     IsExchangeFinished = true;
