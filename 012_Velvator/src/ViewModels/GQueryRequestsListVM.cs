@@ -294,13 +294,14 @@ namespace Velvator.ViewModels
                     }
 
                     // The dialog opens later on the UI dispatcher at Background priority.
-                    // CurrentRequest is read again when the delegate runs, not at the time of the
-                    // click.
+                    // The request ID is taken at the time of the click, not when the delegate
+                    // runs.
+                    var requestID = CurrentRequest.RequestID;
                     var mDispatcher = DispatcherHelper.UIDispatcher;
                     mDispatcher.BeginInvoke(new ThreadStart(() =>
                     {
                         GQueryRequestVM viewModel = new GQueryRequestVM();
-                        viewModel.LoadRequest(CurrentRequest.RequestID);
+                        viewModel.LoadRequest(requestID);
                         _uiService.ShowDialogView<GQueryRequestVM>("GQueryRequestView", viewModel, ViewPosition.TopStatic,
                             ViewLayout.StretchHorizontal | ViewLayout.StretchVertical, 720, 640);
 
