@@ -12,6 +12,7 @@ using System.ComponentModel;
 using GalaSoft.MvvmLight.Command;
 using System.Windows.Data;
 using System.Xml.Linq;
+using System.Globalization;
 using Telerik.Windows.Controls;
 
 namespace Velvator.ViewModels
@@ -227,10 +228,10 @@ namespace Velvator.ViewModels
                 if (explosure != null)
                 {
                     // The element names, including "Ammount", must match the message exactly.
-                    // Convert uses the current culture for decimals and dates.
-                    grn.ExposureAmount = Convert.ToDecimal(explosure.Element("Ammount").Value);
+                    // Decimals are read with the invariant culture; dates use the current culture.
+                    grn.ExposureAmount = Convert.ToDecimal(explosure.Element("Ammount").Value, CultureInfo.InvariantCulture);
                     grn.ExposureCounter = Convert.ToInt32(explosure.Element("Counter").Value);
-                    grn.ExposureBalance = Convert.ToDecimal(explosure.Element("Balance").Value);
+                    grn.ExposureBalance = Convert.ToDecimal(explosure.Element("Balance").Value, CultureInfo.InvariantCulture);
                     grn.ExposureCurrency = explosure.Element("Currency").Value;
                 }
 
@@ -243,7 +244,7 @@ namespace Velvator.ViewModels
                     GuaranteeUsage gu = new GuaranteeUsage();
 
                     gu.MRN = usage.Element("MRN").Value;
-                    gu.AmmountCovered = Convert.ToDecimal(usage.Element("AmmountCovered").Value);
+                    gu.AmmountCovered = Convert.ToDecimal(usage.Element("AmmountCovered").Value, CultureInfo.InvariantCulture);
                     gu.Currency = usage.Element("Currency").Value;
                     gu.LockDate = Convert.ToDateTime(usage.Element("LockDate").Value);
 
