@@ -550,11 +550,10 @@ namespace Velvator.Model
             get
             {
                 int result = 0;
-                // PackNo + PceNo is null when either part is null, and that package then adds zero
-                // rather than the other part. For example, PackNo 3 and PceNo 2 add 5, but PackNo
-                // 3 and PceNo null add 0.
+                // A null PackNo or PceNo counts as zero, so the package still adds the other part.
+                // For example, PackNo 3 and PceNo 2 add 5, and PackNo 3 and PceNo null add 3.
                 foreach (DeclItemPackage item in DeclItemPackages)
-                    result += (int?)(item.PackNo + item.PceNo) ?? 0;
+                    result += (item.PackNo ?? 0) + (item.PceNo ?? 0);
 
                 return result;
             }
