@@ -281,6 +281,10 @@ namespace Velvator.ViewModels
                     Code = ((GuaranteeType)CurrentItem).Code;
                     Descr = ((GuaranteeType)CurrentItem).Descr;
                     break;
+                case "SensitiveGoods":
+                    Code = ((SensitiveGoods)CurrentItem).Code.ToString();
+                    Descr = ((SensitiveGoods)CurrentItem).Descr;
+                    break;
             }
         }
 
