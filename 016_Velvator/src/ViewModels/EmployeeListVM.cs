@@ -97,7 +97,7 @@ namespace Velvator.ViewModels
             get
             {
                 // Returns null when there is no current item or it is not an Employee.
-                return Employees.CurrentItem as Employee;
+                return Employees == null ? null : Employees.CurrentItem as Employee;
             }
             set
             {
@@ -121,28 +121,35 @@ namespace Velvator.ViewModels
                     currentIndex = Employees.CurrentPosition;
 
                 // The reload is queued at Background priority, so errors inside the lambda are not
-                // caught by the surrounding try.
+                // caught by the surrounding try but by the lambda's own.
                 DispatcherHelper.UIDispatcher.BeginInvoke(new System.Threading.ThreadStart(() =>
                     {
-                        // The repository is disposed once the employees are fetched; the view
-                        // wraps the returned collection.
-                        using (EmployeeRepository rep = new EmployeeRepository())
+                        try
                         {
-                            Employees = new ListCollectionView(rep.GetEmployees());
-                        }
+                            // The repository is disposed once the employees are fetched; the view
+                            // wraps the returned collection.
+                            using (EmployeeRepository rep = new EmployeeRepository())
+                            {
+                                Employees = new ListCollectionView(rep.GetEmployees());
+                            }
                         
-                        Employees.CurrentChanged += new EventHandler(Employees_CurrentChanged);
+                            Employees.CurrentChanged += new EventHandler(Employees_CurrentChanged);
 
-                        // If the list is empty or the saved position lies beyond the new count,
-                        // the last item is selected. For example, position 5 with 3 employees
-                        // selects the last one, while position 5 with 10 employees stays at 5.
-                        if (Employees.Count == 0 || currentIndex >= Employees.Count)
-                        {
-                            Employees.MoveCurrentToLast();
+                            // If the list is empty or the saved position lies beyond the new count,
+                            // the last item is selected. For example, position 5 with 3 employees
+                            // selects the last one, while position 5 with 10 employees stays at 5.
+                            if (Employees.Count == 0 || currentIndex >= Employees.Count)
+                            {
+                                Employees.MoveCurrentToLast();
+                            }
+                            else
+                            {
+                                Employees.MoveCurrentToPosition(currentIndex);
+                            }
                         }
-                        else
+                        catch (Exception ex)
                         {
-                            Employees.MoveCurrentToPosition(currentIndex);
+                            MessageBox.Show(ex.Message, "Greška", MessageBoxButton.OK, MessageBoxImage.Error);
                         }
                     }), System.Windows.Threading.DispatcherPriority.Background);
             }
