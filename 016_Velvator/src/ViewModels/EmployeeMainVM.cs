@@ -293,22 +293,31 @@ namespace Velvator.ViewModels
 
                 DispatcherHelper.UIDispatcher.BeginInvoke(new Action(delegate
                 {
-                    using (var client = new EmployeeRepository())
-                    { Employees = new ListCollectionView(client.GetEmployees()); }
-                    Employees.CurrentChanging += Employees_CurrentChanging;
-                    Employees.CurrentChanged += Employees_CurrentChanged;
+                    try
+                    {
+                        using (var client = new EmployeeRepository())
+                        { Employees = new ListCollectionView(client.GetEmployees()); }
+                        Employees.CurrentChanging += Employees_CurrentChanging;
+                        Employees.CurrentChanged += Employees_CurrentChanged;
 
-                    // An empty list, or a saved position past the end, falls back to the last
-                    // item. For example, a position of 5 with 3 employees now selects the last
-                    // one.
-                    if (Employees.Count == 0 || currentIndex > Employees.Count)
-                        Employees.MoveCurrentToLast();
-                    else
-                        Employees.MoveCurrentToPosition(currentIndex);
+                        // An empty list, or a saved position past the end, falls back to the last
+                        // item. For example, a position of 5 with 3 employees now selects the last
+                        // one.
+                        if (Employees.Count == 0 || currentIndex > Employees.Count)
+                            Employees.MoveCurrentToLast();
+                        else if (Employees.CurrentPosition == currentIndex)
+                            GetEmployee();
+                        else
+                            Employees.MoveCurrentToPosition(currentIndex);
 
-                    // After a reload the form is read-only until Edit or Add is used.
-                    IsLocked = true;
-                    CanSave = false;
+                        // After a reload the form is read-only until Edit or Add is used.
+                        IsLocked = true;
+                        CanSave = false;
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message, "Greška", MessageBoxButton.OK, MessageBoxImage.Error);
+                    }
                 }), DispatcherPriority.Background);
             }
             catch (Exception ex)
@@ -394,6 +403,10 @@ namespace Velvator.ViewModels
                         {
                             return;
                         }
+                    }
+                    else
+                    {
+                        _repository.RefreshContext();
                     }
                 }
 
