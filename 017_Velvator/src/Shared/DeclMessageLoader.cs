@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Composition;
 using System.Linq;
+using System.Windows;
 using Velvator.Data;
 using Velvator.Model;
 using Telerik.Windows.Controls;
@@ -55,8 +56,11 @@ namespace Velvator.Shared
         {
             if (MessagesLoaded != null)
             {
-                // Runs with whatever _messageList holds, so a failed query passes the earlier
-                // result or null.
+                // A failed query shows its error and passes null.
+                if (e.Error != null)
+                {
+                    MessageBox.Show(e.Error.Message, "Greška", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
                 MessagesLoaded(_messageList);
             }
         }
@@ -81,7 +85,8 @@ namespace Velvator.Shared
                 }
                 catch (Exception)
                 {
-
+                    _messageList = null;
+                    throw;
                 }
             }
         }
@@ -96,7 +101,8 @@ namespace Velvator.Shared
                 }
                 catch (Exception)
                 {
-
+                    _messageList = null;
+                    throw;
                 }
             }
         }
