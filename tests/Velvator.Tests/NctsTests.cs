@@ -187,6 +187,13 @@ namespace Velvator.Tests
             search.LRN = "";
             search.GICommodityCode = "8703";
             Assert.Equal(new[] { morning, nextDay }, found());
+
+            // Clearing drops every criterion, the type and status with the rest.
+            search.DeclType = "T1";
+            search.StatusID = "000";
+            search.ClearCommand.Execute(null);
+            search.GICommodityCode = "8703";
+            Assert.Equal(new[] { morning, evening, nextDay }, found());
         }
 
         [Fact]

@@ -577,6 +577,8 @@ namespace Velvator.ViewModels
             DateTo = "";
             LRN = "";
             MRN = "";
+            DeclType = "";
+            StatusID = "";
             Description = "";
             Position = "";
             PrincipalName = "";
