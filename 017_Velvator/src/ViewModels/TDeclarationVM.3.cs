@@ -845,10 +845,10 @@ namespace Velvator.ViewModels
         {
             get
             {
-                // Unlike the other getters, this one does not check TDeclaration for null. The
+                // As in the other getters, no declaration shows an empty string. The
                 // date is shown without its time part, so a limit at 14:30 on 5 March 2024
                 // displays as "05.03.2024".
-                return TDeclaration.DateLimit.HasValue 
+                return TDeclaration != null && TDeclaration.DateLimit.HasValue 
                     ? TDeclaration.DateLimit.Value.Date.ToString("dd.MM.yyyy")
                     : "";
             }
