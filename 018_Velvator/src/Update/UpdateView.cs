@@ -143,7 +143,9 @@ namespace Velvator.Update
 
                         // The process list is read again here, so if the application has exited
                         // since the first check, FirstOrDefault returns null.
-                        System.Diagnostics.Process.GetProcessesByName("VelvatorNCTS5").FirstOrDefault().Kill();
+                        var runningProcess = System.Diagnostics.Process.GetProcessesByName("VelvatorNCTS5").FirstOrDefault();
+                        if (runningProcess != null)
+                            runningProcess.Kill();
                         abort = false;
                         break;
                 }
