@@ -48,10 +48,10 @@ namespace Velvator.Tests
             File.WriteAllText(Path.Combine("xslt", "CC015C.xslt"), "new xslt");
         }
 
-        private void Run()
+        private void Run(bool updateDB = false)
         {
             // The install path as the registry gives it, with no closing separator.
-            var updater = new Updater("", _app, null, false, false);
+            var updater = new Updater("", _app, null, updateDB, updateDB);
             updater.ProgressMessageRaise = (message, type) => _messages.Add(type + ":" + message);
             updater.AbortUpdate = message => _abort = message;
             updater.StartUpdate();
@@ -85,6 +85,17 @@ namespace Velvator.Tests
             Assert.Empty(_messages);
             Assert.False(File.Exists(Path.Combine(_app, "Velvator.Data.dll")));
             Assert.Equal("old module", File.ReadAllText(Path.Combine(_app, "Modules", "Velvator.NCTS.dll")));
+        }
+
+        [Fact]
+        public void APackageWithoutDatabaseScriptsLogsItAndGoesOnToTheCodeListsAndTheEnd()
+        {
+            WritePackage("1");
+
+            Run(true);
+
+            Assert.Contains("ItemStart:CODELISTS", _messages);
+            Assert.Equal("UpdateEnd:Ažuriranje završeno, postoje greške!", _messages.Last());
         }
     }
 }

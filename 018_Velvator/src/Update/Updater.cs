@@ -110,8 +110,8 @@ namespace Velvator.Update
 
             ReportStart();
 
-            // Each step below has its own try/catch, apart from UpdateDB, whose script errors are
-            // caught inside ExecuteScript. A failing step is logged and the next step still runs.
+            // Each step below has its own try/catch. UpdateDB's script errors are also caught
+            // inside ExecuteScript. A failing step is logged and the next step still runs.
             if (updateList != null)
             {
                 SendItemStartMessage("APP");
@@ -375,10 +375,19 @@ namespace Velvator.Update
         {
             SendSegmentStartMessage("Otpočelo ažuriranje strukture baze podataka...");
 
-            // No try here. A missing DBScripts section throws out of StartUpdate to the caller,
-            // skipping the code lists and ReportEnd.
-            IEnumerable<XElement> filelistDBScripts = updatelist.Root.Element("DBScripts").Descendants("File");
-            List<string> filenames = filelistDBScripts.Select(f => f.Value.ToString()).ToList();
+            // A missing DBScripts section is logged, and no script runs. The code lists and
+            // ReportEnd still follow.
+            List<string> filenames;
+            try
+            {
+                IEnumerable<XElement> filelistDBScripts = updatelist.Root.Element("DBScripts").Descendants("File");
+                filenames = filelistDBScripts.Select(f => f.Value.ToString()).ToList();
+            }
+            catch (Exception ex)
+            {
+                LogError(ex.GetInnerExceptionMessage());
+                return;
+            }
 
             int cntr = 1;
             foreach (string filename in filenames)
