@@ -170,12 +170,14 @@ namespace Velvator
                 {
                     var key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Digital solutions\Velvator CM", false);
                     if (key == null) key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Digital solutions\Velvator CM", false);
-
-                    string path = key.GetValue("Path", "").ToString();
-                    var config = XDocument.Load(path + @"\connections.config");
-                    if (config == null) ApplicationContext.Current.Logistic2007ConnString = "";
-                    else ApplicationContext.Current.Logistic2007ConnString = config.Descendants("connectionStrings").FirstOrDefault().Descendants()
-                        .FirstOrDefault(d => d.Attribute("name").Value == "VelvatorDatabase").Attributes().FirstOrDefault(a => a.Name == "connectionString").Value.ToString();
+                    if (key != null)
+                    {
+                        string path = key.GetValue("Path", "").ToString();
+                        var config = XDocument.Load(path + @"\connections.config");
+                        if (config == null) ApplicationContext.Current.Logistic2007ConnString = "";
+                        else ApplicationContext.Current.Logistic2007ConnString = config.Descendants("connectionStrings").FirstOrDefault().Descendants()
+                            .FirstOrDefault(d => d.Attribute("name").Value == "VelvatorDatabase").Attributes().FirstOrDefault(a => a.Name == "connectionString").Value.ToString();
+                    }
                 }
 
                 if (string.IsNullOrEmpty(ApplicationContext.Current.Logistic2007ConnString))
