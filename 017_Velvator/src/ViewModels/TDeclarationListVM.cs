@@ -930,16 +930,17 @@ namespace Velvator.ViewModels
                     return;
                 }
                 // Runs at Background priority so the busy cursor appears before the declaration is
-                // built.
+                // built. The DID is taken at the time of the click, not when the delegate runs.
+                var did = CurrentDeclaration.DID;
                 DispatcherHelper.UIDispatcher.BeginInvoke(new Action(() =>
                 {
                     // If this declaration is already open, its existing tab is activated instead
                     // of opening a second editor for the same DID.
-                    TDeclarationVM activeVM = DeclarationTracer.Current.Get(CurrentDeclaration.DID);
+                    TDeclarationVM activeVM = DeclarationTracer.Current.Get(did);
                     if (activeVM == null)
                     {
                         activeVM = new TDeclarationVM();
-                        DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.Load, CurrentDeclaration.DID);
+                        DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.Load, did);
                         activeVM.SetDeclaration(declf.CreateDeclaration());
                         // The new editor is registered with the tracer before its view is shown,
                         // so a later Edit for the same DID finds it.
