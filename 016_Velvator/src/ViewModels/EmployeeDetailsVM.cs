@@ -305,26 +305,33 @@ namespace Velvator.ViewModels
             try
             {
                 // Background priority defers the load until higher-priority dispatcher work has
-                // run, so the busy state can show first. The try/catch covers only the scheduling,
-                // not exceptions raised inside the delegate.
+                // run, so the busy state can show first. The outer try/catch covers the scheduling,
+                // the inner one the exceptions raised inside the delegate.
                 System.Windows.Threading.Dispatcher uiDispatcher = GalaSoft.MvvmLight.Threading.DispatcherHelper.UIDispatcher;
 
                 uiDispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, new System.Threading.ThreadStart(() =>
                 {
-                    Employee = _repository.GetEmployeeFull(empID);
-                    // The role view wraps the entity's own collection, so roles added through
-                    // AddRole appear in it.
-                    UserRoles = new ListCollectionView(Employee.UserRoles);
+                    try
+                    {
+                        Employee = _repository.GetEmployeeFull(empID);
+                        // The role view wraps the entity's own collection, so roles added through
+                        // AddRole appear in it.
+                        UserRoles = new ListCollectionView(Employee.UserRoles);
 
-                    // Marking the loaded entity unchanged first means HasChanges later reports
-                    // only the user's edits.
-                    Employee.SetUnchanged();
-                    // Errors left from the previously shown employee would otherwise stay on the
-                    // shared instance.
-                    _validationErrors.Clear();
+                        // Marking the loaded entity unchanged first means HasChanges later reports
+                        // only the user's edits.
+                        Employee.SetUnchanged();
+                        // Errors left from the previously shown employee would otherwise stay on the
+                        // shared instance.
+                        _validationErrors.Clear();
 
-                    RefreshAllFields();
-                    RefreshCommandsCanExecute();
+                        RefreshAllFields();
+                        RefreshCommandsCanExecute();
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message, "Greška", MessageBoxButton.OK, MessageBoxImage.Hand);
+                    }
                 }));
             }
             catch (Exception ex)
