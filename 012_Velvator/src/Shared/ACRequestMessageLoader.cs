@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Windows;
 using Velvator.Data;
 using Velvator.Model;
 
@@ -32,9 +33,14 @@ namespace Velvator.Shared
 
         private void _bgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Runs even when the query threw, then passing the previous list or null.
+            // Runs even when the query threw, then showing the error and passing the previous
+            // list or null.
             if (MessagesLoaded != null)
             {
+                if (e.Error != null)
+                {
+                    MessageBox.Show(e.Error.Message, "Greška", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
                 MessagesLoaded(_messageList);
             }
         }
