@@ -1,36 +1,13 @@
+using System;
+
 namespace Velvator.Shared
 {
-    public enum DialogButton
+    public interface IViewDialogService
     {
-        OK,
-        OKCancel,
-        YesNo,
-        YesNoCancel
+        /// <summary>
+        /// Callback is optional and receives the chosen response; defaultResponse defaults to None.
+        /// </summary>
+        void ShowMessage(string message, string caption, DialogButton button, DialogImage image,
+            Action<DialogResponse> callback = null, DialogResponse defaultResponse = DialogResponse.None);
     }
-
-    /// <summary>
-    /// Cancel is the first member, so default(DialogResponse) is Cancel, not None.
-    /// </summary>
-    public enum DialogResponse
-    {
-        Cancel,
-        No,
-        None,
-        OK,
-        Yes
-    }
-
-    public enum DialogImage
-    {
-        Asterisk,
-        Error,
-        Exclamation,
-        Hand,
-        Information,
-        None,
-        Question,
-        Stop,
-        Warning
-    }
-
 }
