@@ -48,10 +48,10 @@ namespace Velvator.Tests
             File.WriteAllText(Path.Combine("xslt", "CC015C.xslt"), "new xslt");
         }
 
-        private void Run(bool updateDB = false)
+        private void Run(bool updateDatabaseAndCodeLists = false)
         {
             // The install path as the registry gives it, with no closing separator.
-            var updater = new Updater("", _app, null, updateDB, updateDB);
+            var updater = new Updater("", _app, null, updateDatabaseAndCodeLists, updateDatabaseAndCodeLists);
             updater.ProgressMessageRaise = (message, type) => _messages.Add(type + ":" + message);
             updater.AbortUpdate = message => _abort = message;
             updater.StartUpdate();
