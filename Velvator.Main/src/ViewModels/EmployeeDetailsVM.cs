@@ -290,6 +290,9 @@ namespace Velvator.ViewModels
                 if (MessageBox.Show("Da li sigurni da brišete ulogu?", "Potvrdi",
                     MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
                 {
+                    UserRoles.Remove(UserRoles.CurrentItem);
+
+                    _repository.Save();
                     RefreshAllFields();
                 }
             }
@@ -342,8 +345,9 @@ namespace Velvator.ViewModels
         }
         private void ShowEmployeeList()
         {
-            // Declining to save removes an employee that was only added, never saved. A failed
-            // save returns early and keeps the user on this screen.
+            // Declining to save removes an employee that was only added, never saved, and drops
+            // the edits of a stored one with the context. A failed save returns early and keeps
+            // the user on this screen.
             if (Employee.HasChanges())
             {
                 if (MessageBox.Show("Da li želite da snimite napravljene izmene?", "Potvrdi",
@@ -355,6 +359,10 @@ namespace Velvator.ViewModels
                 {
                     _repository.DeleteEmployee(Employee);
                     Employee = null;
+                }
+                else
+                {
+                    _repository.RefreshContext();
                 }
             }
             else
@@ -400,6 +408,10 @@ namespace Velvator.ViewModels
                         {
                             _repository.DeleteEmployee(Employee);
                             Employee = null;
+                        }
+                        else
+                        {
+                            _repository.RefreshContext();
                         }
                     }
                 }

@@ -857,19 +857,20 @@ namespace Velvator.ViewModels
         }
 
         /// <summary>
-        /// Only these four keys are written. Other keywords in the old connection string, such as
-        /// timeouts, are lost because the builder starts empty.
+        /// Only these four keys are written over the old connection string, so its other keywords,
+        /// such as timeouts, stay. Windows sign-in stays while no user name is given.
         /// </summary>
         private void SaveDBSettings()
         {
             try
             {
-                SqlConnectionStringBuilder ConnString = new SqlConnectionStringBuilder();
+                SqlConnectionStringBuilder ConnString = new SqlConnectionStringBuilder(ConfigurationManager.ConnectionStrings["VelvatorDatabase"].ConnectionString);
 
                 ConnString.DataSource = this.DBServerName;
                 ConnString.InitialCatalog = this.DBName;
                 ConnString.UserID = this.DBUserName;
                 ConnString.Password = this.DBPassword;
+                ConnString.IntegratedSecurity = ConnString.IntegratedSecurity && string.IsNullOrEmpty(this.DBUserName);
 
                 // ConfigurationUserLevel.None opens the executable's own .config file. Writing it
                 // needs write access to that folder.
@@ -980,12 +981,14 @@ namespace Velvator.ViewModels
         {
             try
             {
-                SqlConnectionStringBuilder ConnString = new SqlConnectionStringBuilder();
+                // As for the main database, the old string's other keywords stay.
+                SqlConnectionStringBuilder ConnString = new SqlConnectionStringBuilder(ConfigurationManager.ConnectionStrings["Logistic2007DB"].ConnectionString);
 
                 ConnString.DataSource = this.LogisticServerName;
                 ConnString.InitialCatalog = this.LogisticDBName;
                 ConnString.UserID = this.LogisticUserName;
                 ConnString.Password = this.LogisticPassword;
+                ConnString.IntegratedSecurity = ConnString.IntegratedSecurity && string.IsNullOrEmpty(this.LogisticUserName);
 
                 var con = ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None);
 

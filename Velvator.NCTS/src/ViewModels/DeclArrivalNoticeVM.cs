@@ -417,9 +417,9 @@ namespace Velvator.ViewModels
 
         public string EventEndDate
         {
-            // When an event is current, reading needs EndDate to hold a value. Input is parsed the
-            // same way as ArrNotificationDate.
-            get { return (CurrentEvent == null) ? "" : CurrentEvent.EndorsementDate.Value.Date.ToString("dd.MM.yyyy"); }
+            // An event without an end date shows empty. Input is parsed the same way as
+            // ArrNotificationDate.
+            get { return (CurrentEvent == null || !CurrentEvent.EndorsementDate.HasValue) ? "" : CurrentEvent.EndorsementDate.Value.Date.ToString("dd.MM.yyyy"); }
             set
             {
                 DateTime dt;

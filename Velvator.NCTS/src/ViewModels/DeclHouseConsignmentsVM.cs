@@ -581,9 +581,10 @@ namespace Velvator.ViewModels
                     break;
                 case Key.F4:
                     break;
-                // F7 in the table adds an item without checking CanAddNewItem.
+                // F7 in the table adds an item under the same status rule as the add command.
                 case Key.F7:
-                    AddNewConsignmentItem();
+                    if (CanAddNewItem)
+                        AddNewConsignmentItem();
                     break;
                 case Key.Escape:
                     _uiService.CloseDialogView(ViewID);

@@ -778,7 +778,11 @@ namespace Velvator.ViewModels
         public ListCollectionView GoodsItemsCurrent
         {
             get => _goodsItemsCurrent;
-            set => _goodsItemsCurrent = value;
+            set
+            {
+                _goodsItemsCurrent = value;
+                RaisePropertyChanged("GoodsItemsCurrent");
+            }
         }
         #endregion
         #endregion
@@ -1174,13 +1178,20 @@ namespace Velvator.ViewModels
                     // action does not depend on the dialog object.
                     DispatcherHelper.UIDispatcher.BeginInvoke(new Action(() =>
                     {
-                        TDeclarationVM newVM = new TDeclarationVM();
-                        // DraftND015 mode creates an unsaved editor from an ND015A file; the
-                        // editor is tracked like any other open declaration.
-                        DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.DraftND015, path);
-                        newVM.SetDeclaration(declf.CreateDeclaration());
-                        DeclarationTracer.Current.Add(newVM);
-                        _uiService.ShowView<TDeclarationVM>("TDeclarationView", newVM, ViewPosition.OwnerCenter, ViewLayout.ShellTab, 940, 100);
+                        try
+                        {
+                            TDeclarationVM newVM = new TDeclarationVM();
+                            // DraftND015 mode creates an unsaved editor from an ND015A file; the
+                            // editor is tracked like any other open declaration.
+                            DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.DraftND015, path);
+                            newVM.SetDeclaration(declf.CreateDeclaration());
+                            DeclarationTracer.Current.Add(newVM);
+                            _uiService.ShowView<TDeclarationVM>("TDeclarationView", newVM, ViewPosition.OwnerCenter, ViewLayout.ShellTab, 940, 100);
+                        }
+                        catch (Exception exc)
+                        {
+                            MessageBox.Show(exc.Message, "Greška", MessageBoxButton.OK, MessageBoxImage.Error);
+                        }
                     }), System.Windows.Threading.DispatcherPriority.Background);
 
                 }
@@ -1213,12 +1224,21 @@ namespace Velvator.ViewModels
 
                     DispatcherHelper.UIDispatcher.BeginInvoke(new Action(() =>
                     {
-                        TDeclarationVM newVM = new TDeclarationVM();
-                        // Import mode reads a file in the format written by ExportDeclaration.
-                        DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.Deserialize, path);
-                        newVM.SetDeclaration(declf.CreateDeclaration());
-                        DeclarationTracer.Current.Add(newVM);
-                        _uiService.ShowView<TDeclarationVM>("TDeclarationView", newVM, ViewPosition.OwnerCenter, ViewLayout.ShellTab, 940, 100);
+                        // A file that can't be read as a declaration is reported here, as the
+                        // outer catch has already returned.
+                        try
+                        {
+                            TDeclarationVM newVM = new TDeclarationVM();
+                            // Import mode reads a file in the format written by ExportDeclaration.
+                            DeclarationFactory declf = new DeclarationFactory(DocumentCreationMode.Deserialize, path);
+                            newVM.SetDeclaration(declf.CreateDeclaration());
+                            DeclarationTracer.Current.Add(newVM);
+                            _uiService.ShowView<TDeclarationVM>("TDeclarationView", newVM, ViewPosition.OwnerCenter, ViewLayout.ShellTab, 940, 100);
+                        }
+                        catch (Exception exc)
+                        {
+                            MessageBox.Show(exc.Message, "Greška", MessageBoxButton.OK, MessageBoxImage.Error);
+                        }
                     }), System.Windows.Threading.DispatcherPriority.Background);
                 }
             }

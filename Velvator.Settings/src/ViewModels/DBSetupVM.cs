@@ -94,8 +94,8 @@ namespace Velvator.ViewModels
             }
         }
         /// <summary>
-        /// The getter always returns "", so the password is never shown again. Save reads the typed
-        /// value from _dbPassword.
+        /// The getter always returns "", so the password is never shown again. Save reads the loaded
+        /// or typed value from _dbPassword.
         /// </summary>
         private string _dbPassword;
         public string DBPassword
@@ -230,9 +230,9 @@ namespace Velvator.ViewModels
                     DBServerName = builder.DataSource;
                     DBName = builder.InitialCatalog;
                     DBUserName = builder.UserID;
-                    // This also clears _dbPassword. After a reload, Save writes an empty password
-                    // unless one is typed again.
-                    DBPassword = "";
+                    // The getter never shows it, but Save writes the stored password again unless
+                    // another one is typed.
+                    DBPassword = builder.Password;
                 }
                 catch (Exception ex)
                 {
@@ -266,15 +266,16 @@ namespace Velvator.ViewModels
         {
             try
             {
-                // Built from scratch, so only server, catalog, user ID and password are written.
-                // Any other keywords in the existing string are dropped.
-                SqlConnectionStringBuilder ConnStringConfig = new SqlConnectionStringBuilder();                
+                // Only server, catalog, user ID and password are written over the existing string,
+                // so its other keywords stay. Windows sign-in stays while no user name is given.
+                SqlConnectionStringBuilder ConnStringConfig = new SqlConnectionStringBuilder(ConnString);                
 
                 ConnStringConfig.DataSource = DBServerName;
                 ConnStringConfig.InitialCatalog = DBName;
                 ConnStringConfig.UserID = DBUserName;
 
                 ConnStringConfig.Password = _dbPassword;
+                ConnStringConfig.IntegratedSecurity = ConnStringConfig.IntegratedSecurity && string.IsNullOrEmpty(DBUserName);
 
                 var connectionDocument = XDocument.Load(AppPath + "\\connections.config");
 
@@ -388,14 +389,22 @@ namespace Velvator.ViewModels
             _dispatcher.BeginInvoke(new ThreadStart(() =>
             {
                 // CanAttach follows the repository result directly: true only when CheckAdminDB
-                // reports success.
-                using (var repo = new DBSetupRepository(this.ConnStringMaster))
+                // reports success. A server it can't reach leaves attach off; CheckDatabase,
+                // queued first, has already shown why.
+                try
                 {
-                    if (!repo.CheckAdminDB())
+                    using (var repo = new DBSetupRepository(this.ConnStringMaster))
                     {
-                        CanAttach = false;
+                        if (!repo.CheckAdminDB())
+                        {
+                            CanAttach = false;
+                        }
+                        else { CanAttach = true; }
                     }
-                    else { CanAttach = true; }
+                }
+                catch (Exception)
+                {
+                    CanAttach = false;
                 }
                 RefreshCommandsCanExecute();
             }));
