@@ -644,11 +644,11 @@ namespace Velvator.ViewModels
             }
             EstCustDebt = UKDug;
             // Sum over nullable decimals skips nulls and returns 0 for no items, so .Value does
-            // not throw here. The gross mass and value totals come from the currently selected
-            // house consignment.
-            TotalGrossMass = DeclHouseConsignment.DeclConsignmentItems.Sum(i => i.GrossMass).Value;
-            Declaration.TotalGrossMass = DeclHouseConsignment.DeclConsignmentItems.Sum(i => i.GrossMass).Value;
-            Declaration.TotalValueOfGoods = DeclHouseConsignment.DeclConsignmentItems.Sum(i => i.ItemPriceEUR).Value;
+            // not throw here. The gross mass and value totals, like the debt, cover the items of
+            // every house consignment.
+            TotalGrossMass = Declaration.ConsignmentItems.Sum(i => i.GrossMass).Value;
+            Declaration.TotalGrossMass = Declaration.ConsignmentItems.Sum(i => i.GrossMass).Value;
+            Declaration.TotalValueOfGoods = Declaration.ConsignmentItems.Sum(i => i.ItemPriceEUR).Value;
             Declaration.EstCustDebt = UKDug;
 
             // Only the first reference of the first guarantee receives the amount. A guarantee
